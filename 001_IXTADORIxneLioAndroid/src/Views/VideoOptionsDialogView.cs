@@ -1,0 +1,22 @@
+using Android.OS;
+using Android.Views;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
+using IXTADOR.IxneLio.Android.Views.Base;
+using IXTADOR.IxneLio.Shared.Navigation;
+using IXTADOR.IxneLio.Shared.UI.Views;
+
+namespace IXTADOR.IxneLio.Android.Views
+{
+	/// <summary>
+	/// Bound generically to its own view type; shows from the bottom via AnimateBottomUp.
+	/// </summary>
+	[AnimateBottomUp]
+	public class VideoOptionsDialogView : FragmentBase<VideoOptionsDialogView>, IChildView
+	{
+		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+		{
+			base.OnCreateView(inflater, container, savedInstanceState);
+			return this.BindingInflate(Resource.Layout.dialog_video_options, null);
+		}
+	}
+}

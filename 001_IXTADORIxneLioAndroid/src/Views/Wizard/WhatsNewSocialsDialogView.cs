@@ -1,0 +1,20 @@
+using Android.OS;
+using Android.Views;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
+using IXTADOR.IxneLio.Android.Views.Base;
+using IXTADOR.IxneLio.Shared.UI.Views;
+
+namespace IXTADOR.IxneLio.Android.Views.Wizard
+{
+    /// <summary>
+    /// Inflates the socials layout only; no positioning is applied.
+    /// </summary>
+    public class WhatsNewSocialsDialogView : FragmentBase, IChildView
+    {
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            return this.BindingInflate(Resource.Layout.dialog_whats_new_socials, null);
+        }
+    }
+}

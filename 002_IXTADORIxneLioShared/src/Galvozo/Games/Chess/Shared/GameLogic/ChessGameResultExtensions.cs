@@ -1,0 +1,15 @@
+using Chess;
+
+namespace Galvozo.Games.Chess.Shared.GameLogic
+{
+    public static class ChessGameResultExtensions
+    {
+        /// <summary>
+        /// True for a win or a draw, and false for every other result.
+        /// </summary>
+        public static bool IsWinOrDraw(this ChessGameResult result)
+        {
+            return result == ChessGameResult.Win || result == ChessGameResult.Draw;
+        }
+    }
+}

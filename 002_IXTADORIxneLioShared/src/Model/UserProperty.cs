@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace IXTADOR.IxneLio.Shared.Model {
+    /// <summary>
+    /// Flags stored for the user.
+    /// </summary>
+    public enum UserProperty {
+        AdFree
+    }
+}

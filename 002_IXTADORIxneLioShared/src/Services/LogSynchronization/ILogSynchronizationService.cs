@@ -1,0 +1,18 @@
+using IXTADOR.IxneLio.Shared.Business2.LogService;
+
+namespace IXTADOR.IxneLio.Shared.Services.LogSynchronization
+{
+    using IXTADOR.IxneLio.Shared.Business2.LogService;
+
+    /// <summary>
+    /// Buffers log entries and sends them with SyncAsync.
+    /// </summary>
+    public interface ILogSynchronizationService
+    {
+        void AddLog(string message, LogType logType);
+        /// <summary>
+        /// Returns void, so callers cannot await completion or observe failures.
+        /// </summary>
+        void SyncAsync();
+    }
+}

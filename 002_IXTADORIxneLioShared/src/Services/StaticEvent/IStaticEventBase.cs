@@ -1,0 +1,8 @@
+namespace IXTADOR.IxneLio.Shared.Services.StaticEvent {
+    /// <summary>
+    /// Shared clock for event monitors.
+    /// </summary>
+    public interface IStaticEventBase {
+        long CurrentTimestamp { get; }
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using Chess;
+
+namespace IXTADOR.IxneLio.Shared.ViewModels
+{
+	#region Event Args
+
+	/// <summary>
+	/// Event information for game over
+	/// </summary>
+	public class GameOverEventArgs : EventArgs
+	{
+		/// <summary>
+		/// ctor
+		/// </summary>
+		/// <param name="r"></param>
+		/// <param name="undoUsed"></param>
+		public GameOverEventArgs(GameTerminationReason r, bool undoUsed)
+		{
+
+		}
+	}
+
+	/// <summary>
+	/// Event information for a pending promotion
+	/// </summary>
+	public class PromotionEventArgs : EventArgs
+	{
+		/// <summary>
+		/// ctor
+		/// </summary>
+		/// <param name="f">from square</param>
+		/// <param name="t">to square</param>
+		public PromotionEventArgs(int f, int t)
+		{
+
+		}
+	}
+
+	/// <summary>
+	/// Event information for side change
+	/// </summary>
+	public class SideToMoveChangedEventArgs : EventArgs
+	{
+		/// <summary>
+		/// ctor
+		/// </summary>
+		/// <param name="stm">side to move</param>
+		/// <param name="mt">move type</param>
+		public SideToMoveChangedEventArgs(Int32 stm, MoveType mt)
+		{
+
+		}
+	}
+
+	/// <summary>
+	/// Event information for change of the captured piece counters
+	/// </summary>
+	public class CapturedPieceCountsChangedEventArgs : EventArgs
+	{
+		/// <summary>
+		/// ctor
+		/// </summary>
+		/// <param name="captured">list with the counters for all types of pieces</param>
+		/// <param name="lastCap">last captured piece type</param>
+		public CapturedPieceCountsChangedEventArgs(List<int> captured, int lastCap)
+		{
+
+		}
+	}
+	#endregion
+}

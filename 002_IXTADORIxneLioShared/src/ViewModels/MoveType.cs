@@ -1,0 +1,13 @@
+namespace IXTADOR.IxneLio.Shared.ViewModels
+{
+    /// <summary>
+    /// None marks the absence of a move.
+    /// </summary>
+    public enum MoveType
+    {
+        Capture,
+        NonCapture,
+        Undo,
+        None
+    }
+}

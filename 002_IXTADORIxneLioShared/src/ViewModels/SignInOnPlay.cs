@@ -1,0 +1,11 @@
+namespace IXTADOR.IxneLio.Shared.ViewModels
+{
+    /// <summary>
+    /// Whether starting play requires sign-in.
+    /// </summary>
+    public enum SignInOnPlay
+    {
+        Force,
+        Skip
+    }
+}

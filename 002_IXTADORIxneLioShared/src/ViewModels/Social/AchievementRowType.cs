@@ -1,0 +1,11 @@
+namespace IXTADOR.IxneLio.Shared.ViewModels.Social
+{
+    /// <summary>
+    /// Group rows group other achievements together.
+    /// </summary>
+    public enum AchievementRowType
+    {
+        Default,
+        Group
+    }
+}

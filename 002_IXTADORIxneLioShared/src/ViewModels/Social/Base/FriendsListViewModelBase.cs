@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Cirrious.MvvmCross.ViewModels;
+using IXTADOR.IxneLio.Shared.Business;
+using IXTADOR.IxneLio.Shared.Socials;
+using IXTADOR.IxneLio.Shared.ViewModels.Base;
+using Literal = IXTADOR.IxneLio.Shared.Services.Localization.Literal;
+using IXTADOR.IxneLio.Shared.Services.Localization;
+using IXTADOR.IxneLio.Shared.Services.AccessControl;
+
+namespace IXTADOR.IxneLio.Shared.ViewModels.Social.Base {
+	public class FriendsListViewModelBase : BaseDialogViewModel<bool>, IFriendsListViewModel {
+		#region Privates Variables
+
+		protected ICommand selectItemCommand;
+
+		protected readonly ISocialsService socialsService;
+		protected readonly ICountryHandler countryHandler;
+		protected readonly IFriendsViewModelHost viewModelHost;
+
+		#endregion
+
+		public string UserId { get; protected set; }
+
+		public int LastScrolledPosition;
+
+		private IList<IFriendsListItemViewModel> itemsSource;
+
+		/// <summary>
+		/// Only replacing the whole list raises a change here. In-place inserts and removals reach
+		/// the view only if the list itself reports changes.
+		/// </summary>
+		public IList<IFriendsListItemViewModel> ItemsSource {
+			get { return itemsSource; }
+			set {
+				itemsSource = value;
+				RaisePropertyChanged(() => ItemsSource);
+			}
+		}
+
+		public ICommand SelectItemCommand {
+			get { return selectItemCommand; }
+		}
+
+		public void UpdateStatus(int userId, UserConnectionStatus status, UserConnectionStatus reciprocatedSatus) {
+
+		}
+
+		/// <summary>
+		/// Does nothing here; subclasses override it to load their rows.
+		/// </summary>
+		public virtual async Task StartAsync() {
+		}
+
+		/// <summary>
+		/// Refreshing reruns StartAsync, so a subclass that rebuilds ItemsSource there gets a full
+		/// reload.
+		/// </summary>
+		public async Task RefreshSource() {
+			await StartAsync();
+		}
+	}
+}

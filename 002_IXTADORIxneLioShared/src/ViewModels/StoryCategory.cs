@@ -1,0 +1,13 @@
+namespace IXTADOR.IxneLio.Shared.ViewModels
+{
+    /// <summary>
+    /// Category of a story entry.
+    /// </summary>
+    public enum StoryCategory
+    {
+        Achievement,
+        Life,
+        Tournament,
+        Star
+    }
+}

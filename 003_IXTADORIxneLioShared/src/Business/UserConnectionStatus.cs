@@ -1,0 +1,15 @@
+namespace IXTADOR.IxneLio.Shared.Business
+{
+    public enum UserConnectionStatus
+    {
+        /// <summary>
+        /// Values are explicit and skip 2, so stored or sent numbers must keep these exact values;
+        /// Undefined is -1, not 0.
+        /// </summary>
+        Undefined = -1,
+        Unfollowed = 0,
+        PendingApproval = 1,
+        Followed = 3,
+        Blocked = 4
+    }
+}
