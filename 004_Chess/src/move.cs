@@ -36,12 +36,12 @@ namespace Chess
             return Make(from, to) | (2 << 15);
         }
 
-        public static int From(int move)
+        public static int From(this int move)
         {
             return (move >> 6) & 63;
         }
 
-        public static int To(int move)
+        public static int To(this int move)
         {
             return move & 63;
         }
@@ -61,7 +61,7 @@ namespace Chess
             return (move & (1 << 15)) != 0;
         }
 
-        public static bool IsCastle(int move)
+        public static bool IsCastle(this int move)
         {
             return (move & (2 << 15)) != 0;
         }
@@ -79,7 +79,7 @@ namespace Chess
             return IsCastle(move) && From(move) > To(move);
         }
 
-        public static string ToUCI(int move)
+        public static string ToUCI(this int move)
         {
             StringBuilder str = new StringBuilder();
             str.Append(ChessSquare.ToString(From(move)));
