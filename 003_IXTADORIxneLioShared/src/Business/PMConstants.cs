@@ -18,6 +18,7 @@ namespace IXTADOR.IxneLio.Shared.Business
         {
             ANDROID = 1,
             IOS = 2,
+            Android = ANDROID,
         }
 
         /// <summary>

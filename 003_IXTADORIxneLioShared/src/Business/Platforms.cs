@@ -7,6 +7,7 @@ namespace IXTADOR.IxneLio.Shared.Business
     {
         Android = 1,
         iOS = 2,
+        Ios = iOS,
         Web = 3,
         // Default must be last
         Default = 0

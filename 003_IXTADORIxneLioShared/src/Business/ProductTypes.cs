@@ -36,6 +36,36 @@ namespace IXTADOR.IxneLio.Shared.Business
         //AdFree
         AdFree = 20,
 
+        // Names the shared app uses for the types above
+        Crown = Gold,
+        Token = Energy,
+        Packeage = EnergyBundle,
+        Video = TrainingVideo,
+        Training = TrainingVideo,
+        Bundle = TrainingVideoBundle,
+        Levels = ExtraLevels,
+        Boards = Chessboard,
+        PiecesOfChess = ChessPieces,
+
+        // Types only the shared app names
+        Realmoney = 21,
+        BrainPoint = 22,
+        Subscription = 23,
+        SubscriptionBookModel2 = 24,
+        PremiumUpgrade = 25,
+        UpgradeLevel = 26,
+        RandomSelection = 27,
+        ManaPack = 28,
+        ImmediateLevelUp = 29,
+        FreeManaPack = 30,
+        ChessHintsPack = 31,
+        PrivatePlayCode = 32,
+        ChallengeUnlimited = 33,
+        Spellbook = 34,
+        UnLimitedSingePlayGames = 35,
+        ProAccountUnlimitedGames = 36,
+        RefundableEconomySetOfManaBooks = 37,
+
 
         // Default must be last
         Default = 0

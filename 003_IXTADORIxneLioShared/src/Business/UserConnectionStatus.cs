@@ -10,6 +10,20 @@ namespace IXTADOR.IxneLio.Shared.Business
         Unfollowed = 0,
         PendingApproval = 1,
         Followed = 3,
-        Blocked = 4
+        Blocked = 4,
+
+        // Names the shared app uses for the statuses above
+        None = Unfollowed,
+        NotConnected = Unfollowed,
+        NotFollowing = Unfollowed,
+        Pending = PendingApproval,
+        PrivateRequested = PendingApproval,
+        RequestedByPlayer = PendingApproval,
+        Requested = Followed,
+        Following = Followed,
+        Follower = Followed,
+        Accepted = Followed,
+        Active = Followed,
+        UserBlocked = Blocked
     }
 }

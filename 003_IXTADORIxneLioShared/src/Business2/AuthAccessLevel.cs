@@ -7,6 +7,8 @@ namespace IXTADOR.IxneLio.Shared.Business2
     {
         Basic,
         User,
-        Master
+        Master,
+        // Restores a stored user token, as after a login
+        AL_PUBLIC = User
     }
 }

@@ -64,7 +64,8 @@ namespace IXTADOR.IxneLio.Shared.Business2
 
 			try
 			{
-				result = JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync());
+				// An empty body deserializes to null; it counts as unparsable.
+				result = JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync()) ?? throw new JsonSerializationException("Empty body");
 				this.UpdateServiceResult(ref result, 0);
 			}
 			catch (Exception ex)

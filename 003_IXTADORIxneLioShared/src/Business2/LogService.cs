@@ -11,7 +11,10 @@ namespace IXTADOR.IxneLio.Shared.Business2
 			Error,
 			Warning,
 			Info,
-			Debug
+			Debug,
+			Verbose,
+			Warn = Warning,
+			ERROR = Error
 		}
 
 		/// <summary>

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace IXTADOR.IxneLio.Shared.Business2
 {
-	public class ProductService : ProductServiceBase, IProductService
+	public class ProductService : ProductServiceBase, IProductService, Business.IProductService
 	{
 		readonly IServiceCacheStorage storage;
 
@@ -67,6 +67,12 @@ namespace IXTADOR.IxneLio.Shared.Business2
 				getLevels = (getLevels)? "getLevels" : null
 			}));
 			return await UseCache(result);
+		}
+
+		// The user is known from the auth token here, so userId is not sent.
+		Task<UpdateProductsResult> Business.IProductService.GetApplicationSettings(string userId, string countryCode, bool getLevels, string platformUserId)
+		{
+			return this.GetApplicationSettings(countryCode, getLevels, platformUserId);
 		}
 
 		public async Task<UpdateProductsResult> UpdateProducts(string userId,List<LegacyProduct> legacyProducts, int platformId, string countryCode = "DEFAULT",bool getLevels = false,string platformUserId = "", List<Inventory> internalProducts = null)

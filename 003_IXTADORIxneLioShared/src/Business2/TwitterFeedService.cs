@@ -1,6 +1,7 @@
 using IXTADOR.IxneLio.Shared.Business.ReturnResults;
 using System.Threading.Tasks;
 using IXTADOR.IxneLio.Shared.Business.GameCenter.Model;
+using IXTADOR.IxneLio.Shared.Business.GameCenter.Service;
 
 namespace IXTADOR.IxneLio.Shared.Business2
 {

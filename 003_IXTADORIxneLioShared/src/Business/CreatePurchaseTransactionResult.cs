@@ -1,0 +1,8 @@
+using IXTADOR.IxneLio.Shared.Business.ReturnResults;
+
+namespace IXTADOR.IxneLio.Shared.Business
+{
+    public class CreatePurchaseTransactionResult : ServiceResult
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace IXTADOR.IxneLio.Shared.Business.ReturnResults
+{
+    public class UpdateProfileResult : ServiceResult
+    {
+    }
+}
