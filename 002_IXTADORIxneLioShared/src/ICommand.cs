@@ -16,6 +16,10 @@ namespace IXTADOR.IxneLio.Shared
         public static TimeSpan ExecutionRateLimit = TimeSpan.FromMilliseconds(400);
         private static DateTime lastExecutionTime = DateTime.MinValue;
 
+        public Command(Action<T> execute) : base(execute)
+        {
+        }
+
         public static void Execute(Action execute)
         {
             Command<T>.Execute<object>(_ => { execute(); }, null);
@@ -50,6 +54,10 @@ namespace IXTADOR.IxneLio.Shared
         public static TimeSpan ExecutionRateLimit = TimeSpan.FromMilliseconds(1200);
         private static DateTime lastExecutionTime = DateTime.MinValue;
 
+        public LongDoubleTapAvoidCommand(Action execute) : base(execute)
+        {
+        }
+
         public static void Execute(Action execute)
         {
             LongDoubleTapAvoidCommand.Execute<object>(_ => { execute(); }, null);
@@ -80,6 +88,14 @@ namespace IXTADOR.IxneLio.Shared
     {
         public static TimeSpan ExecutionRateLimit = TimeSpan.FromMilliseconds(400);
         private static DateTime lastExecutionTime = DateTime.MinValue;
+
+        public Command(Action execute) : base(execute)
+        {
+        }
+
+        public Command(Action execute, Func<bool> canExecute) : base(execute, canExecute)
+        {
+        }
 
         public static void Execute(Action execute)
         {

@@ -7,7 +7,9 @@ namespace IXTADOR.IxneLio.Shared
     /// </summary>
     public enum RallaraTrainerShowProtocol {
         OnStart,
-        OnReturn
+        OnReturn,
+        Once = OnStart,
+        BackClicked = OnReturn
     }
 
     public interface IRallaraTrainerViewModel {

@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
 using Cirrious.CrossCore;
-using IXTADOR.IxneLio.Shared.Business2.LogService;
+using LogType = IXTADOR.IxneLio.Shared.Business2.LogService.LogType;
 using IXTADOR.IxneLio.Shared.Services.LogSynchronization;
 using Xamarin;
 
@@ -11,6 +11,25 @@ namespace IXTADOR.IxneLio.Shared
 {
     public class Log
     {
+#if DEBUG
+        public const bool RELEASE = false;
+#else
+        public const bool RELEASE = true;
+#endif
+
+        /// <summary>
+        /// Hands the exception to the registered crash log service.
+        /// </summary>
+        public static void LogException(Exception exception, Severity severity = Severity.Error)
+        {
+            Mvx.Resolve<ICrashLogService>().LogException(exception, severity);
+        }
+
+        public static void RegisterCrashlyticsUserInfo(string email, string userName, string userId)
+        {
+            Mvx.Resolve<ICrashLogService>().RegisterCrashlyticsUserInfo(email, userName, userId);
+        }
+
         /// <summary>
         /// A null exception falls back to the message-only overload, so nothing is lost.
         /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using IXTADOR.IxneLio.Shared.Chess;
+using Chess;
 using System.Linq;
 using System.IO;
 
@@ -51,7 +51,7 @@ namespace IXTADOR.IxneLio.Shared
 			}
 		}
 
-		public static List<int> BookMoves(IXTADOR.IxneLio.Shared.Chess.Game game, float minimumScoreFraction)
+		public static List<int> BookMoves(Chess.Game game, float minimumScoreFraction)
 		{
 			Assembly assembly = typeof(OpeningLibrary).GetTypeInfo().Assembly;
 			Stream file = assembly.GetManifestResourceStream("IXTADOR.IxneLio.Shared.OpeningBooks.book.bin");

@@ -43,8 +43,8 @@ namespace IXTADOR.IxneLio.Shared
 			// resource handler.
 			this.literalTranslationsResourceHandler = new LiteralTranslationsResourceHandler(new ResourceHandler(userSettingsProvider));
 			Mvx.RegisterSingleton(this.literalTranslationsResourceHandler);
-			Mvx.RegisterSingleton<IHtmlPageProvider>(new StaticHtmlPageProvider.StaticHtmlPageProvider());
-			Mvx.RegisterSingleton<ICountryHandler>(new CountryHandler(userSettingsProvider));
+			Mvx.RegisterSingleton<IHtmlPageProvider>(new Services.HtmlPageProvider.StaticHtmlPageProvider.StaticHtmlPageProvider());
+			Mvx.RegisterSingleton<ICountryHandler>(new SharedCountryHandler(userSettingsProvider));
 		}
 	}
 }

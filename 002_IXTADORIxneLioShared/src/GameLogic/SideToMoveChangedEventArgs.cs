@@ -1,4 +1,5 @@
 using System;
+using IXTADOR.IxneLio.Shared.ViewModels;
 
 namespace IXTADOR.IxneLio.Shared.GameLogic
 {

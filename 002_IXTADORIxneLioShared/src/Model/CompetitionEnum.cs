@@ -12,6 +12,10 @@ namespace IXTADOR.IxneLio.Shared.Model
         Intermediate = 102,
         Advanced = 103,
         Expert = 104,
-        OnlineLiveChallenge = 200
+        OnlineLiveChallenge = 200,
+        No = 1,
+        Simultaneous = 2,
+        UserCompetition = 3,
+        MentorSimul = 4
     }
 }

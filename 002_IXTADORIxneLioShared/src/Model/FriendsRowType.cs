@@ -8,5 +8,7 @@ namespace IXTADOR.IxneLio.Shared.Model
         Header = 1,
         Default = 0,
         PendingApproval = 2,
+        Friend = Default,
+        FollowTitle = 3,
     }
 }

@@ -1,4 +1,5 @@
 using Chess;
+using IXTADOR.IxneLio.Shared.ViewModels;
 
 namespace IXTADOR.IxneLio.Shared.Model
 {

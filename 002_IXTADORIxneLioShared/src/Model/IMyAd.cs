@@ -19,7 +19,7 @@ namespace IXTADOR.IxneLio.Shared.Model {
     /// breaks parsing of any key stored or passed under the old name.
     /// </summary>
     public enum AdType { InterstitialResumeGame, InterstitialGameOver }
-    public enum AdCategory { Interstitial }
+    public enum AdCategory { Interstitial, RewardedVideo }
 
     public static class AdTypeUtils {
         public static String ShowKey

@@ -11,6 +11,8 @@ namespace IXTADOR.IxneLio.Shared.Model
         Begginer = 0,
         Intermediate = 1,
         Advanced = 2,
-        Expert = 3
+        Expert = 3,
+        Beginner = Begginer,
+        undefined = -1
     }
 }

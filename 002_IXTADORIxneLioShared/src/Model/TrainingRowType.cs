@@ -7,6 +7,7 @@ namespace IXTADOR.IxneLio.Shared.Model
         /// </summary>
         Header = 0,
         Free = 1,
-        Paid = 2
+        Paid = 2,
+        Premium = Paid
     }
 }

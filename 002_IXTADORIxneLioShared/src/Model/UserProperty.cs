@@ -5,6 +5,7 @@ namespace IXTADOR.IxneLio.Shared.Model {
     /// Flags stored for the user.
     /// </summary>
     public enum UserProperty {
-        AdFree
+        AdFree,
+        AdFreeVersion = AdFree
     }
 }

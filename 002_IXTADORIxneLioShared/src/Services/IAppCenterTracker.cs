@@ -24,7 +24,22 @@ namespace IXTADOR.IxneLio.Shared.Services {
         InterstitialAdClicked,
         InterstitialAdFailedToLoad,
         InterstitialAdFailedToOpen,
-        ReturnedAfterClosingAd
+        ReturnedAfterClosingAd,
+        AppExited,
+        AppPaused,
+        AppResumed,
+        BannerAd,
+        BannerAdClicked,
+        BannerAdClosed,
+        BannerAdLoadFailed,
+        BannerAdOpened,
+        CurrentScreen,
+        MemoryWarning,
+        Navigated,
+        NavigatedBack,
+        ReturnedToMyApp,
+        UIChanged,
+        VideoPlay
     }
 
     public interface IAppCenterTracker {

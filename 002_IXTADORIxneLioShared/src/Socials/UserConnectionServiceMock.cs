@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using IXTADOR.IxneLio.Shared.Business;
 using IXTADOR.IxneLio.Shared.Business2;
-using IXTADOR.IxneLio.Shared.Presentation;
 
 namespace IXTADOR.IxneLio.Shared.Socials
 {

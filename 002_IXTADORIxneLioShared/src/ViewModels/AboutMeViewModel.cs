@@ -8,7 +8,6 @@ using IXTADOR.IxneLio.Shared.Services.HighScores;
 using IXTADOR.IxneLio.Shared.Services.Network;
 using IXTADOR.IxneLio.Shared.Services.DeviceActionsService;
 using IXTADOR.IxneLio.Shared.Navigation;
-using IXTADOR.IxneLio.Shared.Collections;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
 namespace IXTADOR.IxneLio.Shared.ViewModels
 {
@@ -51,7 +50,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             // Registered as a child so it shares this screen's lifecycle handling in the base view
             // model.
             this.CustomVideoViewModel = new CustomVideoViewModel(this.dialogService,
-                this.videoDownloadManager, networkStatusProvider, Messenger);
+                this.videoDownloadManager, networkStatusProvider, AuthenticationContext);
             ChildViewModelList.Add(this.CustomVideoViewModel);
         }
 
@@ -63,7 +62,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         {
             base.Start();
 
-            var video = AppData.Videos.SingleOrDefault(x => x.ProductId == VideoKey);
+            var video = configuration.Videos.SingleOrDefault(x => x.ProductId == VideoKey);
 
             // A missing video is treated as a setup error and stops the screen instead of showing
             // an empty player.

@@ -4,8 +4,8 @@ using System.Linq;
 using Cirrious.MvvmCross.ViewModels;
 using IXTADOR.IxneLio.Shared.Business;
 using IXTADOR.IxneLio.Shared.Extensions;
-using IXTADOR.IxneLio.Shared.Infrastructure;
 using IXTADOR.IxneLio.Shared.Services.InAppBilling;
+using IXTADOR.IxneLio.Shared.Services.Localization;
 using IXTADOR.IxneLio.Shared.Services.UserSettingsProvider;
 using IXTADOR.IxneLio.Shared.Model;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
@@ -66,14 +66,14 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             // returns no offline boards.
             AvailableChessBoardOptions.Insert(0,new DefaultPiecesAndBoardOptionViewModel(_dialogService, AuthenticationContext, new LocalizedProduct()
             {
-                Name = new Literal(LiteralKey.BoardPiecesDefaultBoard).ToString(),
+                Name = new Literal(TranslationKeys.BoardPiecesDefaultBoard).ToString(),
                 Metadata = ChessBoardMetadata.GetDefault().Serialize()
             }, _userInventory, _userWalletStore, _productStore, this, productService));
             // Same rule for piece sets: index 0 is the default, so CurrChessPiecesSet can always
             // be read.
             AvailableChessPiecesSets.Insert(0,new DefaultPiecesAndBoardOptionViewModel(_dialogService, AuthenticationContext, new LocalizedProduct()
             {
-                Name = new Literal(LiteralKey.BoardPiecesDefaultPieceSet).ToString(),
+                Name = new Literal(TranslationKeys.BoardPiecesDefaultPieceSet).ToString(),
                 Metadata = ChessPieceSetMetadata.GetDetault().Serialize()
             }, _userInventory, _userWalletStore, _productStore, this, productService));
         }
@@ -163,8 +163,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             {
                 if (CurrChessPiecesSet.State == PiecesAndBoardState.Owned
                     && CurrChessBoardOption.State == PiecesAndBoardState.Owned)
-                    return new Literal(LiteralKey.BoardPiecesUseThese);
-                return new Literal(LiteralKey.BoardPiecesUnlockToUse);
+                    return new Literal(TranslationKeys.BoardPiecesUseThese);
+                return new Literal(TranslationKeys.BoardPiecesUnlockToUse);
             }
         }
         public string CurrChessBoardDarkSquareColor

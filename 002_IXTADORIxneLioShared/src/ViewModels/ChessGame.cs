@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Cirrious.MvvmCross.ViewModels;
-using IXTADOR.IxneLio.Shared.Chess;
+using Chess;
 using Newtonsoft.Json;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels

@@ -264,9 +264,13 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 			RaiseAllPropertiesChanged();
 		}
 
-		public ChooseMyAgeViewModel(IGameContext gameContext, IUserProfileStore userProfileStore, IUserInventory userInventory,
-			IOnlineChallengeProvider onlineChallengeProvider, IDataStorage dataStorage, IAnalyticsService analyticsService, IExternalPurchasingService externalPurchasingService)
+		public ChooseMyAgeViewModel(IDialogCallbackService dialogService, IAuthenticationContext authenticationContext, IGameContext gameContext, IUserProfileStore userProfileStore, IUserInventory userInventory,
+			IOnlineChallengeProvider onlineChallengeProvider, IDataStorage dataStorage, IAnalyticsService analyticsService, IExternalPurchasingService externalPurchasingService,
+			IGameDifficultiesProvider gameDifficultiesProvider)
+			: base(dialogService, authenticationContext)
 		{
+			this.difficulties = gameDifficultiesProvider.GetGameDifficulties().ToList();
+			this.selectedDifficulty = this.difficulties.First();
 			this.gameContext = gameContext;
 			this.userProfileStore = userProfileStore;
 			this.userInventory = userInventory;
@@ -302,6 +306,10 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
                 this.SelectedDifficulty = this.difficulties[this.difficulties.IndexOf(this.selectedDifficulty) + 1];
             },
             () => this.difficulties.IndexOf(this.selectedDifficulty) < this.difficulties.Count - 1);
+
+			RegisterCallback<RallaraAge>(a => this.RallaraAgeSelected(a));
+			RegisterCallback<RallaraAge>(a => this.RallaraMonthsSelected(a));
+			RegisterCallback<bool>(r => this.LevelUpgradeBought(r));
 
 			this.selectAge = new MvxCommand(() => this.ShowDialog<RallaraAgeSelectionDialogViewModel, RallaraAge>(a => this.RallaraAgeSelected(a)));
 

@@ -255,6 +255,11 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 			}
 		}
 
+		/// <summary>
+		/// Kept up to date by the video player.
+		/// </summary>
+		public bool IsPlaying { get; set; }
+
 		public CustomVideoViewModel(IDialogCallbackService dialogService, IVideoDownloadManager videoDownloadManager, INetworkConnectionStatusProvider connectionStatusProvider, IAuthenticationContext authenticationContext) : base(dialogService, authenticationContext)
 		{
 			this.videoDownloadManager = videoDownloadManager;

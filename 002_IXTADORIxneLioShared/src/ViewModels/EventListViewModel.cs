@@ -7,7 +7,6 @@ using Cirrious.MvvmCross.ViewModels;
 using IXTADOR.IxneLio.Shared.Model;
 using IXTADOR.IxneLio.Shared.Navigation;
 using IXTADOR.IxneLio.Shared.Services.HighScores;
-using IXTADOR.IxneLio.Shared.Services.HighScores.Impl;
 using IXTADOR.IxneLio.Shared.Services.Network;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
 using System.Windows.Input;
@@ -101,7 +100,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         {
             // The live challenge row opens the join screen; every other row opens the event screen
             // keyed by its event id.
-            if (item.IsPlayRallaraLiveChallenge)
+            if (item.IsZendeLinLiveChallenge)
             {
                 ShowViewModel<JoinLiveChallengeViewModel>();
                 return;

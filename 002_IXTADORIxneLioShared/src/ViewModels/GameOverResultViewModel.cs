@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Cirrious.MvvmCross.ViewModels;
-using IXTADOR.IxneLio.Shared.DataTransferObjects.Social;
 using IXTADOR.IxneLio.Shared.Services.Achievements;
-using IXTADOR.IxneLio.Shared.Services.Achievements.Dal.Dto;
-using IXTADOR.IxneLio.Shared.Services.Achievements.Impl;
 using IXTADOR.IxneLio.Shared.Services.Analytics;
 using IXTADOR.IxneLio.Shared.Services.HighScores;
 using IXTADOR.IxneLio.Shared.Socials;
@@ -168,7 +165,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
                         ShowDialog<MyNewAchievementDetailsViewModel, bool>(r => AchievementClosed(r), new
                         {
                             userId = authenticationContext.User.Id,
-                            BostAchievementJsonBase64 = AchievementSerializer.Serialize(GameResultParameters.GameOutcome.Achievements.FirstOrDefault())
+                            serializedAchievement = AchievementSerializer.Serialize(GameResultParameters.GameOutcome.Achievements.FirstOrDefault())
                         });
                     }
                     else

@@ -18,8 +18,18 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 		/// <param name="undoUsed"></param>
 		public GameOverEventArgs(GameTerminationReason r, bool undoUsed)
 		{
-
+			Reason = r;
+			UndoMoveWasUsed = undoUsed;
 		}
+
+		public GameOverEventArgs(GameTerminationReason r, bool undoUsed, ResignationSource source) : this(r, undoUsed)
+		{
+			Source = source;
+		}
+
+		public GameTerminationReason Reason { get; private set; }
+		public bool UndoMoveWasUsed { get; private set; }
+		public ResignationSource Source { get; private set; }
 	}
 
 	/// <summary>
@@ -34,8 +44,12 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 		/// <param name="t">to square</param>
 		public PromotionEventArgs(int f, int t)
 		{
-
+			From = f;
+			To = t;
 		}
+
+		public int From { get; private set; }
+		public int To { get; private set; }
 	}
 
 	/// <summary>
@@ -50,8 +64,12 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 		/// <param name="mt">move type</param>
 		public SideToMoveChangedEventArgs(Int32 stm, MoveType mt)
 		{
-
+			SideToMove = stm;
+			MoveType = mt;
 		}
+
+		public int SideToMove { get; private set; }
+		public MoveType MoveType { get; private set; }
 	}
 
 	/// <summary>
@@ -66,8 +84,12 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 		/// <param name="lastCap">last captured piece type</param>
 		public CapturedPieceCountsChangedEventArgs(List<int> captured, int lastCap)
 		{
-
+			CapturedPieces = new List<int>(captured);
+			LastCapturedPiece = lastCap;
 		}
+
+		public List<int> CapturedPieces { get; private set; }
+		public int LastCapturedPiece { get; private set; }
 	}
 	#endregion
 }

@@ -22,6 +22,8 @@ using IXTADOR.IxneLio.Shared.Business.GameCenter.Model;
 using Chess;
 using IXTADOR.IxneLio.Shared.Business.ReturnResults;
 using System.Diagnostics.CodeAnalysis;
+using Galvozo.Games.Chess.Shared.GameLogic;
+using IXTADOR.IxneLio.Shared.Model;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels
 {
@@ -128,6 +130,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         }
 
         private Literal rallaraSays;
+        private readonly MvxInteraction rallaraBubbleChanged = new MvxInteraction();
 
         [ViewModelState(typeof(LiteralConverter))]
         public Literal RallaraSays
@@ -137,7 +140,16 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             {
                 rallaraSays = value;
                 RaisePropertyChanged(() => RallaraSays);
+                rallaraBubbleChanged.Raise();
             }
+        }
+
+        /// <summary>
+        /// Raised whenever RallaraSays changes, so the view redraws the bubble.
+        /// </summary>
+        public IMvxInteraction RallaraBubbleChanged
+        {
+            get => rallaraBubbleChanged;
         }
 
         [ViewModelState]

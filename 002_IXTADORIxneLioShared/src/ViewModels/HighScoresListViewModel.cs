@@ -65,13 +65,13 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             {
                 // Group rows are section headers with no round behind them, so tapping one does
                 // nothing.
-                if (itemToBeSelected.RowType == HighScoreListItemType.Group)
+                if (itemToBeSelected.RowType == HighScoreRowType.Header)
                 {
                     return;
                 }
                 var tmp = itemToBeSelected;
-                // The item's Value is passed on as the round number together with its title.
-                ShowViewModel<HighScoresPlayersListViewModel>(new { roundNumber = tmp.Value, title = tmp.Title });
+                // The item's Value is passed on as the level together with its title.
+                ShowViewModel<HighScoresPlayersListViewModel>(new { level = tmp.Value, title = tmp.Title });
             });
             this.registerCommand = new Command(() => ShowDialog<LoginViewModel, LoginDialogResult>(
                 c => UserRegistered(c)));

@@ -51,6 +51,14 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         private readonly IHighScoresService highScoresService;
         private readonly ICountryHandler countryHandler;
 
+        public HighScoresPlayersListViewModel(IDialogCallbackService dialogService, IAuthenticationContext authenticationContext,
+            IHighScoresService highScoresService, ICountryHandler countryHandler)
+            : base(dialogService, authenticationContext)
+        {
+            this.highScoresService = highScoresService;
+            this.countryHandler = countryHandler;
+        }
+
         public string Title
         {
             get { return this.title; }

@@ -11,7 +11,6 @@ using IXTADOR.IxneLio.Shared.Services.UserSettingsProvider;
 using IXTADOR.IxneLio.Shared.Services.Notification;
 using IXTADOR.IxneLio.Shared.Services.SocialsWizard;
 using IXTADOR.IxneLio.Shared.Storage;
-using IXTADOR.IxneLio.Shared.Utility;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
 using IXTADOR.IxneLio.Shared.ViewModels.WhatsNew.Socials;
 using Cirrious.CrossCore.WeakSubscription;
@@ -179,7 +178,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         public string VersionNumber
         {
             // Empty unless diagnostic info is enabled, for example "ver. 1.0".
-            get { return Environment.ShowDiagnosticInfo ? string.Format("ver. {0}", this.appInformation.Version) : string.Empty; }
+            get { return configuration.Environment.ShowDiagnosticInfo ? string.Format("ver. {0}", this.appInformation.Version) : string.Empty; }
         }
 
         public HomeViewModel(IAuthenticationContext authenticationContext,

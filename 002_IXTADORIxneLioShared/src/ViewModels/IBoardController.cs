@@ -1,11 +1,10 @@
 using System;
-using IXTADOR.IxneLio.Shared.Chess;
+using Chess;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels
 {
     using System;
 
-    using IXTADOR.IxneLio.Shared.Chess;
 
     /// <summary>
     /// Drives the chess board: moves, outcome events and hints.
@@ -22,7 +21,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         /// Returns whether the draw offer was accepted.
         /// </summary>
         bool AcceptDraw();
-        void UserResigns();
+        void UserResigns(ResignationSource source);
         /// <summary>
         /// saveInHistory decides whether the undo is recorded in the move history.
         /// </summary>

@@ -1,8 +1,6 @@
-using IXTADOR.IxneLio.Shared.Chess;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels
 {
-    using IXTADOR.IxneLio.Shared.Chess;
 
     /// <summary>
     /// Supplies the side the player uses.

@@ -1,5 +1,6 @@
 using Cirrious.MvvmCross.ViewModels;
 using System.Collections.Generic;
+using IXTADOR.IxneLio.Shared.Model;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels
 {

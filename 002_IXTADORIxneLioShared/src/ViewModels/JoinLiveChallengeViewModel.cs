@@ -53,7 +53,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 
             QualifySteps = new ObservableCollection<ILiveChallengeQualifyStepViewModel>(list);
 
-            CustomVideoViewModel = new CustomVideoViewModel(dialogService, videoDownloadManager, networkStatusProvider, DialogCallbackService);
+            CustomVideoViewModel = new CustomVideoViewModel(dialogService, videoDownloadManager, networkStatusProvider, authenticationContext);
             // Registered as a child so it takes part in the base view model's child handling.
             ChildViewModelList.Add(CustomVideoViewModel);
         }
@@ -118,7 +118,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             {
                 // SingleOrDefault throws if more than one video has this ProductId. A missing
                 // video is reported below as an exception, so Start fails without it.
-                Video video = ContentProvider.Videos.SingleOrDefault(x => x.ProductId == VideoKey);
+                Video video = configuration.Videos.SingleOrDefault(x => x.ProductId == VideoKey);
 
                 if (video == null)
                 {

@@ -40,7 +40,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 			this.userService = userService;
 			this.analytics = analytics;
 			this.videoQualityResolver = videoQualityResolver;
-			CustomVideoViewModel = new CustomVideoViewModel(this.dialogService, videoDownloadManager, networkStatusProvider, this.authenticationContext);
+			CustomVideoViewModel = new CustomVideoViewModel(this.dialogService, videoDownloadManager, networkStatusProvider, this.AuthenticationContext);
 			ChildViewModelList.Add(CustomVideoViewModel);
 
 			this.RegisterCallback<bool> (r => SignupEmail (r));
@@ -59,7 +59,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 
 			// Exactly one configured video must carry this product id; SingleOrDefault throws if
 			// there are several.
-			var video = Configuration.Videos.SingleOrDefault(x => x.ProductId == JoinZenroLioViewModel.VideoKey);
+			var video = configuration.Videos.SingleOrDefault(x => x.ProductId == JoinZenroLioViewModel.VideoKey);
 			if (video == null)
             {
 				throw new ArgumentOutOfRangeException(string.Format("Can't find Video with name: {0}", JoinZenroLioViewModel.VideoKey));
@@ -97,7 +97,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 					// Without a hash the user is sent to log in when signed out, or to the profile
 					// screen when signed in, presumably to add an email.
 					if (string.IsNullOrWhiteSpace (encryptedEmail)) {
-						if (authenticationContext.User == null)
+						if (AuthenticationContext.User == null)
 							DisplaySignUpLogin ();
 						else 
 							DisplaySignupEmail ();

@@ -220,7 +220,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 			DateTime? birthDate = null;
 			// A date on DateTime.MinValue's day means no birth date was set, so the profile gets
 			// null instead.
-			if (profileResult.BirthDate.Date > DateTime.MinValue.Date)
+			if (profileResult.BirthDate.GetValueOrDefault().Date > DateTime.MinValue.Date)
 				birthDate = profileResult.BirthDate;
 
 			return new UserProfile(profileResult.NickName, profileResult.Email, profileResult.CountryCode, profileResult.ImageUrl, birthDate, profileResult.Gender, profileResult.Private);

@@ -30,6 +30,25 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         private readonly IAuthenticationContext authenticationContext;
         private readonly IUserProfileStore userProfileStore;
 
+        public LoginViewModel(IDialogCallbackService dialogService, IAuthenticationContext authenticationContext,
+            ILoginAndRegistrationService service, IUserProfileStore userProfileStore)
+            : base(dialogService, authenticationContext)
+        {
+            this.service = service;
+            this.authenticationContext = authenticationContext;
+            this.userProfileStore = userProfileStore;
+
+            this.username = new UserEntry(new RequiredValidator("MissingEmail"));
+            this.password = new UserEntry(new RequiredValidator("MissingPassword"));
+            this.loginForm = new UserEntrySet(this.username, this.password);
+
+            this.forgotPassword = new Command(this.ForgotPasswordAction);
+            this.asAnonymousCommand = new Command(this.AsAnonymousAction);
+            this.goJoinLiveChallenge = new Command(this.JoinLiveChallenge);
+
+            RegisterCallback<UserRegistrationResult>(r => this.UserRegistered(r));
+            RegisterCallback<UserRegistrationResult>(r => this.OnJoinLiveChallengeClosed(r));
+        }
 
         public UserEntry Username { get { return this.username; } }
 

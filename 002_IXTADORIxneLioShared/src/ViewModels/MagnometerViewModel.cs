@@ -455,11 +455,11 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             {
                 // The upgrade screen is shown only when the store lists a meter product and it is
                 // not owned yet. Otherwise the shop dialog opens.
-                if (productStore.GetProductsSynchronized()
+                if (productStore.Get()
                     .Any(p => p.ProductType == ProductTypes.Magnometer))
                 {
                     if (!Purchased)
-                        ShowViewModel<UpgradeViewModel>();
+                        ShowViewModel<ProductUpgradeViewModel>(new { productId = productStore.Get().First(p => p.ProductType == ProductTypes.Magnometer).Id });
                 }
                 else
                 {

@@ -8,6 +8,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         Capture,
         NonCapture,
         Undo,
-        None
+        None,
+        Move = NonCapture,
+        Regular = NonCapture
     }
 }

@@ -4,7 +4,6 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
     using System.Linq;
     using System.Threading.Tasks;
     using Base;
-    using Insights;
     using Model;
     using IXTADOR.IxneLio.Shared.Business.ReturnResults;
     using IXTADOR.IxneLio.Shared.Model;

@@ -3,9 +3,7 @@ using System.Windows.Input;
 using Cirrious.MvvmCross.ViewModels;
 using IXTADOR.IxneLio.Shared.Business;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
-using IXTADOR.IxneLio.Shared.Views;
 using IXTADOR.IxneLio.Shared.Services.Localization;
-using IXTADOR.IxneLio.Shared.Services.TinyMvvm;
 using IXTADOR.IxneLio.Shared.Services.PushNotification;
 using IXTADOR.IxneLio.Shared.Extensions;
 

@@ -39,6 +39,12 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 			ClearPicture = new Command(ClearPhoto, () => Options.HasFlag(PictureChooserOptions.ClearPicture));
 		}
 
+		/// <summary>
+		/// Given by the view: asks the platform for storage access and reports whether it was
+		/// granted.
+		/// </summary>
+		public Action<Action<bool>> RequestPermission { get; set; }
+
 		public void Init(PictureChooserViewModelParameters parameters)
 		{
 			Options = parameters.Options;

@@ -1,5 +1,4 @@
 using Cirrious.MvvmCross.ViewModels;
-using IXTADOR.IxneLio.Shared.Services.Internationalization;
 using IXTADOR.IxneLio.Shared.Navigation;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
 using Cirrious.MvvmCross.Plugins.PictureChooser;

@@ -2,11 +2,8 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Cirrious.MvvmCross.ViewModels;
-using IXTADOR.IxneLio.Business.Messages;
 using IXTADOR.IxneLio.Shared.Business;
-using IXTADOR.IxneLio.Shared.Messaging.Messages;
 using IXTADOR.IxneLio.Shared.Services.InAppBilling;
-using IXTADOR.IxneLio.Shared.Insights;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels

@@ -10,5 +10,11 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         CanBuy,
 
         TooExpensive,
+
+        Host = Owned,
+
+        Guest = CanBuy,
+
+        None = TooExpensive,
     }
 }

@@ -1,7 +1,6 @@
 namespace IXTADOR.IxneLio.Shared.ViewModels
 {
     using Base;
-    using Chess.GameLogic;
     using IXTADOR.IxneLio.Shared.Navigation;
     using Services;
     using System;

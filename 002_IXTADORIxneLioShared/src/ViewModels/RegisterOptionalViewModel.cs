@@ -12,7 +12,6 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 	using IXTADOR.IxneLio.Shared.Services.UserSettingsProvider;
 	using IXTADOR.IxneLio.Shared.Storage;
 	using IXTADOR.IxneLio.Shared.ViewModels.Base;
-	using IXTADOR.IxneLio.Shared.ViewModels.Extensions.Registration;
 	using IXTADOR.IxneLio.Shared.ViewModels.GDPR;
 
 	using Cirrious.CrossCore;
@@ -73,7 +72,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         {
             // The newsletter consent prompt is driven by this child wizard, so it must be started
             // with this screen.
-            gdprViewModel = new GDPRWizardViewModel(dialogService, authenticationContext, gdprStore, GDPRScreen.Newsletter);
+            gdprViewModel = new GDPRWizardViewModel(dialogService, authenticationContext, gdprStore);
 
             #region Callbacks
 
@@ -150,7 +149,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 				{
 					// Sign in before saving the profile so the profile is stored for the signed-in
 					// user.
-					await authenticationContext.SignIn(registerResult.LoginResult.UserIdentity);
+					await AuthenticationContext.SignIn(registerResult.LoginResult.UserIdentity);
 					await userProfileStore.Save(registerResult.LoginResult.UserProfile);
 					this.ShowAlertDialog(new Literal("RegistrationSuccessful"), r => HandleOkAfterSuccessfulLogin(r), false);
 				}
@@ -187,7 +186,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 				tempUserStorage.GetPassword(),
 				tempUserStorage.GetNickname(),
 				tempUserStorage.GetCountry() ?? String.Empty,
-				this.ParseBirthDate(tempUserStorage.GetYear()),
+				this.ParseBirthDate(tempUserStorage.GetYear(), 1),
 				tempUserStorage.GetGender() ?? String.Empty);
 		}
 

@@ -5,7 +5,6 @@ using IXTADOR.IxneLio.Shared.Business2;
 using System.Windows.Input;
 using IXTADOR.IxneLio.Shared.ViewModels;
 using IXTADOR.IxneLio.Shared.Storage;
-using Validation;
 using IXTADOR.IxneLio.Shared.Business;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
 using IXTADOR.IxneLio.Shared.Navigation;

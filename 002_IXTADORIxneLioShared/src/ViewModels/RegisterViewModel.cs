@@ -5,7 +5,6 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 
 	using Cirrious.CrossCore;
 
-	using IXTADOR.IxneLio.Shared.Exceptions;
 	using IXTADOR.IxneLio.Shared.Model;
 	using IXTADOR.IxneLio.Shared.Navigation;
 	using IXTADOR.IxneLio.Shared.Services;

@@ -49,6 +49,35 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         private ICommand restorePurchases;
         public ICommand reportBugCommand;
 
+        public SettingsViewModel(IDialogCallbackService dialogService, IAuthenticationContext authenticationContext,
+            IUserSettingsService userSettingsService, ApplicationInformation applicationInformation, IPromotionalEventProvider eventProvider,
+            ICookieManager cookieManager, IExternalProductService externalProductService,
+            INetworkConnectionStatusProvider networkConnectionStatusProvider, IDeviceActionsService deviceActionsService)
+            : base(dialogService, authenticationContext)
+        {
+            this.authenticationContext = authenticationContext;
+            this.userSettingsService = userSettingsService;
+            this.applicationInformation = applicationInformation;
+            this.eventProvider = eventProvider;
+            this.cookieManager = cookieManager;
+            this.externalProductService = externalProductService;
+            this.networkConnectionStatusProvider = networkConnectionStatusProvider;
+            this.deviceActionsService = deviceActionsService;
+            this.userSettings = userSettingsService.GetSettings();
+            Translations = new SettingsItemsTranslations(Resources);
+
+            this.goTutorial = new MvxCommand(() => this.OpenBoolSelectionDialog(userSettings.ShowTutorial01, Resources.GetString("TutorialHelp"), value => TutorialSelected(value)));
+            // Only a signed-in user can log out.
+            this.logoutCommand = new MvxCommand(ProceedLogout, () => IsUserLogged);
+
+            RegisterCallback<string>(value => LanguageSelected(value));
+            RegisterCallback<bool>(value => OpponentsLastMoveSelected(value));
+            RegisterCallback<bool>(value => LegalMovesSelected(value));
+            RegisterCallback<bool>(value => SoundEffectsSelected(value));
+            RegisterCallback<bool>(value => TutorialSelected(value));
+            RegisterCallback<bool>(r => AlertClosed(r));
+        }
+
 
         /// <summary>
         /// The stored language value serves as its own resource key, so the label follows the
@@ -175,7 +204,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             {
                 return new Command(() =>
                 {
-                    Mvx.Resolve<IEmailService>().ShowEmailDialog("Feedback", Constants.FeedbackEmail, string.Empty);
+                    Mvx.Resolve<IEmailService>().ShowEmailDialog("Feedback", configuration.FeedbackEmail, string.Empty);
                 });
             }
         }

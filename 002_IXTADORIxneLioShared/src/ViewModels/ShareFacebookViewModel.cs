@@ -1,13 +1,11 @@
 namespace IXTADOR.IxneLio.Shared.ViewModels
 {
     using Cirrious.MvvmCross.ViewModels;
-    using Localization;
     using Model;
     using Navigation;
     using System.Collections.Generic;
     using System.Windows.Input;
     using Base;
-    using Insights;
 
     [InternetConnectionRequired("NetForShare")]
     [GoogleAnalytics("Share Facebook view")]

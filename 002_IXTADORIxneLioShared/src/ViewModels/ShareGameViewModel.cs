@@ -11,7 +11,6 @@ using IXTADOR.IxneLio.Shared.Navigation;
 using IXTADOR.IxneLio.Shared.Services.HighScores;
 using IXTADOR.IxneLio.Shared.Services.Share;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
-using GameLogic = IXTADOR.IxneLio.Shared.Chess.GameLogic;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels
 {
@@ -228,9 +227,9 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 
         private async void PictureSelected(PictureChooserResult result)
         {
-            // Reaches into the concrete service for its local store. The cast throws if the
-            // injected service is another type, and a store of another type gives null.
-            var localProfilePictureStore = ((ProfilePictureService)profilePictureService).localProfilePictureStore as LocalProfilePictureStore;
+            // Reaches into the concrete service, which is the local store; a service of another
+            // type gives null.
+            var localProfilePictureStore = profilePictureService as LocalProfilePictureStore;
             if (result.DialogResult == PictureChooserDialogResult.Picture)
             {
                // A null store or an empty URL leaves UserImage unchanged.

@@ -8,7 +8,7 @@ using IXTADOR.IxneLio.Shared.Services.InAppBilling;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
 using System.Collections.Generic;
 using System.Linq;
-using Platform = IXTADOR.IxneLio.Shared.Business.Platform;
+using Cirrious.CrossCore.Core;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels
 {
@@ -90,7 +90,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 			// Real-money and video products both land in the videos tab.
 			var productsForBrainpower = _localizedProducts
 				.Where (product => product.ProductType == ProductTypes.Realmoney || product.ProductType == ProductTypes.Video)
-				.Select (product => new ShopItemViewModel (_dialogService, UserAccount, product, _userInventory, _analyticsService, _productInfoList, _productStore, _userWalletStore, this, productService, conversionTrackingService))
+				.Select (product => new ShopItemViewModel (_dialogService, AuthenticationContext, product, _userInventory, _analyticsService, _productInfoList, _productStore, _userWalletStore, this, productService, conversionTrackingService))
 				.ToList<IShopItemViewModel> ();
 
 			// Upgrades exclude every type shown in the other tabs, and training products are shown
@@ -100,19 +100,19 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 					&& product.ProductType != ProductTypes.BrainPoint 
 					&& product.ProductType != ProductTypes.Video
 					&& product.ProductCategory != ProductCategory.Trainings )
-				.Select (product => new ShopItemViewModel (_dialogService, UserAccount, product, _userInventory, _analyticsService, _productInfoList, _productStore, _userWalletStore, this, productService, conversionTrackingService))
+				.Select (product => new ShopItemViewModel (_dialogService, AuthenticationContext, product, _userInventory, _analyticsService, _productInfoList, _productStore, _userWalletStore, this, productService, conversionTrackingService))
 				.ToList<IShopItemViewModel> ();
 
 			var productsForPurchasedWwithBp = _localizedProducts
 				.Where (product => product.ProductType == ProductTypes.BrainPoint)
-				.Select (product => new ShopItemViewModel (_dialogService, UserAccount, product, _userInventory, _analyticsService, _productInfoList, _productStore, _userWalletStore, this, productService, conversionTrackingService))
+				.Select (product => new ShopItemViewModel (_dialogService, AuthenticationContext, product, _userInventory, _analyticsService, _productInfoList, _productStore, _userWalletStore, this, productService, conversionTrackingService))
 				.ToList<IShopItemViewModel> ();
 
 			// Tab order is fixed: points, upgrades, videos. The videos tab gets no points banner.
 			_subViewModels = new[] {
-				new ShopPromoFragmentViewModel(_dialogService, new Literal("BrainPower"), productsForPurchasedWwithBp, UserAccount, null, Banner),
-				new ShopPromoFragmentViewModel(_dialogService, new Literal("StoreUpgrades"), productsForStoreUpgrades, UserAccount, "Starter Pack", Banner),
-				new ShopPromoFragmentViewModel(_dialogService, new Literal("StoreVideos"), productsForBrainpower, UserAccount, "Beginner Pack Vol. I", null),
+				new ShopPromoFragmentViewModel(_dialogService, new Literal("BrainPower"), productsForPurchasedWwithBp, AuthenticationContext, null, Banner),
+				new ShopPromoFragmentViewModel(_dialogService, new Literal("StoreUpgrades"), productsForStoreUpgrades, AuthenticationContext, "Starter Pack", Banner),
+				new ShopPromoFragmentViewModel(_dialogService, new Literal("StoreVideos"), productsForBrainpower, AuthenticationContext, "Beginner Pack Vol. I", null),
 			};
 			// The tabs exist before the base start and their own starts, so the property change
 			// below refers to complete data.
@@ -129,7 +129,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 			// Null while Start is still awaiting, so disposing early must not enumerate it.
 			if (_subViewModels != null) {
 				foreach (var sv in _subViewModels) {
-					this.DisposeIfDisposable (sv);
+					sv.DisposeIfDisposable ();
 				}
 			}
 			base.Dispose ();

@@ -8,7 +8,6 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
     using System.Threading.Tasks;
     using Cirrious.MvvmCross.ViewModels;
     using IXTADOR.IxneLio.Shared.Extensions;
-    using IXTADOR.IxneLio.Shared.Localization;
     using IXTADOR.IxneLio.Shared.Services.Analytics;
     using IXTADOR.IxneLio.Shared.Services.ConversionTracking;
     using IXTADOR.IxneLio.Shared.Services.InAppBilling;
@@ -186,7 +185,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
                 {
                     this.ShowDialog<InternalProductUpgradeViewModel, bool>(
                         (r) => this.HandlePurchase(r),
-                        new { Id = this.Product.Id });
+                        new { productId = this.Product.Id });
                 }
 
                 this._analyticsService.TrackEvent("Button clicked: Product details", this.Product.GetStoreId(App.SystemSettings.PlatformType), "Triggered on: Shop");
@@ -201,13 +200,13 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
                 {
                     this.ShowDialog<StoreProductBundleUpgradeViewModel, bool>(
                         (r) => this.HandlePurchase(r),
-                        new { Id = this.Product.Id });
+                        new { productId = this.Product.Id });
                 }
                 else
                 {
                     this.ShowDialog<ProductUpgradeViewModel, bool>(
                       (r) => this.HandlePurchase(r),
-                      new { Id = this.Product.Id });
+                      new { productId = this.Product.Id });
                 }
 
                 this._analyticsService.TrackEvent("Button clicked: Product details", this.Product.GetStoreId(App.SystemSettings.PlatformType), "Triggered on: Shop");

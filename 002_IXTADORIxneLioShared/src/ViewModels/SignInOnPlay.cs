@@ -6,6 +6,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
     public enum SignInOnPlay
     {
         Force,
-        Skip
+        Skip,
+        JustAsk
     }
 }

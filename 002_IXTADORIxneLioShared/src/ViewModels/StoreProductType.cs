@@ -15,6 +15,17 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         TrainingIntermediate02,
         TrainingIntermediate03,
         Magnometer,
-        Default = 10
+        Default = 10,
+        NotSupported,
+        Product1,
+        ExtraLevels = Extra77Levels,
+        TrainingAdvanced1 = TrainingAdvanced01,
+        TrainingAdvanced2 = TrainingAdvanced02,
+        TrainingBeginner = TrainingBeginner03,
+        TrainingExpert1 = TrainingExpert01,
+        TrainingExpert2 = TrainingExpert02,
+        TrainingIntermediate1 = TrainingIntermediate02,
+        TrainingIntermediate2 = TrainingIntermediate03,
+        SupporterPack2016 = Magnometer
     }
 }

@@ -8,6 +8,10 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         Achievement,
         Life,
         Tournament,
-        Star
+        Star,
+        EndOfLevel,
+        LevelRaise,
+        NotSet,
+        Tada
     }
 }

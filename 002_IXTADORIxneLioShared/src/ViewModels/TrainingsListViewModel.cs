@@ -1,7 +1,6 @@
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Plugins.Messenger;
 using Cirrious.MvvmCross.ViewModels;
-using IXTADOR.IxneLio.Shared.Chess.GameLogic;
 using IXTADOR.IxneLio.Shared.Model;
 using IXTADOR.IxneLio.Shared.Navigation;
 using IXTADOR.IxneLio.Shared.Services.Trainings;
@@ -47,10 +46,10 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             selectItem = new Command<Training>(itemToBeSelected =>
             {
                 // Header rows only group the list by difficulty and open nothing.
-                if (itemToBeSelected.RowType == TrainingsRowType.Header)
+                if (itemToBeSelected.RowType == TrainingRowType.Header)
                     return;
                 _selectedValue = itemToBeSelected.ProductId;
-                ShowViewModel<TrainingViewModel>(new { trainingId = _selectedValue });
+                ShowViewModel<TrainingViewModel>(new { productId = _selectedValue });
             });
         }
         /// <summary>

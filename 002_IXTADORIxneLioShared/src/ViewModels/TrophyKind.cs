@@ -5,6 +5,9 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
     /// </summary>
     public enum TrophyKind
     {
-        Win, Draw
+        Win, Draw,
+        Victory = Win, Defeat = Draw,
+        Gold = Win, Silver = Draw,
+        Bronze, Copper
     }
 }

@@ -1,6 +1,4 @@
-using IXTADOR.IxneLio.Shared.Interfaces;
 using IXTADOR.IxneLio.Shared.Services;
-using IXTADOR.IxneLio.Shared.Services.Interfaces.Authentification;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels

@@ -15,6 +15,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 		private bool isValid;
 		private bool isErroneous;
 		private Literal errorMessage;
+		private Action<string> onChangeAction;
 
 		/// <summary>
 		/// When set, every real change of Value revalidates at once; otherwise state changes only
@@ -45,6 +46,11 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 				{
 					this.value = value;
 					RaisePropertyChanged(() => Value);
+
+					if (onChangeAction != null)
+					{
+						onChangeAction(Value);
+					}
 
 					if (ValidateOnChange)
 					{
@@ -159,6 +165,26 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 		public void AddValidator(IUserEntryValidator userEntryValidator)
 		{
 			validators.Add(userEntryValidator);
+		}
+
+		/// <summary>
+		/// Key of the text shown when the server reports the value as already in use.
+		/// </summary>
+		public string TakenMessage { get; set; }
+
+		public void SetTaken()
+		{
+			IsValid = false;
+			IsErroneous = true;
+			ErrorMessage = new Literal(TakenMessage);
+		}
+
+		/// <summary>
+		/// The action gets every new Value; a later call replaces it.
+		/// </summary>
+		public void SetOnChangeAction(Action<string> action)
+		{
+			onChangeAction = action;
 		}
 	}
 }

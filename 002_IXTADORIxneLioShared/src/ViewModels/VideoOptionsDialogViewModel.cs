@@ -97,7 +97,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 
 		private void Refresh()
 		{
-			HasAtLeastOneVideo = items?.Any(videoDownloadManager.IsAvailable) ?? false;
+			HasAtLeastOneVideo = items?.Any(i => !string.IsNullOrEmpty(videoDownloadManager.IsAvailable(i))) ?? false;
 		}
 	}
 }

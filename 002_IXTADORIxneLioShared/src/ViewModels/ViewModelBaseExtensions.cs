@@ -23,16 +23,17 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         }
 
         /// <summary>
-        /// Like ShowAlert, but the callback receives the alert's bool result when it closes.
+        /// Like ShowAlert, but the callback receives the alert's bool result when it closes;
+        /// showCancel adds the cancel button.
         /// </summary>
         public static bool ShowAlertDialog(this BaseViewModel viewModel, Literal message,
-            Expression<System.Action<bool>> callback)
+            Expression<System.Action<bool>> callback, bool showCancel = false)
         {
             return viewModel.ShowDialog<AlertViewModel, bool>(callback, new MvxBundle(
                 new Dictionary<string, string>
                 {
                     {"message", message.ToString()},
-                    {"showCancel", "false"},
+                    {"showCancel", showCancel.ToString()},
                     {"viewModelId", viewModel.Id}
                 }));
         }

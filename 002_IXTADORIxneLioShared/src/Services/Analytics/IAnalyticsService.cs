@@ -7,6 +7,9 @@ namespace IXTADOR.IxneLio.Shared.Services.Analytics
         /// </summary>
         void TrackView(string viewName);
 
-        void TrackEvent(string category, string action, string label);
+        /// <summary>
+        /// trackWithAC also sends the event to the app center tracker.
+        /// </summary>
+        void TrackEvent(string category, string action, string label, bool trackWithAC = true);
     }
 }

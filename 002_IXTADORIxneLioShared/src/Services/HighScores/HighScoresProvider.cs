@@ -10,7 +10,6 @@ using IXTADOR.IxneLio.Shared.Model;
 using IXTADOR.IxneLio.Shared.Services.Cache;
 using IXTADOR.IxneLio.Shared.Services.DeviceUserManager;
 using IXTADOR.IxneLio.Shared.Services.Localization;
-using IXTADOR.IxneLio.Shared.Services.OnlineChallnges;
 using IXTADOR.IxneLio.Shared.ViewModels;
 using IXTADOR.IxneLio.Shared.Business2;
 namespace IXTADOR.IxneLio.Shared.Services.HighScores

@@ -6,7 +6,6 @@ using IXTADOR.IxneLio.Shared.Business;
 using IXTADOR.IxneLio.Shared.Business.CustomApi;
 using IXTADOR.IxneLio.Shared.Business.ReturnResults;
 using IXTADOR.IxneLio.Shared.Business2;
-using IXTADOR.IxneLio.Shared.Chess.GameLogic;
 using IXTADOR.IxneLio.Shared.Services.Localization;
 using IXTADOR.IxneLio.Shared.Storage;
 using IXTADOR.IxneLio.Shared.ViewModels;

@@ -16,7 +16,7 @@ namespace IXTADOR.IxneLio.Shared.Services.InAppBilling
     /// This class is especially useful when there isn't an internet connection, and the balance on the server
     /// cannot be updated instantly.
     /// </summary>
-    public class BrainPowerWalletHistory : IBrainPowerWalletHistory, IUserWalletHistory
+    public class BrainPowerWalletHistory : IUserWalletHistory
     {
         public const string StoreKey = "BrainPowerTransactionState";
         public readonly BrainPowerTransactionState TransactionState;

@@ -7,7 +7,7 @@ using IXTADOR.IxneLio.Shared.Business2;
 using IXTADOR.IxneLio.Shared.Services.HighScores;
 using IXTADOR.IxneLio.Shared.Business;
 using IXTADOR.IxneLio.Shared.Extensions;
-using IXTADOR.IxneLio.Shared.Services.Settings;
+using IProductService = IXTADOR.IxneLio.Shared.Business.IProductService;
 
 namespace IXTADOR.IxneLio.Shared.Services.InAppBilling
 {
@@ -28,6 +28,11 @@ namespace IXTADOR.IxneLio.Shared.Services.InAppBilling
 			this.userProfileStore = userProfileStore;
 			this.productStore = productStore;
 			this.platform = platform;
+		}
+
+		public IEnumerable<LocalizedProduct> LocalizedProducts
+		{
+			get { return productStore.Get(); }
 		}
 
 		/// <summary>

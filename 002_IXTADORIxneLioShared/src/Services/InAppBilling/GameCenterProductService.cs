@@ -7,12 +7,10 @@ using IXTADOR.IxneLio.Shared.ViewModels;
 using Product = IXTADOR.IxneLio.Shared.Business.Product;
 using IXTADOR.IxneLio.Shared.Extensions;
 using IXTADOR.IxneLio.Shared.Business.ReturnResults;
-using IXTADOR.IxneLio.Shared.Business2.Results.Services;
 using IXTADOR.IxneLio.Shared.Services.Network;
 using IXTADOR.IxneLio.Shared.Model;
 using IProductService = IXTADOR.IxneLio.Shared.Services.HighScores.IService<IXTADOR.IxneLio.Shared.Business2.IProductService>;
 using Service = IXTADOR.IxneLio.Shared.Services.HighScores.Service<IXTADOR.IxneLio.Shared.Business2.IProductService>;
-using IDataService = IXTADOR.IxneLio.Shared.Services.HighScores.IService<IXTADOR.IxneLio.Shared.Business2.ICacheableDataService>;
 
 namespace IXTADOR.IxneLio.Shared.Services.InAppBilling
 {
@@ -104,7 +102,7 @@ namespace IXTADOR.IxneLio.Shared.Services.InAppBilling
                 return CreatePurchaseTransaction(product, false);
             }
 
-            bool paid = userWalletStore.Pay(Currency.GetCurrencyType(currency.ProductType), product.Price.Value);
+            bool paid = userWalletStore.Pay(Currency.GetCurrencyType(currency.ProductType), product.Price);
             if (paid)
             {
                 userInventory.AddProduct(product);

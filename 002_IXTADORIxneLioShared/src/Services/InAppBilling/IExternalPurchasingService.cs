@@ -43,6 +43,11 @@ namespace IXTADOR.IxneLio.Shared.Services.InAppBilling
         ProductInfo GetProductInfo(string productId);
 
         /// <summary>
+        /// The products as last stored.
+        /// </summary>
+        IEnumerable<LocalizedProduct> LocalizedProducts { get; }
+
+        /// <summary>
         /// Raised when a purchase is added, so listeners can refresh wallet or inventory views.
         /// </summary>
         event EventHandler PurchaseAdded;

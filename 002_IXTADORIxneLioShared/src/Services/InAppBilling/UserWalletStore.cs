@@ -16,9 +16,9 @@ namespace IXTADOR.IxneLio.Shared.Services.InAppBilling
         /// </summary>
         public event EventHandler<EventArgs> WalletUpdated = (param, arg) => { };
         private IDataStorage dataStorage;
-        private readonly IBrainPowerWalletHistory brainPowerWalletHistory;
+        private readonly IUserWalletHistory brainPowerWalletHistory;
    
-        public UserWalletStore(IDataStorage dataStorage, IBrainPowerWalletHistory brainPowerWalletHistory)
+        public UserWalletStore(IDataStorage dataStorage, IUserWalletHistory brainPowerWalletHistory)
         {
 			this.dataStorage = dataStorage;
 			this.brainPowerWalletHistory = brainPowerWalletHistory;

@@ -5,12 +5,6 @@ namespace IXTADOR.IxneLio.Shared.Services.Localization
 {
     public partial class ResourceHandler : IResourceHandler
     {
-        /// <summary>
-        /// Outer key is the text key; inner dictionary maps language to translated text.
-        /// </summary>
-        private Dictionary<string, Dictionary<string, string>> _resources;
-        private readonly IUserSettingsService _userSettings;
-
         public bool TryGetTranslations(string key, out Dictionary<string, string> translations)
         {
             return _resources.TryGetValue(key, out translations);

@@ -1,6 +1,8 @@
 namespace IXTADOR.IxneLio.Shared.Services.Localization
 {
     using System.Collections.Generic;
+    using System.IO;
+    using System.Reflection;
     using System.Resources;
 
     using Newtonsoft.Json;
@@ -25,5 +27,18 @@ namespace IXTADOR.IxneLio.Shared.Services.Localization
         private readonly IUserSettingsService _userSettings;
 
         #endregion
+
+        /// <summary>
+        /// The texts are read from the embedded Translations.json: key, then language, then text.
+        /// </summary>
+        public ResourceHandler(IUserSettingsService userSettings)
+        {
+            _userSettings = userSettings;
+            var assembly = typeof(ResourceHandler).GetTypeInfo().Assembly;
+            using (var reader = new StreamReader(assembly.GetManifestResourceStream(assembly.GetName().Name + ".Services.Localization.Translations.json")))
+            {
+                _resources = JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, string>>>(reader.ReadToEnd());
+            }
+        }
     }
 }

@@ -1,8 +1,8 @@
-using IXTADOR.IxneLio.Shared.Business2.LogService;
+using LogType = IXTADOR.IxneLio.Shared.Business2.LogService.LogType;
 
 namespace IXTADOR.IxneLio.Shared.Services.LogSynchronization
 {
-    using IXTADOR.IxneLio.Shared.Business2.LogService;
+    using LogType = IXTADOR.IxneLio.Shared.Business2.LogService.LogType;
 
     /// <summary>
     /// Buffers log entries and sends them with SyncAsync.

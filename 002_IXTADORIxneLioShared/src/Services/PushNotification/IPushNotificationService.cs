@@ -6,5 +6,10 @@ namespace IXTADOR.IxneLio.Shared.Services.PushNotification
     public interface IPushNotificationService
     {
         void UpdateDeviceRegistration();
+
+        /// <summary>
+        /// Opens the system settings of the app's notifications.
+        /// </summary>
+        void MoveToNotificationSettings();
     }
 }

@@ -1,13 +1,9 @@
 using System;
 using System.Threading.Tasks;
 using IXTADOR.IxneLio.Shared.Business;
-using IXTADOR.IxneLio.Shared.Business.Bytes;
 using IXTADOR.IxneLio.Shared.Business.ReturnResults;
 using IXTADOR.IxneLio.Shared.Business2;
-using IXTADOR.IxneLio.Shared.Services.GoogleAds;
 using IXTADOR.IxneLio.Shared.Services.HighScores;
-using IXTADOR.IxneLio.Shared.Services.RestClient;
-using IXTADOR.IxneLio.Shared.Utils;
 using IXTADOR.IxneLio.Shared.ViewModels;
 
 namespace IXTADOR.IxneLio.Shared.Services.Share

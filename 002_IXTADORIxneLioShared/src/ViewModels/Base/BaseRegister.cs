@@ -1,8 +1,6 @@
 using System.Windows.Input;
 using System.Collections.Generic;
 using System;
-using IXTADOR.IxneLio.Shared.Chess;
-using IXTADOR.IxneLio.Shared.Enumerations;
 using IXTADOR.IxneLio.Shared.Storage;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels.Base

@@ -53,9 +53,25 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Base
 			ChildViewModelList = new List<BaseViewModel>();
 		}
 
+		/// <summary>
+		/// Set when the screen is left with the back button, before it closes.
+		/// </summary>
+		public bool BackButtonClicked { get; protected set; }
+
 		public virtual void OnGoBack()
 		{
+			BackButtonClicked = true;
 			Close(this);
+		}
+
+		/// <summary>
+		/// Starts a page that its parent built, rather than navigation, when the page is first
+		/// shown.
+		/// </summary>
+		public virtual Task BindAsync()
+		{
+			Start();
+			return Task.FromResult(true);
 		}
 
 		public void RegisterCallback<T>(Expression<Action<T>> callback)

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin;
 using IXTADOR.IxneLio.Shared.Services.InAppBilling;
-using IXTADOR.IxneLio.Shared.Sync;
 using IXTADOR.IxneLio.Shared.Model;
 using IXTADOR.IxneLio.Shared.Services;
 using Cirrious.MvvmCross.Plugins.Messenger;

@@ -6,7 +6,6 @@ using IXTADOR.IxneLio.Shared.Business;
 using IXTADOR.IxneLio.Shared.Extensions;
 using IXTADOR.IxneLio.Shared.Services.Analytics;
 using IXTADOR.IxneLio.Shared.Services.ConversionTracking;
-using IXTADOR.IxneLio.Shared.Services.External;
 using IXTADOR.IxneLio.Shared.Services.InAppBilling;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels.Base
@@ -88,7 +87,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Base
 				// shorter than the bundle.
 				var product = products.FirstOrDefault(p => p.Id == id);
 				if (product != null)
-					childItems.Add(new ShopItemBundledViewModel(this.dialogService, this.authenticationContext, product, this.userInventory, this.analyticsService, productInfos, this.productStore, this.userWalletStore, this, this.productService, this.conversionTrackingService));
+					childItems.Add(new ShopItemBundledViewModel(this.dialogService, this.AuthenticationContext, product, this.userInventory, this.analyticsService, productInfos, this.productStore, this.userWalletStore, this, this.productService, this.conversionTrackingService));
 			}
 			this.childItems = childItems;
 			this.RaisePropertyChanged(() => this.ChildItems);

@@ -33,7 +33,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.GDPR
         {
             var dic = new Dictionary<string, string>();
 
-            dic.Add("message", Translate("PrivacyOverlayNotAcceptedWarningTitle"));
+            dic.Add("message", Resources.GetString("PrivacyOverlayNotAcceptedWarningTitle"));
             dic.Add("showCancel", bool.TrueString);
 
             this.ShowDialog<AlertViewModel, bool>(r => LoginAlertClosed(r), new Cirrious.MvvmCross.ViewModels.MvxBundle(dic));
@@ -49,7 +49,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.GDPR
             // cancelling the alert leaves the privacy dialog open.
             if (result)
             {
-                await cgk.SignOut();
+                await AuthenticationContext.SignOut();
 
                 cookieManager.RemoveAllCookies();
 

@@ -51,12 +51,12 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.GDPR
         protected void OnCompletion(GDPRDialogBoxResult result)
         {
             // save users setting with no remote save.
-            gdprStore.SaveUserSetting(result.Setting, result.Result, remote: false);
+            gdprStore.SaveUserSetting(result.Setting, result.Result, sync: false);
 
             // Accepting or declining the newsletter also writes the same answer to EmailOptIn, so
             // the two settings never differ after this dialog.
             if (result.Setting == GDPRSetting.Newsletter)
-                gdprStore.SaveUserSetting(GDPRSetting.EmailOptIn, result.Result, remote: false);
+                gdprStore.SaveUserSetting(GDPRSetting.EmailOptIn, result.Result, sync: false);
 
             // process next dialog in queue or sync settings with remote.
             StepCompleted(result.Result);
@@ -132,7 +132,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.GDPR
 
             // Without a signed-in user nothing is asked, and HandleGDPRSignedIn falls through to
             // the sync check.
-            if (cgk.User == null)
+            if (AuthenticationContext.User == null)
                 return queue;
 
             var setting = gdprStore.GetUserSetting(GDPRSetting.PrivacyAndTerms);

@@ -1,4 +1,5 @@
 using IXTADOR.IxneLio.Shared.Base;
+using IXTADOR.IxneLio.Shared.ViewModels.Base;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels.JALNETRO
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using IXTADOR.IxneLio.Shared.ViewModels.Base;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels.JALNETRO
 {

@@ -1,3 +1,5 @@
+using IXTADOR.IxneLio.Shared.ViewModels.Base;
+
 namespace IXTADOR.IxneLio.Shared.ViewModels.JALNETRO
 {
     public class JALNETROSecondDialogViewModel : JALNETRODialogViewModel

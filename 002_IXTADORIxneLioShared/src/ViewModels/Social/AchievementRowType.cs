@@ -6,6 +6,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
     public enum AchievementRowType
     {
         Default,
-        Group
+        Group,
+        Normal = Default,
+        HighScore = Group
     }
 }

@@ -47,8 +47,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
                 ShowViewModel<CompletedAchievementsListViewModel>(new
                 {
                     userId = UserId,
-                    achievementsJason = AchievementSerializer.Serialize(itemsToShow),
-                    totalNumber = (ItemsSource.Count(i => i.Achievement != null) + (RecentCompleted == null ? 0 : 1)).ToString(),
+                    serializedAchievements = AchievementSerializer.Serialize(itemsToShow),
+                    totalNumberOfAchievements = (ItemsSource.Count(i => i.Achievement != null) + (RecentCompleted == null ? 0 : 1)).ToString(),
                 });
             });
         }

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reactive.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Cirrious.MvvmCross.ViewModels;
@@ -53,6 +52,29 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
        private readonly IAchievementsService achievementsService;
         private readonly IUserSettingsService userSettingsService;
 protected readonly IDeviceUserManager deviceUserManager;
+
+        public AchievementsListViewModelBase(IDialogCallbackService dialogService, IAuthenticationContext authenticationContext, IAchievementsService achievementsService, IUserSettingsService userSettingsService, IDeviceUserManager deviceUserManager, bool completedButtonVisible)
+            : base(dialogService, authenticationContext)
+        {
+            this.achievementsService = achievementsService;
+            this.userSettingsService = userSettingsService;
+            this.deviceUserManager = deviceUserManager;
+            CompletedButtonVisible = completedButtonVisible;
+
+            // Rows without an achievement (the header) open nothing; the signed-in user's own list
+            // opens the detail with progress and sharing.
+            selectItemCommand = new Command<IAchievementListItem>(item =>
+            {
+                if (item == null || item.Achievement == null)
+                    return;
+                var parameters = new { userId = UserId, serializedAchievement = AchievementSerializer.Serialize(item.Achievement) };
+                if (AuthenticationContext.User != null && UserId == AuthenticationContext.User.Id)
+                    ShowViewModel<MyAchievementDetailsViewModel>(parameters);
+                else
+                    ShowViewModel<UserAchievementDetailsViewModel>(parameters);
+            });
+            recentClickCommand = new Command(OnRecentClick);
+        }
         private IList<IAchievementListItem> itemsSource;
         public IList<IAchievementListItem> ItemsSource
         {
@@ -97,7 +119,7 @@ protected readonly IDeviceUserManager deviceUserManager;
         protected virtual async Task StartAsync()
         {
             // Nothing is loaded when no user is signed in, and ItemsSource stays null.
-            if (authenticationContext.User != null)
+            if (AuthenticationContext.User != null)
             {
                 var result = await InvokeService(() => achievementsService.GetAchievements(UserId, userSettingsService.GetSettings().Currentlanguage));
                 if (result != null && result.StatusCode == ResultStatusCode.Ok)
@@ -116,14 +138,14 @@ protected readonly IDeviceUserManager deviceUserManager;
                     {
                         arr.Remove(completedOne);
                         // The top entry is built with 72 where list rows use 40.
-                        RecentCompleted = new AchievementsListItemViewModel(dialogService, authenticationContext, completedOne, deviceUserManager, 72, AchievementRowType.Default);
+                        RecentCompleted = new AchievementsListItemViewModel(dialogService, AuthenticationContext, completedOne, deviceUserManager, 72, AchievementRowType.Default);
                     }
                     var vmList = new List<IAchievementListItem>();
-                    vmList.AddRange(arr.Select(a => new AchievementsListItemViewModel(dialogService, authenticationContext, a, deviceUserManager, 40, AchievementRowType.Default)));
+                    vmList.AddRange(arr.Select(a => new AchievementsListItemViewModel(dialogService, AuthenticationContext, a, deviceUserManager, 40, AchievementRowType.Default)));
                     // The header counts open achievements from the full set; the top entry is
                     // completed, so moving it changes nothing here.
                     HeaderTitleLiteral.UpdateInsertionStrings(new object[] {Achievements.Count(a => !a.IsCompleted())});
-                    var group=new AchievementsGroupListItemViewModel(dialogService, authenticationContext, HeaderTitleLiteral);
+                    var group=new AchievementsGroupListItemViewModel(dialogService, AuthenticationContext, HeaderTitleLiteral);
                     // The header goes at index 0, ahead of every achievement row.
                     vmList.Insert(0,group);
                     SetSource(vmList);

@@ -4,7 +4,6 @@ using IXTADOR.IxneLio.Shared.Services.HighScores;
 using IXTADOR.IxneLio.Shared.Services.Notification;
 using IXTADOR.IxneLio.Shared.Socials;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
-using IXTADOR.IxneLio.Shared.ViewModels.Live;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels.Social
 {

@@ -63,13 +63,13 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
 
 			// Picks the achievement with the latest Updated value, whether or not it is completed.
 			IXTADOR.IxneLio.Shared.Business.Achievement recentCompleted = Achievements.OrderByDescending(a => a.Updated).FirstOrDefault();
-			RecentCompleted = new AchievementsListItemViewModel(DialogService, AuthenticationContext, recentCompleted, deviceUserManager, 72, AchievementRowType.Default);
+			RecentCompleted = new AchievementsListItemViewModel(dialogService, AuthenticationContext, recentCompleted, deviceUserManager, 72, AchievementRowType.Default);
 
 			var items = new List<IAchievementListItem>();
-			items.AddRange(Achievements.Select(item => new AchievementsListItemViewModel(DialogService, AuthenticationContext, item, deviceUserManager, 40, AchievementRowType.Default)));
+			items.AddRange(Achievements.Select(item => new AchievementsListItemViewModel(dialogService, AuthenticationContext, item, deviceUserManager, 40, AchievementRowType.Default)));
 
 			HeaderTitleLiteral.UpdateInsertionStrings(Achievements.Count());
-			var header = new AchievementsGroupListItemViewModel(DialogService, AuthenticationContext, HeaderTitleLiteral);
+			var header = new AchievementsGroupListItemViewModel(dialogService, AuthenticationContext, HeaderTitleLiteral);
 			// The header goes first so it heads the list; the completed filter in SetSource must
 			// keep it for it to appear.
 			items.Insert(0, header);

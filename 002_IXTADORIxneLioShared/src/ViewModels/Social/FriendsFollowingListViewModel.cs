@@ -9,7 +9,6 @@ using IXTADOR.IxneLio.Shared.Business;
 using IXTADOR.IxneLio.Shared.Model;
 using IXTADOR.IxneLio.Shared.Services.DeviceUserManager;
 using IXTADOR.IxneLio.Shared.Services.Localization;
-using IXTADOR.IxneLio.Shared.Services.Logging;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
 using IXTADOR.IxneLio.Shared.ViewModels.Social.Base;
 using IXTADOR.IxneLio.Shared.Socials;
@@ -140,7 +139,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
         {
             // Without a signed-in user there is nothing to load and the header literal would be
             // null.
-            if (uy.User == null)
+            if (AuthenticationContext.User == null)
                 return;
             await InvokeService(GetFriendsListAsync, false);
         }
@@ -151,37 +150,37 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
 
         private Literal GetFollowingLiteral()
         {
-            if (uy.User == null)
+            if (AuthenticationContext.User == null)
                 return null;
             // Own list uses a one-argument literal; another player's list also inserts that
             // player's name.
-            return new Literal(UserId == uy.User.Id ? "FollowingPlayersYourFollowing" : "InspectPlayersFollowing", GetHeaderParams());
+            return new Literal(UserId == AuthenticationContext.User.Id ? "FollowingPlayersYourFollowing" : "InspectPlayersFollowing", GetHeaderParams());
         }
 
 	    private object[] GetHeaderParams()
 	    {
-            if (uy.User == null)
+            if (AuthenticationContext.User == null)
                 return null;
             // Count uses "N0", so 1234 shows as "1,234" in the current culture's grouping.
-            return UserId == uy.User.Id ? new object[] { followingCount.ToString("N0") } : new object[] { userName, followingCount.ToString("N0") };
+            return UserId == AuthenticationContext.User.Id ? new object[] { followingCount.ToString("N0") } : new object[] { userName, followingCount.ToString("N0") };
 	    }
 
 	    private async Task GetFriendsListAsync()
         {
             await Task.Delay(500);
-            DictionaryUserConnectionsResult result = await socialsService.GetFollowing(UserId, uy.User.Id);
+            DictionaryUserConnectionsResult result = await socialsService.GetFollowing(UserId, AuthenticationContext.User.Id);
 
             // Only a status code of 0 rebuilds the list; any other result leaves the current rows
             // as they are.
             if (result.StatusCode == 0)
             {
                 List<IFriendsListItemViewModel> items = new List<IFriendsListItemViewModel>();
-                List<FriendsListItemViewModel> followingItems = result.UserConnections.Select(item => new FriendsListItemViewModel(dialogService, uy, item.Value, FriendsRowType.Default, countryHandler, viewModelHost, deviceUserManager)).ToList();
-                List<FriendsSuggestionsListItemViewModel> followingSuggestionsItems = result.UserSuggestions.Select(item => new FriendsSuggestionsListItemViewModel(dialogService, uy, item.Value, FriendsRowType.Default, countryHandler, viewModelHost, deviceUserManager)).ToList();
+                List<FriendsListItemViewModel> followingItems = result.UserConnections.Select(item => new FriendsListItemViewModel(dialogService, AuthenticationContext, item.Value, FriendsRowType.Default, countryHandler, viewModelHost, deviceUserManager)).ToList();
+                List<FriendsSuggestionsListItemViewModel> followingSuggestionsItems = result.UserSuggestions.Select(item => new FriendsSuggestionsListItemViewModel(dialogService, AuthenticationContext, item.Value, FriendsRowType.Default, countryHandler, viewModelHost, deviceUserManager)).ToList();
                 // On the user's own list only rows in Following status are counted; on another
                 // player's list every row counts.
-                followingCount = UserId == uy.User.Id ? followingItems.Count(c => c.UserConnection.Status == UserConnectionStatus.Following) : followingItems.Count;
-                suggestionsHeader = new FriendsListGroupItemViewModel(dialogService, uy, new Literal("FollowerSuggestionsForYou"), viewModelHost, deviceUserManager);
+                followingCount = UserId == AuthenticationContext.User.Id ? followingItems.Count(c => c.UserConnection.Status == UserConnectionStatus.Following) : followingItems.Count;
+                suggestionsHeader = new FriendsListGroupItemViewModel(dialogService, AuthenticationContext, new Literal("FollowerSuggestionsForYou"), viewModelHost, deviceUserManager);
                 if (followingSuggestionsItems.Count > 0)
                 {
                     items.Add(suggestionsHeader);

@@ -111,15 +111,15 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social {
         /// also leaves ItemsSource as it was.
         /// </summary>
         public override async Task StartAsync() {
-            if (this.uy.User != null) {
+            if (this.AuthenticationContext.User != null) {
                 var suggestionsResult = await InvokeService<DictionaryUserConnectionsResult>(InvokeGetSuggestions, false);
 
-                if (suggestionsResult != null && suggestionsResult.StatusCode == MyWebApiSuccessStatus.OK) {
+                if (suggestionsResult != null && suggestionsResult.StatusCode == 0) {
                     var items = suggestionsResult.UserSuggestions.Select(item => CreateItem(item)).ToList();
 
                     // The heading row is a list item too, so it goes first in the same collection
                     // as the players it introduces.
-                    var groupFollowSuggest = new FriendsListGroupItemViewModel(this.dialogService, this.uy, new Literal("FollowerSuggestionsForYou"), this.viewModelHost, this.deviceUserManager);
+                    var groupFollowSuggest = new FriendsListGroupItemViewModel(this.dialogService, this.AuthenticationContext, new Literal("FollowerSuggestionsForYou"), this.viewModelHost, this.deviceUserManager);
 
                     var joinedItems = new System.Collections.Generic.List<IFriendsListItemViewModel>();
 
@@ -142,7 +142,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social {
         /// Only the dictionary value is used; the key is ignored. Rows use the default row type.
         /// </summary>
         FriendsListItemViewModel CreateItem(System.Collections.Generic.KeyValuePair<string, UserConnectionResult> item) {
-            return new FriendsListItemViewModel(this.dialogService, this.uy, item.Value, FriendsRowType.Default, this.countryHandler, viewModelHost, this.deviceUserManager);
+            return new FriendsListItemViewModel(this.dialogService, this.AuthenticationContext, item.Value, FriendsRowType.Default, this.countryHandler, viewModelHost, this.deviceUserManager);
         }
         #endregion
     }

@@ -3,11 +3,9 @@ using Cirrious.CrossCore;
 using Cirrious.CrossCore.Platform;
 using Cirrious.MvvmCross.ViewModels;
 using IXTADOR.IxneLio.Shared.Business;
-using IXTADOR.IxneLio.Shared.Business.Extensions;
 using IXTADOR.IxneLio.Shared.Model;
 using IXTADOR.IxneLio.Shared.Services.DeviceUserManager;
 using IXTADOR.IxneLio.Shared.Services.Localization;
-using IXTADOR.IxneLio.Shared.Services.Logging;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
 using IXTADOR.IxneLio.Shared.ViewModels.Social.Base;
 
@@ -21,6 +19,24 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
     {
         private Command follow, unFollow, unBlock;
         private int connectionStatus;
+
+        public FriendsListItemViewModel(IDialogCallbackService dialogService, IAuthenticationContext authenticationContext, UserConnectionResult userConnection,
+            FriendsRowType rowType, ICountryHandler countryHandler, IFriendsViewModelHost viewModelHost, IDeviceUserManager deviceUserManager)
+            : base(dialogService, authenticationContext, userConnection, rowType, countryHandler, viewModelHost, deviceUserManager)
+        {
+            connectionStatus = GetConnectionStatus();
+            // A row can be followed unless it is the own row, already followed or requested, or
+            // blocked; following and pending requests can be undone.
+            follow = new Command(() => viewModelHost.RequestFollow(this), () => connectionStatus != -1 &&
+                connectionStatus != (int) UserConnectionStatus.Following &&
+                connectionStatus != (int) UserConnectionStatus.Pending &&
+                connectionStatus != (int) UserConnectionStatus.UserBlocked);
+            unFollow = new Command(() => viewModelHost.Unfollow(this), () => connectionStatus == (int) UserConnectionStatus.Following ||
+                connectionStatus == (int) UserConnectionStatus.Pending);
+            unBlock = new Command(ShowUnblockDialog, () => connectionStatus == (int) UserConnectionStatus.UserBlocked);
+
+            RegisterCallback<bool>(result => UnblockClosed(result));
+        }
 
         public override int ConnectionStatus
         {
@@ -49,7 +65,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
         /// </summary>
         private int GetConnectionStatus()
         {
-            if (UserConnection == null || UserConnection.Id == uy.User.Id ||
+            if (UserConnection == null || UserConnection.Id == AuthenticationContext.User.Id ||
                 UserConnection.Status == UserConnectionStatus.RequestedByPlayer)
             {
                 return -1;

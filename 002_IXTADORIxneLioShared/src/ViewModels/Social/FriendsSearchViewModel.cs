@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reactive.Linq;
 using System.Windows.Input;
 using Cirrious.MvvmCross.ViewModels;
 using IXTADOR.IxneLio.Shared.Business;
@@ -36,6 +35,19 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
         private readonly IDeviceActionsService deviceActionsService;
 
         private readonly IDeviceUserManager deviceUserManager;
+
+        public FriendsSearchViewModel(IDialogCallbackService dialogService, IAuthenticationContext authenticationContext, ISocialCacheService socialsService,
+            ICountryHandler countryHandler, IDeviceActionsService deviceActionsService, IDeviceUserManager deviceUserManager)
+            : base(dialogService, authenticationContext)
+        {
+            this.socialsService = socialsService;
+            this.countryHandler = countryHandler;
+            this.deviceActionsService = deviceActionsService;
+            this.deviceUserManager = deviceUserManager;
+            ItemsSource = new List<IFriendsListItemViewModel>();
+            clearCommand = new Command(ClearUsingCommand);
+            searchCommand = new Command(Search);
+        }
         
         public string SearchText
         {
@@ -79,7 +91,6 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
         {
             get
             {
-                // ItemsSource has no default value, so this throws until a list is assigned.
                 return ItemsSource.Any();
             }
         }
@@ -180,6 +191,26 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
         public async Task RefreshViews()
         {
             
+        }
+
+        /// <summary>
+        /// Only text longer than two characters is sent; shorter text only shows the hint.
+        /// </summary>
+        private async void Search()
+        {
+            if (!SearchText.IsNullOrEmpty() && SearchText.Length > 2)
+            {
+                deviceActionsService.HideKeyboard();
+                var result = await InvokeService(() => socialsService.Search(SearchText));
+                if (result != null && result.StatusCode == 0)
+                {
+                    ItemsSource = result.UserConnections.Select(c => (IFriendsListItemViewModel) new FriendsListItemViewModel(dialogService, AuthenticationContext, c, FriendsRowType.Default, countryHandler, this, deviceUserManager)).ToList();
+                }
+            }
+            searchPerformed = true;
+            RaisePropertyChanged(() => NoResultsVisible);
+            RaisePropertyChanged(() => SearchTextToShortVisible);
+            RaisePropertyChanged(() => HasResults);
         }
 
         private void ClearUsingCommand()

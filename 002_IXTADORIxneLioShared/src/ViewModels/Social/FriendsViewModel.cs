@@ -37,15 +37,15 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
         {
             // The sub view models are created in Start rather than the constructor because they
             // need UserId and UserName, which are read from the base here.
-            FriendsInviteList = new FriendsInviteListViewModel(dialogService, authenticationContext,
+            FriendsInviteList = new FriendsInviteListViewModel(dialogService, AuthenticationContext,
                 new Literal("FollowerFindAndInvite"), SocialService, CountryHandler, this, UserId, DeviceUserManager,
                 facebookInviteService, shareIntentService, userProfileStore);
 
-            FriendsFollowingList = new FriendsFollowingListViewModel(dialogService, authenticationContext,
+            FriendsFollowingList = new FriendsFollowingListViewModel(dialogService, AuthenticationContext,
                 new Literal("FollowerYourFollowers"), SocialService, CountryHandler, this, DeviceUserManager, UserId,
                 UserName);
 
-            FriendsFollowersList = new FriendsFollowersListViewModel(dialogService, authenticationContext,
+            FriendsFollowersList = new FriendsFollowersListViewModel(dialogService, AuthenticationContext,
                 new Literal("FollowerFollowingYou"), SocialService, CountryHandler, this, DeviceUserManager, UserId,
                 UserName);
 

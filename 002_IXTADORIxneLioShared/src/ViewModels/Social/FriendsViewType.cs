@@ -5,6 +5,6 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
     /// </summary>
     public enum FriendsViewType
     {
-        Default, Invite, Followers, Following
+        Default, Invite, Followers, Following, Platform
     }
 }

@@ -11,7 +11,6 @@ using IXTADOR.IxneLio.Shared.Model;
 using IXTADOR.IxneLio.Shared.Navigation;
 using IXTADOR.IxneLio.Shared.Services.HighScores;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
-using IXTADOR.IxneLio.Shared.ViewModels.Live;
 using IXTADOR.IxneLio.Shared.ViewModels.Social.Base;
 
 
@@ -37,7 +36,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
             {
                 // Without a session the button offers login or registration; with one it opens
                 // profile editing.
-                if (UserSession.User == null)
+                if (AuthenticationContext.User == null)
                     return loginText;
                 return editProfileText;
             }
@@ -51,7 +50,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
         {
             // True only once statistics have loaded and a user is signed in. The social commands
             // use this as their can-execute condition.
-            get { return UserStatistics != null && UserSession.User != null; }
+            get { return UserStatistics != null && AuthenticationContext.User != null; }
             // The value is always derived, so assignments are ignored.
             set { }
         }
@@ -98,7 +97,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
             profileCommand =
                 new Command(() =>
                                 {
-                                    if (UserSession.User == null)
+                                    if (AuthenticationContext.User == null)
                                         ShowDialog<LoginViewModel, LoginDialogResult>(e => UserHasLoggedIn(e));
                                     else
                                         ShowViewModel<UserProfileViewModel>();
@@ -112,9 +111,9 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
 
             // Mode 2 opens the followers list and mode 3 the following list. Mode 1 is used when
             // the count is zero.
-            followersCommand = new Command(() => ShowViewModel<FriendsViewModel>(new { mode = UserStatistics.Followers > 0 ? 2 : 1, userId = UserId, userName = DisplayName }),
+            followersCommand = new Command(() => ShowViewModel<FriendsViewModel>(new { pageId = UserStatistics.Followers > 0 ? 2 : 1, userId = UserId, userName = DisplayName }),
                                            () => CanNavigateFollowers);
-            followingCommand = new Command(() => ShowViewModel<FriendsViewModel>(new { mode = UserStatistics.Following > 0 ? 3 : 1, userId = UserId, userName = DisplayName }),
+            followingCommand = new Command(() => ShowViewModel<FriendsViewModel>(new { pageId = UserStatistics.Following > 0 ? 3 : 1, userId = UserId, userName = DisplayName }),
                                            () => CanNavigateFollowing);
         }
 
@@ -201,7 +200,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
                 // shows no heading. The setter changes the collection it is given.
                 if (_archiveEvents != null && _archiveEvents.Any())
                 {
-                    var item = new HighScoreListItem("", HighScoreRowType.ListHeader, Resources.GetString("ArchivedChallenges")) { RowType = HighScoreRowType.Header };
+                    var item = new HighScoreListItem { Id = "", Title = Resources.GetString("ArchivedChallenges"), RowType = HighScoreRowType.Header };
                     _archiveEvents.Insert(0, item);
                 }
                 RaisePropertyChanged(() => ArchiveEvents);
@@ -215,7 +214,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
 
             // With no session there is no stored profile to read, so a prompt replaces the
             // nickname.
-            if (UserSession.User == null)
+            if (AuthenticationContext.User == null)
             {
                 DisplayName = Resources.GetString("GetYourProfile");
                 return;

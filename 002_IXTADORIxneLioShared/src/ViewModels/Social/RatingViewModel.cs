@@ -2,7 +2,6 @@ using System;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using IXTADOR.IxneLio.Shared.PlayerManager;
 using IXTADOR.IxneLio.Shared.Business;
 using IXTADOR.IxneLio.Shared.Business2;
 using IXTADOR.IxneLio.Shared.Model;
@@ -106,7 +105,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
         {
             // Nothing changes unless the result is non-null with StatusCode 0, so the values from
             // Init stay on failure.
-            RatingResult result = await InvokeService(ratingService.GetRatingHistory);
+            RatingResult result = await InvokeService(() => ratingService.GetRatingHistory());
 
 	        if (result != null && result.StatusCode == 0)
 	        {

@@ -27,6 +27,26 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
         private readonly ISocialCacheService socialService;
         private readonly IDeviceUserManager deviceUserManager;
 
+        public UserStatisticsViewModel(IGameStatsService gameStatsService, IAuthenticationContext authenticationContext,
+            IOnlineChallengeProvider onlineChallengeProvider, IUserProfileStore userProfileStore, IDialogCallbackService dialogService,
+            IProfilePictureService profilePictureService, ICountryHandler countryHandler, ISocialCacheService socialService, IDeviceUserManager deviceUserManager)
+            : base(gameStatsService, authenticationContext, onlineChallengeProvider, userProfileStore, dialogService, profilePictureService, Literal.Empty, null)
+        {
+            this.countryHandler = countryHandler;
+            this.socialService = socialService;
+            this.deviceUserManager = deviceUserManager;
+
+            requestActionCommand = new Command(requestAction, canExecuteRequestAction);
+            friendOptionsOpenCommand = new Command(openFriendOptions);
+            followersCommand = new Command(openFollowers, canOpenFollowers);
+            followingCommand = new Command(openFollowing, canOpenFollowing);
+            achievementsCommand = new Command(openAchievements, canViewAchievements);
+            ratingCommand = new Command(openRatingGraph, canViewRatingGraph);
+
+            RegisterCallback<bool>(result => UnblockClosed(result));
+            RegisterCallback<bool>(result => FriendOptionsDialogClosed(result));
+        }
+
         /// <summary>
         /// This screen always skips events.
         /// </summary>
@@ -237,9 +257,9 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
 
         private void openFollowers()
         {
-                // Followers and following open the same screen and differ only in displayMode.
+                // Followers and following open the same screen and differ only in pageId.
                 ShowViewModel<UserFriendsViewModel>(new
-                { displayMode = 2, userId = UserId, userName = UserStatistics.Name });
+                { pageId = 2, userId = UserId, userName = UserStatistics.Name });
         }
 
         private bool canOpenFollowers()
@@ -250,7 +270,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
         private void openFollowing()
         {
                 ShowViewModel<UserFriendsViewModel>(new
-                { displayMode = 3, userId = UserId, userName = UserStatistics.Name });
+                { pageId = 3, userId = UserId, userName = UserStatistics.Name });
         }
 
         private bool canOpenFollowing()
@@ -283,10 +303,10 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
                 case UserConnectionStatus.NotConnected:
                     // The new status is only stored when the service reports StatusCode 0. The
                     // button text is refreshed either way.
-                    ConnectionStatusRequestResult resultRequest = await InvokeService(() => socialService.RequestFollow(UserId));
+                    ConnectionStatusRequestResult resultRequest = await InvokeService(() => socialService.RequestFollow(UserId, null));
                     if (resultRequest != null && resultRequest.StatusCode == 0)
                     {
-                        await gameStatsService.UpdateStatus(UserId, resultRequest.currentStatus);
+                        await GameStatsService.UpdateStatus(UserId, resultRequest.currentStatus);
                     }
                     UpdateRequestAction();
                     break;
@@ -294,7 +314,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
                     ConnectionStatusRequestResult resultUnfollow = await InvokeService(() => socialService.Unfollow(UserId));
                     if (resultUnfollow != null && resultUnfollow.StatusCode == 0)
                     {
-                        await gameStatsService.UpdateStatus(UserId, resultUnfollow.currentStatus);
+                        await GameStatsService.UpdateStatus(UserId, resultUnfollow.currentStatus);
                     }
                     UpdateRequestAction();
                     break;
@@ -302,7 +322,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
                     ConnectionStatusRequestResult resultUnblock = await InvokeService(() => socialService.Unfollow(UserId));
                     if (resultUnblock != null && resultUnblock.StatusCode == 0)
                     {
-                        await gameStatsService.UpdateStatus(UserId, resultUnblock.currentStatus);
+                        await GameStatsService.UpdateStatus(UserId, resultUnblock.currentStatus);
                     }
                     UpdateRequestAction();
                     break;
@@ -328,7 +348,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
         private void openFriendOptions()
         {
             ShowDialog<FriendOptionDialogViewModel, bool>
-                    (result => FriendOptionsDialogClosed(result), new { status = UserStatistics.ReciprocatedStatus, userId = UserId });
+                    (result => FriendOptionsDialogClosed(result), new { reciprocatedStatus = UserStatistics.ReciprocatedStatus, userId = UserId });
         }
 
         private void openAchievements()

@@ -7,6 +7,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.WhatsNew
     {
         Default,
         User,
-        Magnometer
+        Magnometer,
+        TemperatureRating = User,
+        XpPoints = Magnometer
     }
 }

@@ -6,9 +6,8 @@ using Cirrious.MvvmCross.ViewModels;
 using IXTADOR.IxneLio.Shared.Business;
 using IXTADOR.IxneLio.Shared.Socials;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
-using Literal = IXTADOR.IxneLio.Shared.Services.Localization.Literal;
+using Literal = IXTADOR.IxneLio.Shared.Literal;
 using IXTADOR.IxneLio.Shared.Services.Localization;
-using IXTADOR.IxneLio.Shared.Services.AccessControl;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels.Social.Base {
 	public class FriendsListViewModelBase : BaseDialogViewModel<bool>, IFriendsListViewModel {
@@ -21,6 +20,16 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social.Base {
 		protected readonly IFriendsViewModelHost viewModelHost;
 
 		#endregion
+
+		public FriendsListViewModelBase(IDialogCallbackService dialogService, IAuthenticationContext authenticationContext, Literal title,
+			ISocialsService socialsService, ICountryHandler countryHandler, IFriendsViewModelHost viewModelHost, string userId)
+			: base(dialogService, authenticationContext) {
+			Title = title;
+			this.socialsService = socialsService;
+			this.countryHandler = countryHandler;
+			this.viewModelHost = viewModelHost;
+			UserId = userId;
+		}
 
 		public string UserId { get; protected set; }
 

@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using IXTADOR.IxneLio.Shared.Authentication;
 using IXTADOR.IxneLio.Shared.Business;
 using IXTADOR.IxneLio.Shared.Model;
 using IXTADOR.IxneLio.Shared.Services.Localization;
 using IXTADOR.IxneLio.Shared.Socials;
-using IXTADOR.IxneLio.Shared.Utils.PlatformSafe;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
-using IXTADOR.IxneLio.Shared.Provider;
 using IXTADOR.IxneLio.Shared.Services.DeviceUserManager;
 namespace IXTADOR.IxneLio.Shared.ViewModels.Social.Base
 {
@@ -120,7 +117,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social.Base
                 if (result.currentStatus == UserConnectionStatus.Requested && UserId == AuthenticationContext.User.Id)
                 {
                     FriendsFollowingList.RemoveFromSuggestions(item);
-                    var newitem = new FriendsListItemViewModel(DialogService, AuthenticationContext, item.UserConnection, FriendsRowType.Default, CountryHandler, this, DeviceUserManager);
+                    var newitem = new FriendsListItemViewModel(dialogService, AuthenticationContext, item.UserConnection, FriendsRowType.Default, CountryHandler, this, DeviceUserManager);
                     FriendsFollowingList.AddToFollowing(newitem);
                     item = null;
                 }
@@ -145,7 +142,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social.Base
             var result = await InvokeService(() => SocialService.AcceptFollow(item.UserConnection.Id));
             if (result != null && result.StatusCode == 0)
             {
-                var itemFollower = new FriendsListItemViewModel(DialogService, AuthenticationContext, item.UserConnection, FriendsRowType.Default, CountryHandler, this, DeviceUserManager);
+                var itemFollower = new FriendsListItemViewModel(dialogService, AuthenticationContext, item.UserConnection, FriendsRowType.Default, CountryHandler, this, DeviceUserManager);
                 FriendsFollowersList.RemovePending(item);
                 FriendsFollowersList.AddFollower(itemFollower);
                 UpdateReciprocatedItems(item.UserConnection.Id, result.currentStatus);

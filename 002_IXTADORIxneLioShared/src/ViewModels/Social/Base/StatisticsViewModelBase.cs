@@ -106,8 +106,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social.Base
 
             // Type 2 opens the followers list and type 3 the following list. Each command is
             // enabled only while the subclass allows that navigation.
-            followersCommand = new Command(() => ShowViewModel<FriendsViewModel>(new { type = 2, id = UserId, displayName = DisplayName }), () => CanNavigateFollowers);
-            followingCommand = new Command(() => ShowViewModel<FriendsViewModel>(new { type = 3, id = UserId, displayName = DisplayName }), () => CanNavigateFollowing);
+            followersCommand = new Command(() => ShowViewModel<FriendsViewModel>(new { pageId = 2, userId = UserId, userName = DisplayName }), () => CanNavigateFollowers);
+            followingCommand = new Command(() => ShowViewModel<FriendsViewModel>(new { pageId = 3, userId = UserId, userName = DisplayName }), () => CanNavigateFollowing);
             // The rating page gets the current rating from UserStatistics, and the command is
             // enabled only while social statistics are available.
             ratingCommand = new Command(() => ShowViewModel<MyRatingViewModel>(new RatingViewModelNavigationBundle

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
 using IXTADOR.IxneLio.Shared.Services.UserSettingsProvider;
-using IXTADOR.IxneLio.Shared.Services.MemberRate;
 using IXTADOR.IxneLio.Shared.Services.SocialsWizard;
 
 namespace IXTADOR.IxneLio.Shared.ViewModels.WhatsNew.Socials

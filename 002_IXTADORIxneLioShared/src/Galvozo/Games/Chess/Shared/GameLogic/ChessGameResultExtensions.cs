@@ -1,4 +1,5 @@
 using Chess;
+using IXTADOR.IxneLio.Shared.ViewModels;
 
 namespace Galvozo.Games.Chess.Shared.GameLogic
 {
