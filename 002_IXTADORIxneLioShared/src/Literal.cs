@@ -14,6 +14,8 @@ namespace IXTADOR.IxneLio.Shared
 		private readonly string key;
 		private object[] args;
 
+		public string Key => key;
+
 		public Literal(string key, params object[] args)
 		{
 			this.key = key;

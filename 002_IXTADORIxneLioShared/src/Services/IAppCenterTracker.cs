@@ -39,7 +39,8 @@ namespace IXTADOR.IxneLio.Shared.Services {
         NavigatedBack,
         ReturnedToMyApp,
         UIChanged,
-        VideoPlay
+        VideoPlay,
+        VideoStart
     }
 
     public interface IAppCenterTracker {

@@ -29,6 +29,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 
         bool HasMagnometer();
 
+        bool HasAdFreeVersion();
+
         void AddProduct(LocalizedProduct product);
 
         bool HasProduct(LocalizedProduct product);

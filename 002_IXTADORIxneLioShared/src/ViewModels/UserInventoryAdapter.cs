@@ -49,6 +49,11 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             return inventories.Any(userInventory => userInventory.HasMagnometer());
         }
 
+        public bool HasAdFreeVersion()
+        {
+            return inventories.Any(userInventory => userInventory.HasAdFreeVersion());
+        }
+
         /// <summary>
         /// The product goes to both inventories, and the event fires once, after both have been
         /// updated.

@@ -83,6 +83,11 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             return HasProduct(ProductTypes.Magnometer);
         }
 
+        public virtual bool HasAdFreeVersion()
+        {
+            return HasProduct(ProductTypes.AdFree);
+        }
+
         public void AddProduct(LocalizedProduct product)
         {
             // Products of another category, or already owned, are skipped with no storage write
