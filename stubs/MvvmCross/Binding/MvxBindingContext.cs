@@ -3,15 +3,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Cirrious.CrossCore.Core;
 using Cirrious.MvvmCross.Binding.Bindings;
 
 namespace Cirrious.MvvmCross.Binding.BindingContext
 {
-    public interface IMvxDataConsumer
-    {
-        object DataContext { get; set; }
-    }
-
     public interface IMvxBindingContext : IMvxDataConsumer
     {
         event EventHandler DataContextChanged;

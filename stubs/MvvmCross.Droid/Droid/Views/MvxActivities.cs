@@ -1,0 +1,244 @@
+// Stands in for MvvmCross 3 for Android (Cirrious.MvvmCross.Droid.Views): activities that own a view model and
+// a binding context, report their lifecycle to the lifetime monitor and load their view model from the
+// request carried by their intent.
+using Cirrious.CrossCore.Core;
+using System;
+using System.Collections.Generic;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+using Cirrious.CrossCore;
+using Cirrious.CrossCore.Droid.Platform;
+using Cirrious.CrossCore.Platform;
+using Cirrious.MvvmCross.Binding.BindingContext;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
+using Cirrious.MvvmCross.Droid.Platform;
+using Cirrious.MvvmCross.ViewModels;
+
+namespace Cirrious.MvvmCross.Droid.Views
+{
+    public interface IMvxAndroidView : IMvxBindingContextOwner, IMvxDataConsumer
+    {
+        IMvxViewModel ViewModel { get; set; }
+    }
+
+    /// <summary>
+    /// Hands a request to the activity it starts: the request is kept here and the intent carries its key
+    /// (extra "MvxLaunchData").
+    /// </summary>
+    public static class MvxAndroidViewRequests
+    {
+        public const string ExtraKey = "MvxLaunchData";
+
+        private static readonly Dictionary<string, MvxViewModelRequest> Requests = new Dictionary<string, MvxViewModelRequest>();
+
+        public static Intent PutRequest(Intent intent, MvxViewModelRequest request)
+        {
+            var key = Guid.NewGuid().ToString("N");
+            lock (Requests)
+                Requests[key] = request;
+            intent.PutExtra(ExtraKey, key);
+            return intent;
+        }
+
+        public static MvxViewModelRequest GetRequest(Intent intent)
+        {
+            var key = intent?.Extras?.GetString(ExtraKey);
+            if (key == null)
+                return null;
+            lock (Requests)
+                return Requests.TryGetValue(key, out var request) ? request : null;
+        }
+
+        /// <summary>The view model for the intent's request through the view model loader, or null when it carries none.</summary>
+        public static IMvxViewModel LoadViewModel(Intent intent, IMvxBundle savedState)
+        {
+            var request = GetRequest(intent);
+            if (request == null)
+                return null;
+            return Mvx.Resolve<IMvxViewModelLoader>().LoadViewModel(request, savedState);
+        }
+    }
+
+    /// <summary>What MvxActivity and MvxFragmentActivity share: lifecycle reports and the view model from the intent.</summary>
+    public static class MvxAndroidActivityHelper
+    {
+        public static void Report(Activity activity, Action<IMvxAndroidActivityLifetimeListener> call)
+        {
+            if (Mvx.TryResolve<IMvxAndroidActivityLifetimeListener>(out var listener))
+                call(listener);
+        }
+
+        public static void OnCreate(IMvxAndroidView view, Activity activity, Bundle bundle)
+        {
+            Report(activity, l => l.OnCreate(activity));
+            if (view.ViewModel != null)
+                return;
+            IMvxBundle savedState = null;
+            if (bundle != null && Mvx.TryResolve<IMvxSavedStateConverter>(out var converter))
+                savedState = converter.Read(bundle);
+            var viewModel = MvxAndroidViewRequests.LoadViewModel(activity.Intent, savedState);
+            if (viewModel != null)
+                view.ViewModel = viewModel;
+        }
+
+        public static void OnSaveInstanceState(IMvxAndroidView view, Bundle outState)
+        {
+            if (view.ViewModel == null || outState == null || !Mvx.TryResolve<IMvxSavedStateConverter>(out var converter))
+                return;
+            var state = new MvxBundle();
+            view.ViewModel.SaveState(state);
+            converter.Write(outState, state);
+        }
+
+        /// <summary>The layout read and bound; null when the layout cannot be read.</summary>
+        public static View BindingInflate(IMvxAndroidView view, int layoutResId) => view.BindingInflate(layoutResId, null);
+    }
+
+    public class MvxActivity : Activity, IMvxAndroidView
+    {
+        private IMvxViewModel _viewModel;
+
+        public MvxActivity()
+        {
+            BindingContext = new MvxAndroidBindingContext(this, new MvxLayoutInflater(() => LayoutInflater.From(this)));
+        }
+
+        protected MvxActivity(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : this()
+        {
+        }
+
+        public IMvxBindingContext BindingContext { get; set; }
+
+        public object DataContext
+        {
+            get => BindingContext.DataContext;
+            set => BindingContext.DataContext = value;
+        }
+
+        public IMvxViewModel ViewModel
+        {
+            get => _viewModel;
+            set
+            {
+                _viewModel = value;
+                DataContext = value;
+                OnViewModelSet();
+            }
+        }
+
+        protected virtual void OnViewModelSet()
+        {
+        }
+
+        public override void SetContentView(int layoutResId)
+        {
+            var view = MvxAndroidActivityHelper.BindingInflate(this, layoutResId);
+            if (view != null)
+                SetContentView(view);
+            else
+                base.SetContentView(layoutResId);
+        }
+
+        /// <summary>The view model is loaded from the intent's request first.</summary>
+        protected override void OnCreate(Bundle bundle)
+        {
+            MvxAndroidActivityHelper.OnCreate(this, this, bundle);
+            base.OnCreate(bundle);
+        }
+
+        protected override void OnStart()
+        {
+            base.OnStart();
+            MvxAndroidActivityHelper.Report(this, l => l.OnStart(this));
+        }
+
+        protected override void OnRestart()
+        {
+            base.OnRestart();
+            MvxAndroidActivityHelper.Report(this, l => l.OnRestart(this));
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            MvxAndroidActivityHelper.Report(this, l => l.OnResume(this));
+        }
+
+        protected override void OnPause()
+        {
+            MvxAndroidActivityHelper.Report(this, l => l.OnPause(this));
+            base.OnPause();
+        }
+
+        protected override void OnStop()
+        {
+            MvxAndroidActivityHelper.Report(this, l => l.OnStop(this));
+            base.OnStop();
+        }
+
+        protected override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            MvxAndroidActivityHelper.OnSaveInstanceState(this, outState);
+        }
+
+        protected override void OnDestroy()
+        {
+            MvxAndroidActivityHelper.Report(this, l => l.OnDestroy(this));
+            base.OnDestroy();
+            BindingContext?.ClearAllBindings();
+        }
+    }
+
+    /// <summary>
+    /// The launcher activity: shows its layout, runs the app's setup once (the MvxAndroidSetup subclass found
+    /// in the app, built with the application context) and, when it resumes, starts the app's first view model.
+    /// </summary>
+    public abstract class MvxSplashScreenActivity : MvxActivity
+    {
+        protected const int NoContent = 0;
+
+        private readonly int _resourceId;
+        private bool _navigated;
+
+        protected MvxSplashScreenActivity(int resourceId = NoContent)
+        {
+            _resourceId = resourceId;
+        }
+
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            if (_resourceId != NoContent)
+                SetContentView(_resourceId);
+            // The lifetime monitor exists once the primary steps ran: it learns of this activity before the app starts.
+            MvxAndroidSetupSingleton.EnsureInitialized(ApplicationContext ?? this, GetType().Assembly,
+                () => MvxAndroidActivityHelper.Report(this, l => l.OnCreate(this)));
+            InitializationComplete();
+        }
+
+        /// <summary>Called once the setup has run.</summary>
+        public virtual void InitializationComplete()
+        {
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            if (_navigated)
+                return;
+            _navigated = true;
+            TriggerFirstNavigate();
+        }
+
+        protected virtual void TriggerFirstNavigate()
+        {
+            if (Mvx.TryResolve<IMvxAppStart>(out var start))
+                start.Start();
+            else
+                MvxTrace.Error("No IMvxAppStart registered: the app did not call RegisterAppStart");
+        }
+    }
+}
