@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using IXTADOR.IxneLio.Android.Views.Chessboard;
-using IXTADOR.IxneLio.Shared.Chess;
 
 namespace IXTADOR.IxneLio.Android
 {
@@ -37,6 +36,15 @@ namespace IXTADOR.IxneLio.Android
         /// managed code enqueues.
         /// </summary>
         private static Queue<string> commandQueue = new Queue<string>();
+
+        /// <summary>
+        /// The native side keeps the callbacks, so their delegates must live as long as the engine.
+        /// </summary>
+        private static readonly LogFn logCallback = Log;
+        private static readonly CommandIsWaitingDelegate commandIsWaitingCallback = CommandIsWaiting;
+        private static readonly GetCommandDelegate getCommandCallback = GetCommand;
+        private static readonly DoMoveDelegate doMoveCallback = DoMove;
+        private static readonly AddHintMoveDelegate addHintMoveCallback = AddHintMove;
 
         public static BoardController BoardViewController
         {
@@ -114,9 +122,9 @@ namespace IXTADOR.IxneLio.Android
         /// </summary>
         static Engine()
         {
-            SetLogFunction(Log);
+            SetLogFunction(logCallback);
             Init();
-            XamarinInit(CommandIsWaiting, GetCommand, DoMove, AddHintMove);
+            XamarinInit(commandIsWaitingCallback, getCommandCallback, doMoveCallback, addHintMoveCallback);
             SendCommand("uci");
             SendCommand("setoption name Randomness value 4");
             SendCommand("setoption name Threads value 1");

@@ -2,7 +2,6 @@ using Android.OS;
 using Cirrious.MvvmCross.Binding.BindingContext;
 using IXTADOR.IxneLio.Android.Common;
 using IXTADOR.IxneLio.Android.Views.Base;
-using IXTADOR.IxneLio.Shared.Managers;
 using IXTADOR.IxneLio.Shared.ViewModels;
 
 namespace IXTADOR.IxneLio.Android

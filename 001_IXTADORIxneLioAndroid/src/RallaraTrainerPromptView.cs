@@ -4,6 +4,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Cirrious.MvvmCross.Binding.BindingContext;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using IXTADOR.IxneLio.Android.Common;
 using IXTADOR.IxneLio.Android.Views.Base;
 using IXTADOR.IxneLio.Shared.Navigation;

@@ -8,7 +8,7 @@ namespace IXTADOR.IxneLio.Android {
 	/// </summary>
 	public partial class Resource {
 		
-		public class Layout {
+		public partial class Layout {
 			public const int abc_action_bar_title_item = 2130968576;
 			
 			public const int abc_action_bar_up_container = 2130968577;
@@ -422,7 +422,7 @@ namespace IXTADOR.IxneLio.Android {
 			}
 		}
 		
-		public class Raw {
+		public partial class Raw {
 			public const int achievement = 2131230720;
 			
 			public const int brainpower = 2131230721;

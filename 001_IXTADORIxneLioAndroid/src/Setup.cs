@@ -11,7 +11,6 @@ using Android.Views;
 using Android.Widget;
 using Android.OS;
 using Cirrious.CrossCore.Droid.Platform;
-using AppsFlyerSDK;
 
 using Cirrious.MvvmCross.Droid.Platform;
 using Cirrious.CrossCore.IoC;
@@ -30,15 +29,11 @@ using IXTADOR.IxneLio.Shared.ViewModels;
 using IXTADOR.IxneLio.Shared.Navigation;
 using IXTADOR.IxneLio.Shared.Storage;
 using IXTADOR.IxneLio.Shared.Services.HighScores;
-using IXTADOR.IxneLio.Shared.Paypal;
 using Android.Animation;
 using IXTADOR.IxneLio.Shared.Business2;
-using Ioc = IXTADOR.IxneLio.Shared.Services.Ioc;
 using IXTADOR.IxneLio.Shared.Business;
 using IXTADOR.IxneLio.Android.Services;
 using IXTADOR.IxneLio.Android.Common;
-using IXTADOR.IxneLio.Shared.Services.Ioc;
-using Environment = IXTADOR.IxneLio.Shared.Business.Environment;
 using IXTADOR.IxneLio.Android.Storage;
 using IXTADOR.IxneLio.Android.Services.Network;
 using IXTADOR.IxneLio.Shared.Services.Network;
@@ -118,6 +113,11 @@ namespace IXTADOR.IxneLio.Android
                 "PiecesBoardStatusStateColor", t => new PiecesBoardStatusStateBinding(t, CurrentContext));
 
             base.FillTargetFactories(registry);
+        }
+
+        protected override IMvxApplication CreateApp()
+        {
+            return new App(new Shared.Model.SystemSettings(Platforms.Android));
         }
 
         protected override IMvxAndroidViewPresenter CreateViewPresenter()
@@ -229,7 +229,7 @@ namespace IXTADOR.IxneLio.Android
             private readonly ILogSynchronizationService logSynchronizationService;
             private readonly Shared.Services.PushNotification.IPushNotificationService pushNotificationService;
             private readonly IConversionTrackingService conversionTrackingService;
-            private UserSettingsProvider.IUserSettingsService userSettingsService;
+            private Shared.Services.UserSettingsProvider.IUserSettingsService userSettingsService;
 
             public Mediator(
                 TrophiesStore trophiesStore, 
@@ -434,7 +434,7 @@ namespace IXTADOR.IxneLio.Android
             public async Task OnApplicationResumed()
             {
                 Log.Info("Application resumed...");
-                userSettingsService = Mvx.Resolve<UserSettingsProvider.IUserSettingsService>();
+                userSettingsService = Mvx.Resolve<Shared.Services.UserSettingsProvider.IUserSettingsService>();
 
                 await onlineChallengeProvider.UpdateAsync(userProfileStore.Get());
 

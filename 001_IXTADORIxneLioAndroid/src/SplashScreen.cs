@@ -4,7 +4,6 @@ using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Cirrious.MvvmCross.Droid.Views;
-using AppsFlyerSDK;
 using IXTADOR.IxneLio.Android.Services.Analytics;
 
 using Android.Runtime;

@@ -57,6 +57,14 @@ namespace IXTADOR.IxneLio.Android.Common
         }
 
         /// <summary>
+        /// Starts the tactics frenzy.
+        /// </summary>
+        public static void StartTacticsFrenzy(this View view)
+        {
+            view.StartActionView("https://store-redirect.example");
+        }
+
+        /// <summary>
         /// Captures the view.
         /// </summary>
         public static Bitmap CaptureView(this View view)

@@ -7,9 +7,7 @@ using Android.Util;
 using Android.Widget;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross;
-using IXTADOR.IxneLio.Android.Caching;
 using IXTADOR.IxneLio.Android.Common;
-using IXTADOR.IxneLio.Shared.Services.User;
 using Square.Picasso;
 using System;
 

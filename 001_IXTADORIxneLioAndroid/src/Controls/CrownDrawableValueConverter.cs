@@ -30,7 +30,7 @@ namespace IXTADOR.IxneLio.Android.Controls
                     {
                         return 0;
                     }
-                case ChessGameResult.Lost:
+                case ChessGameResult.Lose:
                     if (index <= performance)
                     {
                         return Resource.Drawable.crown_red;

@@ -3,7 +3,6 @@ using Android.Widget;
 using Android.Util;
 using Cirrious.MvvmCross.Binding.Droid.Views;
 using Cirrious.MvvmCross.ViewModels;
-using IXTADOR.IxneLio.Shared.Localization;
 using IXTADOR.IxneLio.Shared.Model;
 
 namespace IXTADOR.IxneLio.Android.Controls

@@ -1,6 +1,9 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using Cirrious.CrossCore.Droid.Platform;
 using IXTADOR.IxneLio.Shared;
 using IXTADOR.IxneLio.Shared.ViewModels;
+using Xamarin.Facebook.Login;
 
 namespace IXTADOR.IxneLio.Android.Services
 {
@@ -15,6 +18,20 @@ namespace IXTADOR.IxneLio.Android.Services
         public AndroidThirdPartyLoginProviderUi(IMvxAndroidCurrentTopActivity mvxAndroidCurrentTopActivity)
         {
             this.mvxAndroidCurrentTopActivity = mvxAndroidCurrentTopActivity;
+        }
+
+        /// <summary>
+        /// Opens the provider's login screen over the top activity; only Facebook has one here.
+        /// The outcome reaches the callback registered by FacebookLoginService.
+        /// </summary>
+        public Task LoginAsync(AuthenticationProvider provider)
+        {
+            if (provider == AuthenticationProvider.Facebook)
+            {
+                LoginManager.Instance.LogInWithReadPermissions(mvxAndroidCurrentTopActivity.Activity, new List<string>() { "public_profile" });
+            }
+
+            return Task.FromResult(true);
         }
     }
 }

@@ -3,9 +3,9 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Cirrious.MvvmCross.Binding.BindingContext;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using IXTADOR.IxneLio.Android.Views.Base;
 using IXTADOR.IxneLio.Android.Views.Fragments;
-using IXTADOR.IxneLio.Shared.Managers;
 using IXTADOR.IxneLio.Shared.ViewModels;
 
 namespace IXTADOR.IxneLio.Android.Views

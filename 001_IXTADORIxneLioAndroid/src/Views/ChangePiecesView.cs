@@ -3,6 +3,7 @@ using Android.OS;
 using Android.Views;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Binding.BindingContext;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using IXTADOR.IxneLio.Android.Controls;
 using IXTADOR.IxneLio.Android.Views.Base;
 using IXTADOR.IxneLio.Shared;

@@ -11,8 +11,8 @@ using IXTADOR.IxneLio.Shared.UI.Views;
 using Java.Util;
 using IXTADOR.IxneLio.Shared;
 using IXTADOR.IxneLio.Shared.UI;
-using IXTADOR.IxneLio.Shared.Helpers;
 using Cirrious.CrossCore;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 
 namespace IXTADOR.IxneLio.Android.Views
 {

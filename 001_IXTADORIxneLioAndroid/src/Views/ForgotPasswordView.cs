@@ -4,6 +4,7 @@ using IXTADOR.IxneLio.Android.Views.Base;
 using IXTADOR.IxneLio.Shared.Navigation;
 using IXTADOR.IxneLio.Shared.ViewModels;
 using Android;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 
 namespace IXTADOR.IxneLio.Android.Views
 {

@@ -4,14 +4,13 @@ using Android.OS;
 using IXTADOR.IxneLio.Android.Common;
 using IXTADOR.IxneLio.Android.Views.Base;
 using IXTADOR.IxneLio.Shared.Navigation;
-using IXTADOR.IxneLio.Shared.Persona;
 using IXTADOR.IxneLio.Shared.ViewModels;
-using IXTADOR.IxneLio.Shared.ViewModels.Timeline;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Cirrious.MvvmCross.Binding.Attributes;
 using Cirrious.MvvmCross.Binding.BindingContext;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using IXTADOR.IxneLio.Shared.UI.Views;
 
 namespace IXTADOR.IxneLio.Android.Views

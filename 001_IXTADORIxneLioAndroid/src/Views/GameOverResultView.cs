@@ -13,6 +13,7 @@ using IXTADOR.IxneLio.Shared;
 using IXTADOR.IxneLio.Shared.ViewModels;
 using Android.Views.Animations;
 using Cirrious.MvvmCross.Binding.BindingContext;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using IXTADOR.IxneLio.Shared.UI.Views;
 
 namespace IXTADOR.IxneLio.Android.Views

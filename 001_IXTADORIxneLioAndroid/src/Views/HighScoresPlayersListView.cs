@@ -5,13 +5,12 @@ using Android.Content;
 using Android.Widget;
 using IXTADOR.IxneLio.Shared.ViewModels;
 using Cirrious.MvvmCross.Droid.Views;
-using IXTADOR.IxneLio.Android.Activities;
 using Cirrious.CrossCore;
-using IXTADOR.IxneLio.Android.Socket;
 using Java.Lang;
 using Android.Support.V4.App;
 using static Android.Widget.AbsListView;
 using Square.Picasso;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 
 namespace IXTADOR.IxneLio.Android.Views
 {

@@ -7,6 +7,7 @@ using Android;
 using IXTADOR.IxneLio.Shared.UI.Views;
 using Android.Widget;
 using IXTADOR.IxneLio.Shared.Navigation;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 
 namespace IXTADOR.IxneLio.Android.Views
 {

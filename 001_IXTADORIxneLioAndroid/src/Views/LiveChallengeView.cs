@@ -45,7 +45,7 @@ namespace IXTADOR.IxneLio.Android.Views {
 			var videoFragment = new CustomVideoContainer();
 			// The nested video fragment is kept off the back stack so Back leaves the whole
 			// screen.
-			AddNestedFragment(Resource.Id.video_container, videoFragment, addToBackStack: false, tag: "plc_video");
+			AddNestedFragment(Resource.Id.video_container, videoFragment, addToStack: false, tag: "plc_video");
 			videoFragment.ViewModel = ViewModel.CustomVideoViewModel;
 
 			var width = Activity.Resources.DisplayMetrics.WidthPixels;

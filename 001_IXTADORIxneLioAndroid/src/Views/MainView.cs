@@ -16,12 +16,10 @@ using Cirrious.MvvmCross.ViewModels;
 using Fragment = Android.Support.V4.App.Fragment;
 using FragmentTransaction = Android.Support.V4.App.FragmentTransaction;
 using FragmentManager = Android.Support.V4.App.FragmentManager;
-using IXTADOR.IxneLio.Android.FacebookService;
 using IXTADOR.IxneLio.Android.Services;
 using IXTADOR.IxneLio.Android.Views.Base;
 using IXTADOR.IxneLio.Android.Views.Socials;
 using IXTADOR.IxneLio.Android.Views.Wizard;
-using IXTADOR.IxneLio.Services;
 using IXTADOR.IxneLio.Shared;
 using IXTADOR.IxneLio.Shared.Extensions;
 using IXTADOR.IxneLio.Shared.Navigation;
@@ -234,7 +232,7 @@ namespace IXTADOR.IxneLio.Android.Views
             LifetimeMonitor.OnMainActivityDestroyed();
         }
 
-        public override void OnConfigurationChanged(Configuration newConfig)
+        public override void OnConfigurationChanged(global::Android.Content.Res.Configuration newConfig)
         {
             base.OnConfigurationChanged(newConfig);
         }

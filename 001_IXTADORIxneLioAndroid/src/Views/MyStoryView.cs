@@ -6,6 +6,7 @@ using Cirrious.CrossCore;
 using IXTADOR.IxneLio.Android.Controls;
 using IXTADOR.IxneLio.Android.Views.Base;
 using IXTADOR.IxneLio.Shared.ViewModels;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 
 namespace IXTADOR.IxneLio.Android.Views
 {

@@ -10,22 +10,15 @@ using Cirrious.CrossCore.Exceptions;
 using Cirrious.CrossCore.IoC;
 using IXTADOR.IxneLio.Android.Views.Base;
 using IXTADOR.IxneLio.Shared;
-using IXTADOR.IxneLio.Shared.Services.Interfaces;
 using IXTADOR.IxneLio.Shared.Services.UserSettingsProvider;
 using IXTADOR.IxneLio.Shared.ViewModels;
 using Cirrious.CrossCore.Core;
 using Cirrious.MvvmCross.ViewModels;
-using IXTADOR.IxneLio.Android.Adapter;
-using IXTADOR.IxneLio.Android.ListItem;
-using IXTADOR.IxneLio.Android.Socket;
-using IXTADOR.IxneLio.Android.Socket.Payload;
-using IXTADOR.IxneLio.Shared.Models.FeedItems;
 using Uri = Android.Net.Uri;
-using IXTADOR.IxneLio.Common;
 using Cirrious.MvvmCross.Plugins.Messenger;
 using IXTADOR.IxneLio.Android.Common;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using Object = Java.Lang.Object;
-using Framework.Controllers;
 
 namespace IXTADOR.IxneLio.Android.Views
 {

@@ -6,7 +6,7 @@ using IXTADOR.IxneLio.Shared.Navigation;
 using IXTADOR.IxneLio.Shared.UI.Views;
 using IXTADOR.IxneLio.Shared.ViewModels;
 using Android.Widget;
-using IXTADOR.IxneLio.Android.Adapter;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 
 namespace IXTADOR.IxneLio.Android.Views
 {

@@ -1,11 +1,10 @@
 using Android.OS;
 using Android.Views;
 using IXTADOR.IxneLio.Android.Controls;
-using IXTADOR.IxneLio.Android.Controls.VerticalSegmentedProgress;
-using IXTADOR.IxneLio.Android.Converters;
 using IXTADOR.IxneLio.Android.Views.Base;
 using IXTADOR.IxneLio.Shared.Navigation;
 using IXTADOR.IxneLio.Shared.UI.Views;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 
 namespace IXTADOR.IxneLio.Android.Views
 {

@@ -5,6 +5,7 @@ using IXTADOR.IxneLio.Android.Views.Base;
 using IXTADOR.IxneLio.Shared.Navigation;
 using IXTADOR.IxneLio.Shared.UI.Views;
 using IXTADOR.IxneLio.Shared.ViewModels;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 
 namespace IXTADOR.IxneLio.Android.Views
 {

@@ -2,6 +2,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Cirrious.MvvmCross.Binding.BindingContext;
+using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using IXTADOR.IxneLio.Android.Views.Wizard;
 using IXTADOR.IxneLio.Shared.UI.Views;
 

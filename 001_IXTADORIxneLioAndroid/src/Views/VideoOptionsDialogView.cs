@@ -4,14 +4,15 @@ using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using IXTADOR.IxneLio.Android.Views.Base;
 using IXTADOR.IxneLio.Shared.Navigation;
 using IXTADOR.IxneLio.Shared.UI.Views;
+using IXTADOR.IxneLio.Shared.ViewModels;
 
 namespace IXTADOR.IxneLio.Android.Views
 {
 	/// <summary>
-	/// Bound generically to its own view type; shows from the bottom via AnimateBottomUp.
+	/// Shows from the bottom via AnimateBottomUp.
 	/// </summary>
 	[AnimateBottomUp]
-	public class VideoOptionsDialogView : FragmentBase<VideoOptionsDialogView>, IChildView
+	public class VideoOptionsDialogView : FragmentBase<VideoOptionsDialogViewModel>, IChildView
 	{
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{

@@ -7,7 +7,6 @@ using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using Cirrious.MvvmCross.Binding.Droid.Views;
 using Cirrious.MvvmCross.Binding.ExtensionMethods;
 using IXTADOR.IxneLio.Shared.Model;
-using IXTADOR.IxneLio.Shared.Model.VideoModels;
 using IXTADOR.IxneLio.Shared.Resources;
 using IXTADOR.IxneLio.Shared.Services.FileDownloadManager;
 using IXTADOR.IxneLio.Shared.Services.UserSettingsProvider;

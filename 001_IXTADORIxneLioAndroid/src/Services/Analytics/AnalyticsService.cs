@@ -5,7 +5,6 @@ using Android.App;
 using global::Android.Gms.Analytics;
 using Com.Appsflyer;
 using IXTADOR.IxneLio.Shared.Services.Analytics;
-using IXTADOR.IxneLio.Android.Tasks;
 using IXTADOR.IxneLio.Shared.Services;
 using IXTADOR.IxneLio.Shared;
 using Firebase.Analytics;

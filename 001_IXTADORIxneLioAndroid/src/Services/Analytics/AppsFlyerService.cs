@@ -33,6 +33,19 @@ namespace IXTADOR.IxneLio.Android.Services.Analytics
 		}
 
 		/// <summary>
+		/// Tracks a quantity of one; the content type is not sent.
+		/// </summary>
+		public void TrackPurchaseEvent(string id, string contentType, int price, string currency)
+		{
+			TrackPurchaseEvent(id, price, currency, 1);
+		}
+
+		public void OnCreated()
+		{
+			OnCreated(application);
+		}
+
+		/// <summary>
 		/// Call this once at application start, so tracking begins and attribution callbacks reach
 		/// AppsFlyerConversionDelegate.
 		/// </summary>

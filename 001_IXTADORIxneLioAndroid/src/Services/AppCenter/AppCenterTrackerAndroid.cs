@@ -40,7 +40,7 @@ namespace IXTADOR.IxneLio.Android.Services.AppCenter
         {
             Microsoft.AppCenter.AppCenter.LogLevel = Microsoft.AppCenter.LogLevel.Verbose;
             // Registers Analytics and Crashes under the one secret.
-            Microsoft.AppCenter.AppCenter.Start(AppSecret, typeof(Analytics), typeof(Crashes));
+            Microsoft.AppCenter.AppCenter.Start(AppSecret, typeof(Microsoft.AppCenter.Analytics.Analytics), typeof(Crashes));
 
             // Set user for Analytics
             Microsoft.AppCenter.AppCenter.SetUserId(authenticationContext.User?.Id);
@@ -51,7 +51,7 @@ namespace IXTADOR.IxneLio.Android.Services.AppCenter
 
         protected override void TrackEvent(string eKey, Dictionary<string, string> parameters)
         {
-            Analytics.TrackEvent(eKey, parameters);
+            Microsoft.AppCenter.Analytics.Analytics.TrackEvent(eKey, parameters);
         }
 
         protected override void TrackError(Exception e, Dictionary<string, string> parameters)

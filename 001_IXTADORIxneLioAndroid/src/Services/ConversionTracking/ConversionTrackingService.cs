@@ -6,8 +6,6 @@ using Android.Widget;
 using System;
 using IXTADOR.IxneLio.Shared.Services.ConversionTracking;
 using IXTADOR.IxneLio.Shared.Storage;
-using IXTADOR.IxneLio.Shared.Services.Server;
-using IXTADOR.IxneLio.Shared.Helpers;
 using Cirrious.CrossCore.Droid.Platform;
 
 namespace IXTADOR.IxneLio.Android.Services.ConversionTracking

@@ -7,7 +7,6 @@ using Android.Net;
 using Java.IO;
 using IXTADOR.IxneLio.Shared.Services.DeviceActionsService;
 using Android.OS;
-using IXTADOR.IxneLio.Android.Tasks;
 using Android.Support.V4.Content;
 using Android.Views.InputMethods;
 using Cirrious.CrossCore.Droid.Platform;

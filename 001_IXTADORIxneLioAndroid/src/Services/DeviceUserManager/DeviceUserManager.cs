@@ -21,6 +21,14 @@ namespace IXTADOR.IxneLio.Android.Services.DeviceUserManager
         }
 
         /// <summary>
+        /// The ISO3 code of the device's country, as used for the country list.
+        /// </summary>
+        public string GetUserCountry()
+        {
+            return Java.Util.Locale.Default.ISO3Country;
+        }
+
+        /// <summary>
         /// Null or empty URLs come back unchanged.
         /// </summary>
         public string GetImageResizedUrl(string url, int dpWidth, int dpHeight)

@@ -49,11 +49,11 @@ namespace IXTADOR.IxneLio.Android.Views.Base
             // The rewarded video is shown as soon as it finishes loading, so calling this starts
             // playback without further user action.
             var videoAd = MobileAds.GetRewardedVideoAdInstance(this.Context);
-            videoAd.RewardedVideoAdListener = new MyRewardedVideoAdListener(onAdLoaded: () =>
+            videoAd.RewardedVideoAdListener = new MyRewardedVideoAdListener(onLoaded: () =>
             {
                 Log.Debug(TAG, "Ad loaded");
                 videoAd.Show();
-            }, onAdClosed: () =>
+            }, onClosed: () =>
             {
                 Log.Debug(TAG, "Ad closed");
             });
@@ -182,7 +182,7 @@ namespace IXTADOR.IxneLio.Android.Views.Base
                         }
                     }
                 })) 
-                .WithAdListener(listener: new MyAdListener(onAdClosed: () =>
+                .WithAdListener(listener: new MyAdListener(ViewModel?.GetType().Name, onClosed: () =>
                 {
 
                     Log.Debug(TAG, "Ad closed");

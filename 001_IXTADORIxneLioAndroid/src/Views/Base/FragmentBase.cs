@@ -10,7 +10,6 @@ using Android.Text;
 using Android.Text.Method;
 using Java.Lang;
 using IXTADOR.IxneLio.Android.Common;
-using IXTADOR.IxneLio.Android.Common.AndroidSpecificTextOutput;
 using IXTADOR.IxneLio.Shared;
 using IXTADOR.IxneLio.Shared.Extensions;
 using IXTADOR.IxneLio.Shared.ViewModels;

@@ -49,12 +49,12 @@ namespace IXTADOR.IxneLio.Android.Views.Fragments
         private Animation _manaHintBadgeAnimation;
 
         /// <summary>
-        /// Must be called before OnViewCreated. The Tall and Medium layouts narrow the view by
+        /// Must be called before OnViewCreated. The Small and Medium layouts narrow the view by
         /// PercentageMagnometerMargin.
         /// </summary>
         public void Init(GameViewTypes gameViewType)
         {
-            _isInScrollView = gameViewType is GameViewTypes.Tall || gameViewType is GameViewTypes.Medium;
+            _isInScrollView = gameViewType is GameViewTypes.Small || gameViewType is GameViewTypes.Medium;
         }
 
         public float ChanceToWin

@@ -9,7 +9,7 @@ using IXTADOR.IxneLio.Shared.ViewModels.WhatsNew;
 namespace IXTADOR.IxneLio.Android.Views.Fragments
 {
     /// <summary>
-    /// Horizontal scroller that hosts the user status, the gauge and, in Tall mode only, the Rallara
+    /// Horizontal scroller that hosts the user status, the gauge and, in Small mode only, the Rallara
     /// status as nested fragments.
     /// </summary>
     public class GameStatusContainer : Base.FragmentBase
@@ -91,7 +91,7 @@ namespace IXTADOR.IxneLio.Android.Views.Fragments
             // The order of adding fixes the order of the panels inside the scroller.
             this.AddNestedFragment(Resource.Id.game_states_container, _gameMagnometerFragment, false, "magnometer");
             _initialScrollRun = false;
-            if (_gameViewType == GameViewTypes.Tall && _rallaraStatus != null)
+            if (_gameViewType == GameViewTypes.Small && _rallaraStatus != null)
             {
                 this.AddNestedFragment(Resource.Id.game_states_container, _rallaraStatus, false, "gameRallara");
             }

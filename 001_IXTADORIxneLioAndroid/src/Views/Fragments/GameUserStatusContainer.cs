@@ -20,7 +20,7 @@ namespace IXTADOR.IxneLio.Android.Views.Fragments
             this.DisposeViewModelOnDestroy = false;
             // The background is only set outside the scroll layouts, that is in Big or any other
             // type.
-            _isInScrollView = gameViewType is GameViewTypes.Tall || gameViewType is GameViewTypes.Medium;
+            _isInScrollView = gameViewType is GameViewTypes.Small || gameViewType is GameViewTypes.Medium;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -7,8 +7,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Cirrious.MvvmCross.Binding.Droid.BindingContext;
-using IXTADOR.IxneLio.Android.Adapters.Base;
-using IXTADOR.IxneLio.Android.Adapters.Social;
 using IXTADOR.IxneLio.Android.Controls;
 using IXTADOR.IxneLio.Android.Controls.Tabs;
 using IXTADOR.IxneLio.Android.Views.Base;

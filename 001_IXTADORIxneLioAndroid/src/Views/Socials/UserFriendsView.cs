@@ -1,7 +1,5 @@
 using Android.Views;
 using Android.Widget;
-using IXTADOR.IxneLio.Android.Adapters.Base;
-using IXTADOR.IxneLio.Android.Adapters.Social;
 using IXTADOR.IxneLio.Android.Controls;
 using IXTADOR.IxneLio.Android.Controls.Tabs;
 using IXTADOR.IxneLio.Android.Views.Base;
