@@ -59,7 +59,12 @@ namespace Android.App
         public virtual void SetContentView(View view) { ContentView = view; var decor = (ViewGroup)Window.DecorView; decor.RemoveAllViews(); if (view != null) decor.AddView(view); }
         public virtual View FindViewById(int id) => Window.DecorView.FindViewById(id);
         public T FindViewById<T>(int id) where T : View => FindViewById(id) as T;
-        public void RunOnUiThread(Action action) => action?.Invoke();
+        /// <summary>Runs at once on the UI thread, else posts to it.</summary>
+        public void RunOnUiThread(Action action)
+        {
+            if (System.Threading.SynchronizationContext.Current == Application.SynchronizationContext) action?.Invoke();
+            else Application.SynchronizationContext.Post(_ => action?.Invoke(), null);
+        }
         public virtual void Finish() { IsFinishing = true; Finished?.Invoke(this, EventArgs.Empty); }
         /// <summary>Raised when the activity asks to be finished; the host removes it.</summary>
         public static event EventHandler Finished;

@@ -42,16 +42,15 @@ namespace Android.OS
     {
         public Handler() { } public Handler(Looper looper) { Looper = looper; }
         public Looper Looper { get; } = Looper.MainLooper;
-        public bool Post(Action action) { action?.Invoke(); return true; }
+        public bool Post(Action action) { Android.App.Application.SynchronizationContext.Post(_ => action?.Invoke(), null); return true; }
         public bool PostDelayed(Action action, long delayMillis) { Delayed(action, delayMillis); return true; }
         readonly HashSet<Action> cancelled = new HashSet<Action>();
         void Delayed(Action action, long ms)
         {
-            var context = System.Threading.SynchronizationContext.Current;
             System.Threading.Tasks.Task.Delay((int)Math.Max(0, ms)).ContinueWith(_ =>
             {
                 lock (cancelled) if (cancelled.Remove(action)) return;
-                if (context != null) context.Post(__ => action(), null); else action();
+                Android.App.Application.SynchronizationContext.Post(__ => action(), null);
             });
         }
     }

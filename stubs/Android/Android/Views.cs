@@ -112,7 +112,7 @@ namespace Android.Views
         protected virtual bool VerifyDrawable(Drawable who) => who == background;
         public virtual void RefreshDrawableState() => DrawableStateChanged();
         protected virtual void DrawableStateChanged() { }
-        public bool Post(Action action) { action?.Invoke(); return true; }
+        public bool Post(Action action) => new Android.OS.Handler().Post(action);
         public bool PostDelayed(Action action, long delayMillis) => new Android.OS.Handler().PostDelayed(action, delayMillis);
         public event EventHandler<FocusChangeEventArgs> FocusChange;
         /// <summary>The host calls this when the view gains or loses focus.</summary>

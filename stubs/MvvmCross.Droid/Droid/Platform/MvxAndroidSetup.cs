@@ -205,7 +205,9 @@ namespace Cirrious.MvvmCross.Droid.Platform
                 Setup ??= CreateSetup(applicationContext, appAssembly);
                 Setup.InitializePrimary();
                 afterPrimary?.Invoke();
-                Setup.InitializeSecondary();
+                // The rest runs off the UI thread, as on a device: the app's last-chance step waits
+                // on server calls whose continuations must not need the UI thread.
+                System.Threading.Tasks.Task.Run(() => Setup.InitializeSecondary()).GetAwaiter().GetResult();
                 IsInitialized = true;
                 return Setup;
             }

@@ -142,8 +142,10 @@ namespace Cirrious.MvvmCross.Droid.Views
         {
             if (Mvx.TryResolve<IMvxAndroidCurrentTopActivity>(out var top) && top.Activity != null)
                 top.Activity.RunOnUiThread(action);
-            else
+            else if (System.Threading.SynchronizationContext.Current == Application.SynchronizationContext)
                 action();
+            else
+                Application.SynchronizationContext.Post(_ => action(), null);
             return true;
         }
 
