@@ -122,6 +122,7 @@ namespace IXTADOR.IxneLio.Android
 
         protected override IMvxAndroidViewPresenter CreateViewPresenter()
         {
+            Mvx.RegisterSingleton<Shared.Presenter.ICustomPresenter>(customPresenter);
             return customPresenter;
         }
 
@@ -199,10 +200,54 @@ namespace IXTADOR.IxneLio.Android
             base.InitializeFirstChance();
 
             _networkProvider = new NetworkProvider(CurrentContext);
+            Mvx.RegisterSingleton<INetworkConnectionStatusProvider>(_networkProvider);
 
             // The data storage sits on top of this shared preferences store named "dataStore".
             keyValueStore = new AndroidSharedPreferencesKeyValueStore(CurrentContext, "dataStore");
             dataStorage = new DataStorage(keyValueStore);
+            Mvx.RegisterSingleton<IKeyValueStore>(keyValueStore);
+            Mvx.RegisterSingleton<IDataStorage>(dataStorage);
+            Mvx.RegisterSingleton<IStorageService>(new UserSettingsStore(dataStorage));
+
+            authenticationContext = new AuthenticationContext(keyValueStore);
+            Mvx.RegisterSingleton<IAuthenticationContext>(authenticationContext);
+            productStore = new ProductStore(dataStorage);
+            Mvx.RegisterSingleton<IProductStore>(productStore);
+            productService = new ProductService();
+            Mvx.RegisterSingleton<Shared.Business2.IProductService>(productService);
+            Mvx.RegisterSingleton<Shared.Business.IProductService>(productService);
+            logSynchronizationService = new LogSynchronizationService(dataStorage, new LogService(), _networkProvider);
+            Mvx.RegisterSingleton<ILogSynchronizationService>(logSynchronizationService);
+
+            var version = GetType().Assembly.GetName().Version;
+            var applicationInformation = new Shared.Model.ApplicationInformation(version.ToString(), version.ToString(2));
+            Mvx.RegisterSingleton(applicationInformation);
+            Mvx.RegisterSingleton<Shared.Business.IApplicationInformation>(applicationInformation);
+
+            // The Android services are built on their first resolve, after the top activity
+            // monitor of the platform step is registered.
+            Mvx.LazyConstructAndRegisterSingleton<IAppCenterTracker, Services.AppCenter.AppCenterTrackerAndroid>();
+            Mvx.RegisterSingleton<Shared.Services.Analytics.IAnalyticsService>(() => new Services.Analytics.AnalyticsService(applicationInformation.VersionName, null, Mvx.Resolve<IAppCenterTracker>()));
+            Mvx.LazyConstructAndRegisterSingleton<Shared.Services.DeviceUserManager.IDeviceUserManager, Services.DeviceUserManager.DeviceUserManager>();
+            Mvx.LazyConstructAndRegisterSingleton<IConversionTrackingService, Services.ConversionTracking.ConversionTrackingService>();
+            Mvx.LazyConstructAndRegisterSingleton<Shared.Services.DeviceActionsService.IDeviceActionsService, Services.DeviceActionService.AndroidDeviceActionService>();
+            Mvx.LazyConstructAndRegisterSingleton<IVideoQualityResolver, AndroidVideoQualityResolver>();
+            Mvx.LazyConstructAndRegisterSingleton<Shared.Services.Share.IShareIntentService, Services.Share.ShareIntentService>();
+            Mvx.LazyConstructAndRegisterSingleton<IFacebookInviteService, Services.Facebook.FacebookInviteService>();
+            Mvx.LazyConstructAndRegisterSingleton<IFacebookLoginService, FacebookLoginService>();
+            Mvx.LazyConstructAndRegisterSingleton<Shared.Services.WebView.ICookieManager, Services.WebView.CookieManager>();
+            Mvx.LazyConstructAndRegisterSingleton<Shared.Services.StaticEvent.IProductOfferMonitor, ProductOfferMonitor>();
+            Mvx.LazyConstructAndRegisterSingleton<Shared.Services.PushNotification.IPushNotificationService, Services.PushNotification.PushNotificationService>();
+            Mvx.LazyConstructAndRegisterSingleton<IRallaraTrainerMonitor, RallaraTrainerMonitor>();
+            Mvx.LazyConstructAndRegisterSingleton<Shared.Services.Email.IEmailService, Services.Email.AndroidEmailService>();
+            Mvx.LazyConstructAndRegisterSingleton<ICrashLogService, ALogService>();
+            Mvx.LazyConstructAndRegisterSingleton<Shared.Services.Ads.IAdMonitor, AdMonitor>();
+            Mvx.LazyConstructAndRegisterSingleton<IThirdPartyLoginProviderUi, AndroidThirdPartyLoginProviderUi>();
+            Mvx.LazyConstructAndRegisterSingleton<GooglePlayBillingService, GooglePlayBillingService>();
+            Mvx.RegisterSingleton<IGooglePlayBillingService>(Mvx.Resolve<GooglePlayBillingService>);
+            Mvx.RegisterSingleton<IInAppBillingService>(() => new PromotionalEventAwareInAppBillingService(Mvx.Resolve<GooglePlayBillingService>(), Mvx.Resolve<IPromotionalEventProvider>()));
+            Mvx.RegisterSingleton<IBoardController>(() => Views.Chessboard.BoardController.Instance);
+            Mvx.RegisterSingleton(() => Square.Picasso.Picasso.With(CurrentContext));
         }
 
         /// <summary>
@@ -495,6 +540,12 @@ namespace IXTADOR.IxneLio.Android
         protected override void InitializeLastChance()
         {
             base.InitializeLastChance();
+
+            // The mediator is the one observer of sign-in, profile and application state changes.
+            var mediator = Mvx.IocConstruct<Mediator>();
+            Mvx.RegisterSingleton<IApplicationStateObserver>(mediator);
+            authenticationContext.AddObserver(mediator);
+            Mvx.Resolve<IUserProfileStore>().AddObserver(mediator);
 
             var defaultProducts = productService.GetDefaultProductSettings().Result;
             productStore.Bootstrap(defaultProducts.Products);
