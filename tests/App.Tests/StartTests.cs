@@ -1,0 +1,37 @@
+using Xunit;
+
+namespace App.Tests
+{
+    [Collection("App")]
+    public class StartTests
+    {
+        private readonly AppFixture app;
+
+        public StartTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        [Fact]
+        public void StartShowsTheHomeMenu()
+        {
+            var screen = app.Home();
+
+            Assert.Contains("== MainView", screen);
+            Assert.Contains("#btn_homeView_login Button \"Log in\"", screen);
+            Assert.Contains("#btn_homeView_playMe", screen);
+            Assert.Contains("#btn_homeView_settings", screen);
+            Assert.Empty(app.Host.Errors);
+        }
+
+        [Fact]
+        public void MenuTapOpensTheNextScreenInTheMainFrame()
+        {
+            app.Home();
+            app.Host.Tap("btn_homeView_playMe");
+            app.Host.Pump();
+
+            Assert.Contains("PlayMeView", app.Host.Screen());
+        }
+    }
+}
