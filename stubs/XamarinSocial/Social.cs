@@ -55,7 +55,7 @@ namespace Xamarin.Social
         static readonly Dictionary<string, List<Account>> store = new Dictionary<string, List<Account>>();
         /// <summary>Items shared through any service, as (service title, item, account).</summary>
         public static List<(string service, Item item, Account account)> Shared { get; } = new List<(string, Item, Account)>();
-        public string ServiceId { get; } public string Title { get; }
+        public string ServiceId { get; protected set; } public string Title { get; protected set; }
         List<Account> Accounts { get { lock (store) { if (!store.TryGetValue(ServiceId, out var l)) store[ServiceId] = l = new List<Account>(); return l; } } }
         public virtual Task<IEnumerable<Account>> GetAccountsAsync(Context context) => Task.FromResult<IEnumerable<Account>>(Accounts.ToList());
         public virtual void SaveAccount(Context context, Account account) { var l = Accounts; l.RemoveAll(a => a.Username == account.Username); l.Add(account); }
@@ -79,6 +79,6 @@ namespace Xamarin.Social
 
 namespace Xamarin.Social.Services
 {
-    public class FacebookService : OAuth2Service { }
-    public class TwitterService : OAuth1Service { }
+    public class FacebookService : OAuth2Service { public FacebookService() { ServiceId = Title = "Facebook"; } }
+    public class TwitterService : OAuth1Service { public TwitterService() { ServiceId = Title = "Twitter"; } }
 }

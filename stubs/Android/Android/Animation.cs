@@ -118,7 +118,8 @@ namespace Android.Animation
     public static class AnimatorInflater
     {
         public static Func<Context, int, Animator> Factory { get; set; }
-        public static Animator LoadAnimator(Context context, int id) => Factory?.Invoke(context, id) ?? new ObjectAnimator();
+        /// <summary>Without a factory: an empty set, as the app's animator resources are &lt;set&gt; files.</summary>
+        public static Animator LoadAnimator(Context context, int id) => Factory?.Invoke(context, id) ?? new AnimatorSet();
     }
 }
 

@@ -137,7 +137,14 @@ namespace Android.Graphics
         public static Bitmap DecodeResource(Resources res, int id, Options opts)
         {
             int s = Math.Max(1, DefaultSize / Math.Max(1, opts?.InSampleSize ?? 1));
-            if (opts != null) { opts.OutWidth = s; opts.OutHeight = s; if (opts.InJustDecodeBounds) return null; }
+            if (opts != null)
+            {
+                opts.OutWidth = s; opts.OutHeight = s;
+                // As on a device: the resource's density (the baseline bucket) and the screen's.
+                if (opts.InDensity == 0) opts.InDensity = 160;
+                if (opts.InTargetDensity == 0) opts.InTargetDensity = (int)(160 * (res?.DisplayMetrics?.Density ?? 1f));
+                if (opts.InJustDecodeBounds) return null;
+            }
             var b = Bitmap.CreateBitmap(s, s, opts?.InPreferredConfig); b.ResourceId = id; return b;
         }
         public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => DecodeByteArray(data, offset, length, null);

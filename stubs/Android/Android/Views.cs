@@ -61,10 +61,12 @@ namespace Android.Views
         {
             DispatchAttached(attached);
             if (!attached) return;
+            windowWidth = width; windowHeight = height;
             Measure(MeasureSpec.MakeMeasureSpec(width, MeasureSpecMode.Exactly), MeasureSpec.MakeMeasureSpec(height, MeasureSpecMode.Exactly));
             Layout(0, 0, width, height);
             ViewTreeObserver.DispatchOnGlobalLayout();
         }
+        int windowWidth, windowHeight; bool layoutRequested;
         public virtual float Alpha { get; set; } = 1f;
         public virtual float TranslationX { get; set; }
         public virtual float TranslationY { get; set; }
@@ -107,7 +109,14 @@ namespace Android.Views
         public virtual void Invalidate() => InvalidateCount++;
         public void Invalidate(Rect dirty) => Invalidate();
         public void Invalidate(int l, int t, int r, int b) => Invalidate();
-        public virtual void RequestLayout() { }
+        /// <summary>As on a device: the window the view is in is laid out again once the work posted before it has run.</summary>
+        public virtual void RequestLayout()
+        {
+            var root = this; while (root.Parent is View p) root = p;
+            if (!root.IsAttachedToWindow || root.windowWidth == 0 || root.layoutRequested) return;
+            root.layoutRequested = true;
+            root.Post(() => { root.layoutRequested = false; if (root.IsAttachedToWindow) root.AttachAsWindowRoot(true, root.windowWidth, root.windowHeight); });
+        }
         public virtual void InvalidateDrawable(Drawable drawable) => Invalidate();
         protected virtual bool VerifyDrawable(Drawable who) => who == background;
         public virtual void RefreshDrawableState() => DrawableStateChanged();
@@ -229,6 +238,7 @@ namespace Android.Views
             if (index < 0 || index > children.Count) children.Add(child); else children.Insert(index, child);
             if (IsAttachedToWindow) child.DispatchAttached(true);
             OnViewAdded(child); ChildViewAdded?.Invoke(this, new ChildViewAddedEventArgs(this, child));
+            RequestLayout();
         }
         public void UpdateViewLayout(View view, LayoutParams @params) => view.LayoutParameters = @params;
         protected virtual LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);

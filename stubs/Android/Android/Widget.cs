@@ -343,7 +343,8 @@ namespace Android.Widget
         public VideoView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs) { }
         protected VideoView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Android.Net.Uri VideoUri { get; private set; }
-        public virtual void SetVideoURI(Android.Net.Uri uri) { VideoUri = uri; Prepared?.Invoke(this, EventArgs.Empty); }
+        /// <summary>Prepares after the call returns, on the UI thread, as a device does.</summary>
+        public virtual void SetVideoURI(Android.Net.Uri uri) { VideoUri = uri; Post(() => Prepared?.Invoke(this, EventArgs.Empty)); }
         public virtual void SetMediaController(MediaController controller) => MediaController = controller;
         public MediaController MediaController { get; private set; }
         bool playing;

@@ -361,6 +361,10 @@ namespace Cirrious.MvvmCross.Binding.Droid.Binders
             if (view is ImageView imageView && ResolveReference(Attribute(element, "src")) is int source)
                 imageView.SetImageResource(source);
 
+            var background = Attribute(element, "background");
+            if (background != null && background.StartsWith("@drawable/", StringComparison.Ordinal))
+                view.Background = Drawable(background.Substring("@drawable/".Length), context);
+
             if (view is CompoundButton compound && Attribute(element, "checked") == "true")
                 compound.Checked = true;
 
@@ -370,6 +374,18 @@ namespace Cirrious.MvvmCross.Binding.Droid.Binders
                 if (text != null)
                     textView.Text = text;
             }
+        }
+
+        /// <summary>An app drawable: an animation-list file of that name in the drawable folder beside the layouts gives
+        /// an AnimationDrawable (its frames are not loaded), any other the resource's drawable; null when there is none.</summary>
+        private static Android.Graphics.Drawables.Drawable Drawable(string name, Context context)
+        {
+            var folder = FindLayoutFolder();
+            var file = folder == null ? null : Path.Combine(folder, "..", "drawable", name + ".xml");
+            if (file != null && File.Exists(file) && XDocument.Load(file).Root?.Name.LocalName == "animation-list")
+                return new Android.Graphics.Drawables.AnimationDrawable();
+            var id = ResourceValue("Drawable", name);
+            return id == null || context == null ? null : context.Resources.GetDrawable(id.Value);
         }
 
         /// <summary>Literal text; a "@string/name" reference shows its name (the stand-in has no string table).</summary>

@@ -1,6 +1,7 @@
 // Stands in for the Android parts of the MvvmCross 3 plugins the app loads (File, WebBrowser, PictureChooser,
 // DownloadCache): files live in a folder on this machine, a web page is opened through an ACTION_VIEW intent,
-// the picture chooser answers as if the user cancelled (there is no camera or gallery).
+// the picture chooser answers with the file the host was given, else as if the user cancelled (there is no
+// camera or gallery).
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -75,11 +76,18 @@ namespace Cirrious.MvvmCross.Plugins.Droid
         }
     }
 
-    /// <summary>No camera or gallery here: every request ends as cancelled (null).</summary>
+    /// <summary>No camera or gallery here: a request answers with the file in ChosenFile (set by a test, or by
+    /// the environment variable IXNELIO_PICTURE_FILE for the console host), else it ends as cancelled (null).</summary>
     public class MvxPictureChooserTask : IMvxPictureChooserTask
     {
-        public Task<Stream> TakePicture(int maxPixelDimension, int percentQuality) => Task.FromResult<Stream>(null);
+        /// <summary>The picture the user "takes" or "picks"; null: the user cancels.</summary>
+        public static string ChosenFile { get; set; } = Environment.GetEnvironmentVariable("IXNELIO_PICTURE_FILE");
 
-        public Task<Stream> ChoosePictureFromLibrary(int maxPixelDimension, int percentQuality) => Task.FromResult<Stream>(null);
+        public Task<Stream> TakePicture(int maxPixelDimension, int percentQuality) => Task.FromResult(Chosen());
+
+        public Task<Stream> ChoosePictureFromLibrary(int maxPixelDimension, int percentQuality) => Task.FromResult(Chosen());
+
+        private static Stream Chosen()
+            => ChosenFile == null ? null : new MemoryStream(System.IO.File.ReadAllBytes(ChosenFile));
     }
 }

@@ -114,7 +114,16 @@ namespace Cirrious.MvvmCross.Binding.Bindings.Source
                 var property = source.GetType().GetProperty(step.PropertyName, BindingFlags.Instance | BindingFlags.Public);
                 if (property == null || !property.CanRead || property.GetIndexParameters().Length > 0)
                     return false;
-                value = property.GetValue(source);
+                try
+                {
+                    value = property.GetValue(source);
+                }
+                catch (TargetInvocationException)
+                {
+                    // A getter that throws reads as unset, as in MvvmCross; the binding stays and
+                    // reads again on the next change.
+                    return false;
+                }
                 return true;
             }
 

@@ -14,7 +14,8 @@ namespace Cirrious.MvvmCross.Platform
     public static class MvxSimplePropertyDictionaryExtensionMethods
     {
         /// <summary>
-        /// The public readable properties of simple type, as text (null values and other types are skipped).
+        /// The public readable properties of simple type, as text (a null value is kept as a null entry, other
+        /// types are skipped).
         /// A bundle or a dictionary gives its entries.
         /// </summary>
         public static IDictionary<string, string> ToSimplePropertyDictionary(this object input)
@@ -47,8 +48,7 @@ namespace Cirrious.MvvmCross.Platform
                 if (!MvxStringToTypeParser.TypeSupported(property.PropertyType))
                     continue;
                 var value = property.GetValue(input);
-                if (value != null)
-                    result[property.Name] = MvxStringToTypeParser.ToText(value);
+                result[property.Name] = value == null ? null : MvxStringToTypeParser.ToText(value);
             }
             return result;
         }
