@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.Json.Serialization;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -53,6 +54,14 @@ namespace GameServer
         public string Password { get; set; }
     }
 
+    public class FacebookLoginBody
+    {
+        public string App { get; set; }
+
+        [JsonPropertyName("access_token")]
+        public string AccessToken { get; set; }
+    }
+
     public class EmailBody
     {
         public string Email { get; set; }
@@ -69,13 +78,19 @@ namespace GameServer
 
         public const int MinNicknameLength = 3;
 
+        /// <summary>
+        /// The player of each Facebook access token. The stand-in cannot ask Facebook whose token it is, so
+        /// each token stands for one Facebook user.
+        /// </summary>
+        static readonly Dictionary<string, string> FacebookPlayers = new Dictionary<string, string>();
+
         public static void Map(WebApplication app, Store store)
         {
             var log = app.Logger;
 
             app.MapPost("/register/basic", Http.Handler(context => Register(context, store)));
             app.MapPost("/login/basic", Http.Handler(context => Login(context, store)));
-            app.MapPost("/login/facebook", () => Http.Plain(StatusCodes.Status401Unauthorized, "FacebookLoginUnavailable"));
+            app.MapPost("/login/facebook", Http.Handler(context => LoginWithFacebook(context, store)));
             app.MapGet("/table/user", (HttpContext context) => Profile(context, store));
             app.MapPost("/api/updateuser", Http.Handler(context => UpdateUser(context, store)));
             app.MapGet("/api/checkemail", (HttpContext context, string email) => CheckEmail(context, store, email));
@@ -188,6 +203,44 @@ namespace GameServer
                     authTokenExpiry = session.Expiry,
                     gameCenterUserId = user.Id,
                     imageUrl = user.ImageUrl,
+                    settingsList = user.Settings
+                });
+            }
+        }
+
+        /// <summary>
+        /// Signs in the player of the access token; a token not seen before gets a new guest account
+        /// (isRegistered false), as a first Facebook login does.
+        /// </summary>
+        static async Task<IResult> LoginWithFacebook(HttpContext context, Store store)
+        {
+            var body = await Http.ReadAsync<FacebookLoginBody>(context.Request);
+            var token = Http.Trimmed(body?.AccessToken);
+
+            if (token == null)
+                return Http.Plain(StatusCodes.Status401Unauthorized, "FacebookLoginUnavailable");
+
+            lock (store.Sync)
+            {
+                var isRegistered = FacebookPlayers.TryGetValue(token, out var id) && store.Users.ContainsKey(id);
+
+                if (!isRegistered)
+                {
+                    id = Store.NewId();
+                    var guest = new UserRecord { Id = id, Created = DateTime.UtcNow };
+                    Products.OpenWallet(guest);
+                    store.Users[id] = guest;
+                    FacebookPlayers[token] = id;
+                }
+
+                var user = store.Users[id];
+                var session = store.CreateSession(id);
+
+                return Http.Ok(new
+                {
+                    authenticationToken = session.Token,
+                    user = new { id, name = user.Name, facebookId = token },
+                    isRegistered,
                     settingsList = user.Settings
                 });
             }

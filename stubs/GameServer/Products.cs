@@ -17,8 +17,10 @@ namespace GameServer
         public const int Gold = 1;
         public const int Energy = 3;
         public const int EnergyBundle = 4;
+        public const int TrainingVideo = 5;
         public const int ExtraLevels = 6;
         public const int Magnometer = 11;
+        public const int StarterPackBundle = 12;
         public const int ChessPieces = 13;
         public const int Chessboard = 15;
         public const int AdFree = 20;
@@ -145,11 +147,16 @@ namespace GameServer
             new ProductRecord { Id = BrainPowerId, Name = "Brain Power", Description = "Spent on hints and undos.", ProductTypeId = ProductType.Energy, ProductCategoryId = ProductCategory.Currency, Metadata = "", Order = 3 },
             StoreBundle("brain-power-500", 500, 99, 4),
             StoreBundle("brain-power-2000", 2000, 299, 5),
-            new ProductRecord { Id = "extra-levels", Name = "Extra levels", Description = "Opens the levels above the free ones.", VisibleInShop = true, ProductTypeId = ProductType.ExtraLevels, ProductCategoryId = ProductCategory.StoreProduct, Metadata = "", Order = 6, Price = 299, CurrencyProductId = RealMoneyId, AndroidProductId = "extra_levels", IosProductId = "extra_levels" },
+            new ProductRecord { Id = "extra-levels", Name = "Extra levels", Description = "Opens the levels above the free ones.", VisibleInShop = true, ProductTypeId = ProductType.ExtraLevels, ProductCategoryId = ProductCategory.InternalProduct, Metadata = "", Order = 6, Price = 5000, CurrencyProductId = BrainPowerId },
+            new ProductRecord { Id = "starter-pack", Name = "Starter Pack", Description = "Extra levels and the magnometer together.", VisibleInShop = true, ProductTypeId = ProductType.StarterPackBundle, ProductCategoryId = ProductCategory.StoreProduct, Metadata = "{\"includedProducts\":[\"extra-levels\",\"magnometer\"]}", Order = 5, Price = 399, CurrencyProductId = RealMoneyId, AndroidProductId = "starter_pack", IosProductId = "starter_pack" },
             new ProductRecord { Id = "ad-free", Name = "No ads", Description = "Removes the advertisements.", VisibleInShop = true, ProductTypeId = ProductType.AdFree, ProductCategoryId = ProductCategory.StoreProduct, Metadata = "", Order = 7, Price = 199, CurrencyProductId = RealMoneyId, AndroidProductId = "ad_free", IosProductId = "ad_free" },
-            new ProductRecord { Id = "magnometer", Name = "Magnometer", Description = "Shows how strong each move is.", VisibleInShop = true, ProductTypeId = ProductType.Magnometer, ProductCategoryId = ProductCategory.InternalProduct, Metadata = "", Order = 8, Price = 250, CurrencyProductId = GoldId },
+            new ProductRecord { Id = "magnometer", Name = "Magnometer", Description = "Shows how strong each move is.", VisibleInShop = true, ProductTypeId = ProductType.Magnometer, ProductCategoryId = ProductCategory.InternalProduct, Metadata = "", Order = 8, Price = 250, CurrencyProductId = BrainPowerId },
             new ProductRecord { Id = "pieces-classic", Name = "Classic pieces", Description = "A classic set of pieces.", VisibleInShop = true, ProductTypeId = ProductType.ChessPieces, ProductCategoryId = ProductCategory.Offline, Metadata = "{\"namePrefix\":\"classic\"}", Order = 9, Price = 100, CurrencyProductId = GoldId },
-            new ProductRecord { Id = "board-wood", Name = "Wooden board", Description = "A board in wood colours.", VisibleInShop = true, ProductTypeId = ProductType.Chessboard, ProductCategoryId = ProductCategory.Offline, Metadata = "{\"lightColor\":\"#f0d9b5\",\"darkColor\":\"#b58863\"}", Order = 10, Price = 100, CurrencyProductId = GoldId }
+            new ProductRecord { Id = "board-wood", Name = "Wooden board", Description = "A board in wood colours.", VisibleInShop = true, ProductTypeId = ProductType.Chessboard, ProductCategoryId = ProductCategory.Offline, Metadata = "{\"lightColor\":\"#f0d9b5\",\"darkColor\":\"#b58863\"}", Order = 10, Price = 100, CurrencyProductId = GoldId },
+            Training("beginner_03", "Check & Checkmate", "The goal of chess is to give checkmate: how to achieve it and how to avoid being checkmated.", 0, true, "", 11),
+            Training("intermediate_03", "The King Hunt", "How to act quickly when the opponent's King is in trouble.", 1, true, "", 12),
+            Training("intermediate_02", "The Initiative", "How to play in attack mode when the opponent has an exposed King.", 1, false, "initiative", 13),
+            Training("advanced_01", "The Evergreen Game", "One of the most famous chess combinations of all time.", 2, false, "evergreen", 14)
         };
 
         /// <summary>
@@ -171,6 +178,40 @@ namespace GameServer
                 MagnometerPrice = 200 + 20 * level
             })
             .ToList();
+
+        /// <summary>
+        /// A training video sold in the app store under its store id; free ones open without
+        /// buying. Its video is served by VideoStorage at the stand-in's own address.
+        /// </summary>
+        static ProductRecord Training(string storeId, string name, string description, int difficulty, bool free, string password, int order)
+        {
+            var metadata = new
+            {
+                free,
+                difficulty,
+                imageFilename = storeId + ".jpg",
+                thumbnailFilename = storeId + "_thumb.jpg",
+                videoFilename = storeId + ".mp4",
+                secondsLength = 300,
+                url = Program.DefaultUrl + VideoStorage.PathPrefix + "/" + storeId + ".mp4",
+                password
+            };
+
+            return new ProductRecord
+            {
+                Id = "training-" + storeId.Replace('_', '-'),
+                Name = name,
+                Description = description,
+                ProductTypeId = ProductType.TrainingVideo,
+                ProductCategoryId = ProductCategory.StoreProduct,
+                Metadata = System.Text.Json.JsonSerializer.Serialize(metadata),
+                Order = order,
+                Price = 199,
+                CurrencyProductId = RealMoneyId,
+                AndroidProductId = storeId,
+                IosProductId = storeId
+            };
+        }
 
         static ProductRecord StoreBundle(string id, int amount, int price, int order)
         {
@@ -230,8 +271,8 @@ namespace GameServer
         /// <summary>
         /// Adds the reported purchases to the caller's inventory, then answers as
         /// applicationsettings. Store purchases are matched by their store id for the platform;
-        /// currency bundles are not kept (they only add to the wallet when bought). Unknown ids
-        /// are skipped.
+        /// currency bundles are not kept (they only add to the wallet when bought). Unknown ids,
+        /// and reported internal products that are not internal ones, are skipped.
         /// </summary>
         static async Task<IResult> UpdateProducts(HttpContext context, Store store)
         {
@@ -260,7 +301,7 @@ namespace GameServer
 
                 foreach (var item in body.InternalProducts ?? new List<InventoryBody>())
                 {
-                    if (item != null && Catalogue.Any(p => p.Id == item.ProductId))
+                    if (item != null && Catalogue.Any(p => p.Id == item.ProductId && p.ProductCategoryId == ProductCategory.InternalProduct))
                         AddToInventory(user, item.ProductId);
                 }
 

@@ -11,7 +11,7 @@ namespace GameServer
 {
     /// <summary>
     /// Listens on http://127.0.0.1:5080 unless --urls says otherwise (loopback addresses only).
-    /// Every request except the served images must carry "Authorization: Basic &lt;AppKey&gt;",
+    /// Every request except the served images and videos must carry "Authorization: Basic &lt;AppKey&gt;",
     /// the raw key of the app's configuration ("local-app-key"; --AppKey=... changes it).
     /// </summary>
     public static class Program
@@ -41,6 +41,7 @@ namespace GameServer
             app.Use(async (context, next) =>
             {
                 if (!context.Request.Path.StartsWithSegments("/images")
+                    && !context.Request.Path.StartsWithSegments(VideoStorage.PathPrefix)
                     && context.Request.Headers.Authorization.ToString() != "Basic " + appKey)
                 {
                     await Http.Plain(StatusCodes.Status401Unauthorized, "InvalidAppKey").ExecuteAsync(context);
@@ -54,6 +55,12 @@ namespace GameServer
             Account.Map(app, store);
             Products.Map(app, store);
             Devices.Map(app, store);
+            VideoStorage.Map(app, store);
+            Events.Map(app, store);
+            HighScores.Map(app, store);
+            Social.Map(app, store);
+            Games.Map(app, store);
+            Shop.Map(app, store);
 
             app.Run();
         }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.Json.Nodes;
 using System.Text.Json.Serialization;
 
 namespace GameServer
@@ -113,6 +114,18 @@ namespace GameServer
     }
 
     /// <summary>
+    /// A finished game as reported to api/pointtransaction: the GameInfo body and its player.
+    /// </summary>
+    public class GameRecord
+    {
+        public string UserId { get; set; }
+
+        public JsonNode Info { get; set; }
+
+        public DateTime Played { get; set; } = DateTime.UtcNow;
+    }
+
+    /// <summary>
     /// The server's data. Handlers take the Sync lock around every read-modify-write.
     /// </summary>
     public class Store
@@ -130,6 +143,8 @@ namespace GameServer
         public readonly Dictionary<string, DeviceRecord> Devices = new Dictionary<string, DeviceRecord>();
 
         public readonly List<PasswordResetRequest> PasswordResets = new List<PasswordResetRequest>();
+
+        public readonly List<GameRecord> Games = new List<GameRecord>();
 
         public static string NewId()
         {
