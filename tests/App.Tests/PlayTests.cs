@@ -1,0 +1,174 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Chess;
+using Cirrious.CrossCore;
+using IXTADOR.IxneLio.Android.Views.Chessboard;
+using IXTADOR.IxneLio.Shared.Services.InAppBilling;
+using IXTADOR.IxneLio.Shared.ViewModels;
+using Xunit;
+
+namespace App.Tests
+{
+    [Collection("App")]
+    public class PlayTests
+    {
+        private readonly AppFixture app;
+
+        public PlayTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        TimedGame Game => BoardController.Instance.game;
+
+        /// <summary>
+        /// Opens the level screen from home (resigning a game left running) and starts a game.
+        /// </summary>
+        void StartGame()
+        {
+            app.Home();
+            app.Host.Tap("btn_homeView_playMe");
+            app.Host.Tap("btn_playMe_chooseMyAge");
+            if (app.Host.Screen().Contains("AlertView"))
+                app.Host.Tap("btn_alertView_ok");
+            app.Host.Tap("btn_chooseMyAge_play");
+            WaitForTheChildsTurn();
+        }
+
+        void WaitForTheChildsTurn()
+        {
+            for (int i = 0; i < 100 && Game.SideToMove() == Game.ComputerColor; i++)
+            {
+                Thread.Sleep(100);
+                app.Host.Pump();
+            }
+            Assert.NotEqual(Game.ComputerColor, Game.SideToMove());
+        }
+
+        /// <summary>
+        /// Touches the square on the board as a finger would: the board is turned when the computer plays White.
+        /// </summary>
+        void TouchSquare(int square)
+        {
+            var size = Regex.Match(app.Host.Screen(), @"#boardView BoardView (\d+)x").Groups[1].Value;
+            float squareSize = int.Parse(size, CultureInfo.InvariantCulture) / 8f;
+            int shown = Game.ComputerColor == PieceColor.White ? 63 - square : square;
+            app.Host.Tap("boardView", (ChessSquare.File(shown) + 0.5f) * squareSize, (7 - ChessSquare.Rank(shown) + 0.5f) * squareSize);
+        }
+
+        void PlayAMove()
+        {
+            var move = Game.Board.LegalMoves().First(m => !Move.IsPromotion(m) && !Move.IsCastle(m));
+            TouchSquare(Move.From(move));
+            TouchSquare(Move.To(move));
+        }
+
+        void Resign()
+        {
+            app.Host.Tap("btn_game_options");
+            app.Host.Tap("btn_gameOptionsDialog_resign");
+        }
+
+        [Fact]
+        public void AGameAgainstTheComputerEndsOnTheLoseScreenWhenTheChildResigns()
+        {
+            StartGame();
+            var ply = Game.CurrentPly;
+
+            PlayAMove();
+            WaitForTheChildsTurn();
+
+            Assert.Equal(ply + 2, Game.CurrentPly);
+            Assert.Contains("#tv_game_prompt TextView \"Your turn\"", app.Host.Screen());
+
+            Resign();
+            Assert.Contains("GameOverResultView", app.Host.Screen());
+            app.Host.Tap("ok_button");
+
+            var screen = app.Host.Screen();
+            Assert.Contains("LoseView", screen);
+            Assert.Contains("#btn_loose_playNew", screen);
+            Assert.Empty(app.Host.Errors);
+            app.Home();
+        }
+
+        [Fact]
+        public void UndoWithoutBrainPowerAsksFirstThenTakesBackTheMoveAndTheReply()
+        {
+            Mvx.Resolve<IUserWalletStore>().Clear();
+            StartGame();
+            var ply = Game.CurrentPly;
+            PlayAMove();
+            WaitForTheChildsTurn();
+
+            app.Host.Tap("undo_badge");
+            Assert.Contains("#message TextView \"Undo takes back your last move.\"", app.Host.Screen());
+            app.Host.Tap("btn_alertView_ok");
+
+            Assert.Equal(ply, Game.CurrentPly);
+            Assert.True(Game.UndoMoveWasUsed);
+            Resign();
+            Assert.Empty(app.Host.Errors);
+            app.Home();
+        }
+
+        // Ended here with the game's own debug command (shown outside production), as a won game
+        // cannot be played to mate in a test.
+        [Fact]
+        public void ALoggedInChildsWonGameIsSentToTheServerAndEarnsTheLevelsPoints()
+        {
+            var nickname = "Player" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var email = nickname.ToLowerInvariant() + "@example.com";
+            Register(email, nickname);
+            if (!app.Home().Contains("#btn_homeView_login Button \"Log in\""))
+                LogOut();
+            app.Host.Tap("btn_homeView_login");
+            app.Host.Type("login_username", email);
+            app.Host.Type("login_password", "password1");
+            app.Host.Tap("btn_login_loginBasic");
+            Assert.Contains("#btn_homeView_login Button \"Welcome " + nickname, app.Home());
+
+            StartGame();
+            var points = (100 * Mvx.Resolve<IGameContext>().Game.Difficulty.Years).ToString("N0");
+            app.Host.Tap("game_fake_win_btn");
+            for (int i = 0; i < 50 && !app.Host.Screen().Contains("#text TextView \"You got "); i++)
+                Thread.Sleep(100);
+
+            Assert.Contains("#text TextView \"You got " + points + " points\"", app.Host.Screen());
+            app.Host.Tap("btn_userStatus_continue");
+            Assert.Contains("#text TextView \"" + points + " points\"", app.Host.Screen());
+            app.Host.Tap("ok_button");
+            Assert.Contains("TextView \"First win\"", app.Host.Screen());
+            app.Host.Back();
+            app.Host.Tap("ok_button");
+            Assert.Contains("WinView", app.Host.Screen());
+            Assert.Empty(app.Host.Errors);
+            LogOut();
+        }
+
+        static void Register(string email, string nickname)
+        {
+            using (var client = new HttpClient())
+            {
+                client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + GameServer.Program.DefaultAppKey);
+                var body = "{\"username\":\"" + email + "\",\"email\":\"" + email + "\",\"password\":\"password1\",\"name\":\"" + nickname + "\"}";
+                var response = client.PostAsync(GameServer.Program.DefaultUrl + "/register/basic", new StringContent(body, Encoding.UTF8, "application/json")).Result;
+                Assert.True(response.IsSuccessStatusCode);
+            }
+        }
+
+        void LogOut()
+        {
+            app.Home();
+            app.Host.Tap("btn_homeView_settings");
+            app.Host.Tap("ll_settings_logout");
+            app.Host.Tap("btn_alertView_ok");
+            Assert.Contains("#btn_homeView_login Button \"Log in\"", app.Home());
+        }
+    }
+}
