@@ -822,6 +822,100 @@ namespace IXTADOR.IxneLio.Android
 		
 		public partial class Id
 		{
+			// Game screen and its dialogs
+			public const int btn_game_options = 2131627200;
+			
+			public const int tv_game_prompt = 2131627201;
+			
+			public const int btn_promotion_queen = 2131627202;
+			
+			public const int btn_promotion_rook = 2131627203;
+			
+			public const int btn_promotion_bishop = 2131627204;
+			
+			public const int btn_promotion_knight = 2131627205;
+			
+			// Achievements screens
+			public const int btn_achievements_completed = 2131627400;
+			
+			// Social, feed, rating and share screens
+			public const int btn_community_notifications = 2131625300;
+			
+			public const int tv_statistics_displayName = 2131625301;
+			
+			public const int btn_statistics_profile = 2131625302;
+			
+			public const int btn_statistics_rating = 2131625303;
+			
+			public const int btn_statistics_followers = 2131625304;
+			
+			public const int btn_statistics_following = 2131625305;
+			
+			public const int btn_invite_facebook = 2131625306;
+			
+			public const int btn_invite_share = 2131625307;
+			
+			public const int tv_friendItem_title = 2131625308;
+			
+			public const int tv_friendItem_subtitle = 2131625309;
+			
+			public const int btn_friendItem_follow = 2131625310;
+			
+			public const int btn_friendItem_unfollow = 2131625311;
+			
+			public const int btn_friendItem_accept = 2131625312;
+			
+			public const int btn_friendItem_decline = 2131625313;
+			
+			public const int tv_friendHeader_title = 2131625314;
+			
+			public const int lv_friendsSearch_results = 2131625315;
+			
+			public const int lv_notifications = 2131625316;
+			
+			public const int lv_feed = 2131625317;
+			
+			public const int tv_feedItem_text = 2131625319;
+			
+			public const int tv_rating_value = 2131625320;
+			
+			public const int btn_userStatistics_options = 2131625322;
+			
+			public const int btn_userStatistics_followers = 2131625323;
+			
+			public const int btn_userStatistics_following = 2131625324;
+			
+			public const int btn_userStatistics_requestAction = 2131625325;
+			
+			public const int btn_friendsOptionsDialog_action = 2131625326;
+			
+			public const int btn_aboutMe_newsFeed = 2131625328;
+			
+			public const int btn_aboutMe_twitterFeed = 2131625329;
+			
+			public const int tv_feedItem_date = 2131625330;
+			
+			public const int iv_feedItem_profile = 2131625331;
+			
+			public const int btn_feed_openBrowser = 2131625332;
+			
+			public const int tv_shareGame_points = 2131625333;
+			
+			// Profile and picture chooser screens
+			public const int iv_userProfile_picture = 2131625700;
+			
+			public const int tv_userProfile_month = 2131625701;
+			
+			public const int tv_userProfile_privacy = 2131625702;
+			
+			public const int btn_pictureChooser_takePhoto = 2131625703;
+			
+			public const int btn_pictureChooser_retakePhoto = 2131625704;
+			
+			public const int btn_pictureChooser_selectPhoto = 2131625705;
+			
+			public const int btn_pictureChooser_clearPicture = 2131625706;
+			
 			// aapt resource value: 0x7f0e01de
 			public const int Board = 2131624414;
 			
