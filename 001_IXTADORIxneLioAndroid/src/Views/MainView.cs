@@ -245,6 +245,7 @@ namespace IXTADOR.IxneLio.Android.Views
             Register(typeof(AlertViewModel), typeof(AlertView));
             Register(typeof(RegisterUserViewModel), typeof(RegisterUserView));
             Register(typeof(RegisterOptionalViewModel), typeof(RegisterOptionalView));
+            Register(typeof(RegisterViewModel), typeof(RegisterView));
             Register(typeof(SettingsViewModel), typeof(SettingstView));
             Register(typeof(UserProfileViewModel), typeof(UserProfileView));
             Register(typeof(WebViewModel), typeof(WebViewView));

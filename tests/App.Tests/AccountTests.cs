@@ -1,0 +1,120 @@
+using System;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+using Cirrious.CrossCore;
+using IXTADOR.IxneLio.Shared.ViewModels;
+using Xunit;
+
+namespace App.Tests
+{
+    [Collection("App")]
+    public class AccountTests
+    {
+        private readonly AppFixture app;
+
+        public AccountTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        [Fact]
+        public void ChildRegistersLogsOutAndLogsInAgain()
+        {
+            var nickname = "Kid" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var email = nickname.ToLowerInvariant() + "@example.com";
+
+            if (!app.Home().Contains("#btn_homeView_login Button \"Log in\""))
+                LogOut();
+            app.Host.Tap("btn_homeView_login");
+            app.Host.Tap("btn_login_register");
+            app.Host.Type("et_register_email", email);
+            app.Host.Type("et_register_nick", nickname);
+            app.Host.Tap("tv_userProfile_country");
+            app.Host.Pick("select_dialog_listview", 1);
+            app.Host.Tap("btn_singleSelect_save");
+            app.Host.Type("et_register_year", "2015");
+            app.Host.Tap("tv_register_month");
+            app.Host.Pick("select_dialog_listview", 4);
+            app.Host.Tap("btn_singleSelect_save");
+            app.Host.Type("et_register_password", "password1");
+            app.Host.Type("et_register_confirmPassword", "password1");
+            app.Host.Tap("btn_register_submit");
+            app.Host.Pump();
+            Assert.Contains("\"You are registered!\"", app.Host.Screen());
+            app.Host.Tap("btn_alertView_ok");
+            app.Host.Pump();
+            Assert.Contains("#btn_homeView_login Button \"Welcome " + nickname, app.Home());
+
+            LogOut();
+
+            app.Host.Tap("btn_homeView_login");
+            app.Host.Type("login_username", email);
+            app.Host.Type("login_password", "password2");
+            app.Host.Tap("btn_login_loginBasic");
+            app.Host.Pump();
+            Assert.Contains("\"Wrong e-mail or password.\"", app.Host.Screen());
+            app.Host.Tap("btn_alertView_ok");
+            app.Host.Type("login_password", "password1");
+            app.Host.Tap("btn_login_loginBasic");
+            app.Host.Pump();
+            Assert.Contains("#btn_homeView_login Button \"Welcome " + nickname, app.Home());
+
+            LogOut();
+        }
+
+        // The server's error bodies reach the screens as the app's own messages.
+        [Theory]
+        [InlineData("taken@example.com", "Other", "EmailInUse")]
+        [InlineData("other@example.com", "Taken", "NicknameInUse")]
+        [InlineData("other@example.com", "Ta", "NicknameNotGood")]
+        public async Task RegisteringWhatIsTakenOrTooShortGivesTheAppsMessage(string email, string nickname, string messageKey)
+        {
+            var suffix = Guid.NewGuid().ToString("N").Substring(0, 8);
+            Register("taken" + suffix + "@example.com", "Taken" + suffix);
+            var request = new AccountRegistrationRequest(email.Replace("@", suffix + "@"), "password1",
+                nickname.Length < 3 ? nickname : nickname + suffix, "NOR");
+
+            var failure = await Assert.ThrowsAsync<ServiceOperationFailedException>(
+                () => Task.Run(() => Mvx.Resolve<ILoginAndRegistrationService>().Register(request)));
+
+            Assert.Equal(messageKey, failure.Message.Key);
+        }
+
+        [Fact]
+        public async Task UnknownEmailGivesTheAppsMessageOnLoginAndReset()
+        {
+            var service = Mvx.Resolve<ILoginAndRegistrationService>();
+            var email = "nobody" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+
+            var login = await Assert.ThrowsAsync<ServiceOperationFailedException>(() => Task.Run(() => service.Login(email, "password1")));
+            var reset = await Assert.ThrowsAsync<ServiceOperationFailedException>(() => Task.Run(() => service.ResetPassword(email)));
+
+            Assert.Equal("EmailUnknown", login.Message.Key);
+            Assert.Equal("EmailUnknown", reset.Message.Key);
+        }
+
+        private static void Register(string email, string nickname)
+        {
+            using (var client = new HttpClient())
+            {
+                client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + GameServer.Program.DefaultAppKey);
+                var body = "{\"username\":\"" + email + "\",\"email\":\"" + email + "\",\"password\":\"password1\",\"name\":\"" + nickname + "\"}";
+                var response = client.PostAsync(GameServer.Program.DefaultUrl + "/register/basic", new StringContent(body, Encoding.UTF8, "application/json")).Result;
+                Assert.True(response.IsSuccessStatusCode);
+            }
+        }
+
+        private void LogOut()
+        {
+            app.Home();
+            app.Host.Tap("btn_homeView_settings");
+            app.Host.Tap("ll_settings_logout");
+            app.Host.Pump();
+            Assert.Contains("\"You are logged out.\"", app.Host.Screen());
+            app.Host.Tap("btn_alertView_ok");
+            app.Host.Pump();
+            Assert.Contains("#btn_homeView_login Button \"Log in\"", app.Home());
+        }
+    }
+}
