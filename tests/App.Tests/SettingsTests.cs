@@ -1,0 +1,102 @@
+using System.Threading;
+using Android.Webkit;
+using Cirrious.CrossCore;
+using IXTADOR.IxneLio.Android;
+using IXTADOR.IxneLio.Shared.Model;
+using IXTADOR.IxneLio.Shared.Services.UserSettingsProvider;
+using Xunit;
+
+namespace App.Tests
+{
+    [Collection("App")]
+    public class SettingsTests
+    {
+        private readonly AppFixture app;
+
+        public SettingsTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        void Home()
+        {
+            app.Home();
+            // The what's-new wizard of the first start comes up over the home screen half a second after it.
+            Thread.Sleep(700);
+            app.Host.Pump();
+            if (app.Host.Screen().Contains("WhatsNewSocialsDialogView"))
+                app.Host.Back();
+        }
+
+        void OpenSettings()
+        {
+            Home();
+            app.Host.Tap("btn_homeView_settings");
+        }
+
+        void ChooseSound(int item)
+        {
+            app.Host.Tap("ll_settings_selctSounds");
+            app.Host.Pick("select_dialog_listview", item);
+            app.Host.Tap("btn_singleSelect_save");
+        }
+
+        [Fact]
+        public void SoundOffIsKeptAfterReopeningAndAboutShowsTheVersion()
+        {
+            var errors = app.Host.Errors.Count;
+            OpenSettings();
+            ChooseSound(2);
+            Assert.Contains("#tv_settings_selectedSounds TextView \"No\"", app.Host.Screen());
+
+            OpenSettings();
+            Assert.Contains("#tv_settings_selectedSounds TextView \"No\"", app.Host.Screen());
+
+            app.Host.Tap("ll_settings_aboutApp");
+            Assert.Contains("#tv_title TextView \"About\"", app.Host.Screen());
+            var html = app.Host.UiThread.Invoke(() => app.Host.Top.FindViewById<WebView>(Resource.Id.webView).Data);
+            Assert.Contains("Version " + typeof(SplashScreen).Assembly.GetName().Version.ToString(2), html);
+            Assert.DoesNotContain("%%", html);
+
+            OpenSettings();
+            ChooseSound(1);
+            Assert.Contains("#tv_settings_selectedSounds TextView \"Yes\"", app.Host.Screen());
+            app.Home();
+            Assert.Equal(errors, app.Host.Errors.Count);
+        }
+
+        [Fact]
+        public void ChosenBoardAndPiecesAreKeptForTheBoard()
+        {
+            Home();
+            // A board the shop no longer offers: the screen falls back to the default one.
+            var settingsService = Mvx.Resolve<IUserSettingsService>();
+            var settings = settingsService.GetSettings();
+            settings.ChessBoardMetadata = new ChessBoardMetadata { LightColor = "#f0d9b5", DarkColor = "#b58863" };
+            settingsService.SaveSettings(settings);
+            app.Host.Tap("btn_homeView_playMe");
+            app.Host.Tap("btn_playMe_chooseMyAge");
+            if (app.Host.Screen().Contains("AlertView"))
+                app.Host.Tap("btn_alertView_ok");
+            app.Host.Tap("btn_chooseMyAge_play");
+            // The game's own what's-new steps come up over the board half a second after the first game starts.
+            Thread.Sleep(700);
+            app.Host.Pump();
+            for (int i = 0; i < 5 && app.Host.Screen().Contains("WhatsNew"); i++)
+                app.Host.Tap("button");
+            app.Host.Tap("btn_game_options");
+            app.Host.Tap("btn_gameOptionsDialog_changePieces");
+            var screen = app.Host.Screen();
+            Assert.Contains("#title TextView \"Default board\"", screen);
+            Assert.Contains("#text TextView \"Default pieces\"", screen);
+
+            app.Host.Tap("submit_area");
+
+            Assert.Contains("fragments: GameView ==", app.Host.Screen());
+            Assert.Equal(ChessBoardMetadata.GetDefault(), settingsService.GetSettings().ChessBoardMetadata);
+            app.Host.Tap("btn_game_options");
+            app.Host.Tap("btn_gameOptionsDialog_resign");
+            app.Home();
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System.Threading;
+using Cirrious.CrossCore;
+using Cirrious.MvvmCross.ViewModels;
+using Cirrious.MvvmCross.Views;
+using IXTADOR.IxneLio.Shared;
+using IXTADOR.IxneLio.Shared.Business;
+using IXTADOR.IxneLio.Shared.Services.Localization;
+using IXTADOR.IxneLio.Shared.Services.UserSettingsProvider;
+using IXTADOR.IxneLio.Shared.ViewModels;
+using IXTADOR.IxneLio.Shared.ViewModels.Base;
+using IXTADOR.IxneLio.Shared.ViewModels.GDPR;
+using Xunit;
+
+namespace Shared.Tests
+{
+    public class FirstRunAndLanguageTests
+    {
+        [Fact]
+        public void TextsFollowTheLanguageStoredInTheSettings()
+        {
+            SharedApp.Start();
+            var settingsService = Mvx.Resolve<IUserSettingsService>();
+            var texts = Mvx.Resolve<IResourceHandler>();
+            Assert.Equal("About", texts.GetString("About"));
+
+            var settings = settingsService.GetSettings();
+            settings.Currentlanguage = "nb";
+            settingsService.SaveSettings(settings);
+            // The translations carry English only: another language has no text for the key.
+            Assert.Equal(string.Empty, texts.GetString("About"));
+
+            settings.Currentlanguage = "en";
+            settingsService.SaveSettings(settings);
+            Assert.Equal("About", texts.GetString("About"));
+        }
+
+        [Fact]
+        public void DeclinedNewsletterIsKeptForBothEmailSettingsAndOnlyAnsweredOnesGoToTheServer()
+        {
+            SharedApp.Start();
+            PMGlobals.CreateInstance(PMConstants.PlatformId.ANDROID);
+            var dispatcher = new CapturingViewDispatcher();
+            var dialogs = new DialogCallbackService();
+            var authentication = new AuthenticationContext(new MemoryKeyValueStore());
+            Mvx.RegisterSingleton<IMvxViewDispatcher>(dispatcher);
+            Mvx.RegisterSingleton<IDialogCallbackService>(dialogs);
+            Mvx.RegisterSingleton<IAuthenticationContext>(authentication);
+            Mvx.RegisterSingleton(new ProgressIndicator());
+            var secureStore = new MemoryKeyValueStore();
+            var store = new GDPRSettingsStore(secureStore);
+            var wizard = new GDPRWizardViewModel(dialogs, authentication, store, 0);
+            var completed = false;
+            wizard.Start();
+
+            wizard.ShowSingleDialog(GDPRSetting.Newsletter, () => completed = true);
+            for (int i = 0; i < 50 && dispatcher.Requests.Count == 0; i++)
+                Thread.Sleep(20);
+            var dialog = (GDPRNewsletterDialogViewModel)new MvxViewModelLoader().LoadViewModel(Assert.Single(dispatcher.Requests), null);
+            dialog.Cancel.Execute(null);
+            dialog.OnClosed();
+
+            Assert.True(completed);
+            var reread = new GDPRSettingsStore(secureStore);
+            Assert.False(reread.GetUserSetting(GDPRSetting.Newsletter));
+            Assert.False(reread.GetUserSetting(GDPRSetting.EmailOptIn));
+            Assert.Null(reread.GetUserSetting(GDPRSetting.PrivacyAndTerms));
+            Assert.Equal(2, reread.SettingsToRawServerList().Count);
+        }
+    }
+}
