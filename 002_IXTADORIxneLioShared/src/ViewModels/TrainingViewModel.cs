@@ -166,7 +166,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             {
                 PurchaseTransactionResult result = await InvokeService(() => _gameCenterProductService.PurchaseProduct(_product));
 
-                if (result.Success)
+                // A failed purchase has already been shown by InvokeService and gives no result.
+                if (result != null && result.Success)
                 {
                     CustomVideoViewModel.IsDownloadable = true;
                     // After a successful purchase the video download begins at once.

@@ -16,7 +16,7 @@ namespace IXTADOR.IxneLio.Shared.Services.Trainings
 {
     /// <summary>
     /// Builds the flat training list shown to the user: per difficulty, a header row followed by
-    /// that level's courses, taken from the store's subscription products.
+    /// that level's courses, taken from the store's training products.
     /// </summary>
     public class TrainingsProvider: ITrainingsService
     {
@@ -58,7 +58,7 @@ namespace IXTADOR.IxneLio.Shared.Services.Trainings
 
         public async Task<IList<Training>> GetTrainings()
         {
-            var products = _productStore.Get().Where(p => p.ProductType == ProductTypes.Subscription);
+            var products = _productStore.Get().Where(p => p.ProductType == ProductTypes.Training);
             var allTrainings = products.Select(GetEntity).ToList();
             var result = new List<Training>();
 

@@ -1,0 +1,88 @@
+using System.Threading;
+using Android.Media;
+using Android.Net;
+using Cirrious.CrossCore;
+using IXTADOR.IxneLio.Android.Services;
+using IXTADOR.IxneLio.Shared.Services.FileDownloadManager;
+using Xunit;
+
+namespace App.Tests
+{
+    [Collection("App")]
+    public class TrainingsTests
+    {
+        private readonly AppFixture app;
+
+        public TrainingsTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        void Home()
+        {
+            app.Home();
+            // The what's-new wizard of the first start comes up over the home screen half a second after it.
+            Thread.Sleep(700);
+            app.Host.Pump();
+            if (app.Host.Screen().Contains("WhatsNewSocialsDialogView"))
+                app.Host.Back();
+        }
+
+        [Fact]
+        public void FreeTrainingVideoIsDownloadedAndPlaysWhileALockedOneStaysLocked()
+        {
+            var errors = app.Host.Errors.Count;
+            Mvx.Resolve<IVideoDownloadManager>().DeleteFile("beginner_03.mp4");
+            Home();
+
+            app.Host.Tap("btn_homeView_trainWithMe");
+            var list = app.Host.Screen();
+            Assert.Contains("#tv_title TextView \"Check & Checkmate\"", list);
+            Assert.Contains("#tv_title TextView \"The Initiative\"", list);
+
+            app.Host.Pick("trainingListView", 1);
+            Assert.Contains("#tv_title TextView \"Free\"", app.Host.Screen());
+            ConnectivityManager.CurrentNetwork.IsConnected = false;
+            app.Host.Tap("btn_video_download");
+            ConnectivityManager.CurrentNetwork.IsConnected = true;
+            Assert.Contains("#message TextView \"You need an internet connection to download.\"", app.Host.Screen());
+            app.Host.Tap("btn_alertView_ok");
+            app.Host.Tap("btn_video_download");
+            app.Host.Tap("btn_video_play");
+            Assert.Matches("#MyCustomVideo CustomVideoPlayer video \"[^\"]*/Videos/beginner_03.mp4\" playing", app.Host.Screen());
+
+            app.Host.Back();
+            app.Host.Pick("trainingListView", 4);
+            var locked = app.Host.Screen();
+            Assert.Contains("#tv_title TextView \"Unlock training\"", locked);
+            Assert.Contains("#btn_video_play ImageButton [gone]", locked);
+            Assert.DoesNotContain("#btn_video_download", locked);
+
+            // The store answers unpaid: the app says so and the training stays locked.
+            app.Host.Tap("btn_price");
+            Assert.Contains("#btn_alertView_ok", app.Host.Screen());
+            app.Host.Tap("btn_alertView_ok");
+            Assert.Contains("#tv_title TextView \"Unlock training\"", app.Host.Screen());
+            Assert.Equal(errors, app.Host.Errors.Count);
+            app.Home();
+        }
+
+        [Fact]
+        public void DeviceWithoutHdGetsTheSdVideoOnce()
+        {
+            var resolver = new AndroidVideoQualityResolver();
+            CamcorderProfile.Available.Remove(CamcorderQuality.Q720p);
+            try
+            {
+                var sd = resolver.ResolveUrl("http://127.0.0.1:5080/videos/beginner_03.mp4");
+
+                Assert.Equal("http://127.0.0.1:5080/videos/beginner_03.mp4_format_sd_hq", sd);
+                Assert.Equal(sd, resolver.ResolveUrl(sd));
+            }
+            finally
+            {
+                CamcorderProfile.Available.Add(CamcorderQuality.Q720p);
+            }
+        }
+    }
+}
