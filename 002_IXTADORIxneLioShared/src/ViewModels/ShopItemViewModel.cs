@@ -137,7 +137,9 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 
         private async Task ExecutePurchase()
         {
-            var purchaseResult = await this.productService.PurchaseProduct(this.Product);
+            // A purchase the store refuses shows the store's message and counts as not bought.
+            var purchaseResult = await this.InvokeService(() => this.productService.PurchaseProduct(this.Product))
+                ?? new PurchaseTransactionResult(false);
 
             // A message is shown on success as well as on failure whenever the service returns
             // one.

@@ -17,14 +17,16 @@ namespace IXTADOR.IxneLio.Shared.Business
         StoreCategory = StoreProduct,
         External = StoreProduct,
         Internal = InternalProduct,
+        // The shop lists Login, Production and Trial, and opens the product and bundle upgrade
+        // screens (All, Bundle) for store products
+        Production = StoreProduct,
+        Trial = InternalProduct,
+        Bundle = StoreProduct,
+        All = StoreProduct,
 
         // Categories only the shared app names
-        Production = 6,
-        Trial = 7,
         Offline = 8,
         Upgrade = 9,
-        Bundle = 10,
-        All = 11,
         LifeTime = 12,
         Trainings = 13,
         NonConsumable = 14,

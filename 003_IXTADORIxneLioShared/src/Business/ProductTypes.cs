@@ -46,10 +46,11 @@ namespace IXTADOR.IxneLio.Shared.Business
         Levels = ExtraLevels,
         Boards = Chessboard,
         PiecesOfChess = ChessPieces,
+        // The shop's brain power tab, which its banner opens to charge brain power
+        BrainPoint = EnergyBundle,
 
         // Types only the shared app names
         Realmoney = 21,
-        BrainPoint = 22,
         Subscription = 23,
         SubscriptionBookModel2 = 24,
         PremiumUpgrade = 25,

@@ -49,7 +49,9 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Base
 			// never read as null.
 			if (!AlreadyUpgraded && productInfo != null)
 			{
-				var result = await InvokeService<PurchaseTransactionResult>(() => productService.PurchaseProduct(Product), false);
+				// A purchase the store refuses shows the store's message and counts as not bought.
+				var result = await InvokeService<PurchaseTransactionResult>(() => productService.PurchaseProduct(Product), false)
+					?? new PurchaseTransactionResult(false);
 
 				if (result.Success)
 				{

@@ -1,0 +1,83 @@
+using System.Threading;
+using System.Threading.Tasks;
+using Cirrious.CrossCore;
+using IXTADOR.IxneLio.Shared.Services.Achievements;
+using IXTADOR.IxneLio.Shared.Services.InAppBilling;
+using IXTADOR.IxneLio.Shared.ViewModels;
+using Xunit;
+
+namespace App.Tests
+{
+    [Collection("App")]
+    public class ShopTests
+    {
+        private readonly AppFixture app;
+
+        public ShopTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        int BrainPower => Mvx.Resolve<IUserWalletStore>().Get().Currencies[CurrencyType.Energy].Amount;
+
+        /// <summary>
+        /// Pumps until the screen shows the text (the shop starts its items after a second).
+        /// </summary>
+        string WaitFor(string text)
+        {
+            for (int i = 0; i < 50 && !app.Host.Screen().Contains(text); i++)
+            {
+                Thread.Sleep(100);
+                app.Host.Pump();
+            }
+            return app.Host.Screen();
+        }
+
+        [Fact]
+        public async Task StoreRefusesUnpaidAndBrainPowerFromPlayBuysAnUpgrade()
+        {
+            app.Home();
+            // As a guest the wallet is the device's own, so no sync with the server runs meanwhile.
+            if (Mvx.Resolve<IAuthenticationContext>().User != null)
+            {
+                app.Host.UiThread.Invoke(() => Mvx.Resolve<IAuthenticationContext>().SignOut());
+                app.Host.Pump();
+            }
+            int before = BrainPower;
+            // A won game at the youngest level, through the app's own game over.
+            await Task.Run(() => Mvx.Resolve<IInGameActionService>().GameEnd(ChessGameResult.Win, 4, false));
+            int earned = BrainPower;
+            int errors = app.Host.Errors.Count;
+            var inventory = Mvx.Resolve<IUserInventory>();
+
+            app.Host.Tap("btn_homeView_store");
+            WaitFor("Brain Power x500");
+            app.Host.Pick("pager", 1);
+            var upgrades = WaitFor("\"250\"");
+            Assert.Contains("#ProductText TextView \"Starter Pack\"", upgrades);
+            Assert.Contains("#ProductText TextView \"Extra levels\"", upgrades);
+            Assert.Contains("#btn_price Button \"5000\"", upgrades);
+            Assert.Contains("#ProductText TextView \"No ads\"", upgrades);
+            Assert.Contains("#ProductText TextView \"Magnometer\"", upgrades);
+
+            // The store answers unpaid: its message shows and the product stays locked.
+            app.Host.Tap("btn_price#2");
+            Assert.Contains("#message TextView \"ad_free\"", WaitFor("ad_free"));
+            app.Host.Tap("btn_alertView_ok");
+            Assert.False(inventory.HasAdFreeVersion());
+
+            // Brain power pays for the magnometer after the app's confirmation.
+            app.Host.Tap("btn_price#3");
+            Assert.Contains("Improve your game with Magnometer for 250", WaitFor("Magnometer for 250"));
+            app.Host.Tap("btn_alertView_ok");
+            WaitFor("\"" + (earned - 250) + "\"");
+            Assert.True(inventory.HasMagnometer());
+            Assert.Equal(earned - 250, BrainPower);
+            Assert.Equal(errors, app.Host.Errors.Count);
+
+            // The wallet goes back to what it held, for the tests that play without brain power.
+            Mvx.Resolve<IUserWalletStore>().Pay(CurrencyType.Energy, BrainPower - before);
+            app.Home();
+        }
+    }
+}
