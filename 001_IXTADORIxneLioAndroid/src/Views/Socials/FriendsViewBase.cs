@@ -76,12 +76,12 @@ namespace IXTADOR.IxneLio.Android.Views.Socials
             }
             if ((ViewModel as FriendsViewModelBase).InitialView == FriendsViewType.Following)
             {
-                pager.CurrentItem = 0;
+                pager.CurrentItem = 2;
                 return;
             }
             if ((ViewModel as FriendsViewModelBase).InitialView == FriendsViewType.Invite)
             {
-                pager.CurrentItem = 2;
+                pager.CurrentItem = 0;
                 return;
             }
         }

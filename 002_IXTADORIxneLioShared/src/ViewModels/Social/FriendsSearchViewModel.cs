@@ -47,6 +47,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
             ItemsSource = new List<IFriendsListItemViewModel>();
             clearCommand = new Command(ClearUsingCommand);
             searchCommand = new Command(Search);
+            // A found player's row opens that player's profile.
+            selectItemCommand = new Command<IFriendsListItemViewModel>(item => ShowViewModel<UserStatisticsViewModel>(new { userId = item.UserConnection.Id, country = item.Subtitle }));
         }
         
         public string SearchText

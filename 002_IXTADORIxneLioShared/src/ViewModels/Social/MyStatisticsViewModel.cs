@@ -134,6 +134,16 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
                 statisticsHost.UserSignedIn();
         }
 
+        /// <summary>
+        /// The community binds this tab the first time it is shown; a player already signed in
+        /// gets the statistics loaded then, as after a login.
+        /// </summary>
+        public override async Task BindAsync()
+        {
+            await base.BindAsync();
+            await UpdateStatistics(UserId);
+        }
+
         public override bool CanNavigateFollowers
         {
             get { return SocialStatisticsAvailable; }

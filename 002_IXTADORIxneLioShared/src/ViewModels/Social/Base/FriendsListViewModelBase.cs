@@ -29,6 +29,12 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social.Base {
 			this.countryHandler = countryHandler;
 			this.viewModelHost = viewModelHost;
 			UserId = userId;
+			ItemsSource = new System.Collections.ObjectModel.ObservableCollection<IFriendsListItemViewModel>();
+			// A player's row opens that player's profile; header rows have no player.
+			selectItemCommand = new Command<IFriendsListItemViewModel>(item => {
+				if (item != null && item.UserConnection != null)
+					ShowViewModel<UserStatisticsViewModel>(new { userId = item.UserConnection.Id, country = item.Subtitle });
+			});
 		}
 
 		public string UserId { get; protected set; }
