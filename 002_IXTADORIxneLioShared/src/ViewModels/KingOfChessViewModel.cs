@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Windows.Input;
 using IXTADOR.IxneLio.Shared.Services.HighScores;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
 
@@ -15,6 +16,9 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             : base(dialogService, authenticationContext)
         {
             this.challengeProvider = challengeProvider;
+            RegisterCallback<LoginRequestResult>(r => this.LoginRequestClosed(r));
+            RegisterCallback<LoginDialogResult>(r => this.UserHasLoggedIn(r));
+            RegisterCallback<UserRegistrationResult>(r => this.UserRegistered(r));
         }
 
         public OnlineEvent LiveEvent { get; private set; }
@@ -27,6 +31,60 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         public bool IsUserOptedIn
         {
             get { return LiveEvent.IsUserQualified; }
+        }
+
+        /// <summary>
+        /// Joining is offered while the event runs and the player has not joined it yet.
+        /// </summary>
+        public bool CanOptIn
+        {
+            get { return LiveEvent.IsAvailable && !IsUserOptedIn; }
+        }
+
+        /// <summary>
+        /// Joins the event; a guest is asked to log in or register first.
+        /// </summary>
+        public ICommand OptIn
+        {
+            get { return new Command(this.Join); }
+        }
+
+        private async void Join()
+        {
+            if (AuthenticationContext.User == null)
+            {
+                this.ShowDialog<LoginRequestDialogViewModel, LoginRequestResult>(r => this.LoginRequestClosed(r));
+                return;
+            }
+
+            // Looked up at the tap, since signing in rebuilds the provider's events.
+            var challenge = challengeProvider.CurrentChallenge.OnlineLiveChallenges.First(c => c.Event.Id == LiveEvent.Id);
+            LiveEvent = challenge.Event;
+
+            await InvokeService(() => challenge.Join());
+
+            RaisePropertyChanged(() => LiveEvent);
+            RaisePropertyChanged(() => IsUserOptedIn);
+            RaisePropertyChanged(() => CanOptIn);
+        }
+
+        private void LoginRequestClosed(LoginRequestResult result)
+        {
+            if (result == LoginRequestResult.Login)
+                this.ShowDialog<LoginViewModel, LoginDialogResult>(r => this.UserHasLoggedIn(r));
+            else
+                this.ShowDialog<RegisterViewModel, UserRegistrationResult>(r => this.UserRegistered(r));
+        }
+
+        /// <summary>
+        /// Nothing follows the login or registration; the player taps join again.
+        /// </summary>
+        private void UserHasLoggedIn(LoginDialogResult result)
+        {
+        }
+
+        private void UserRegistered(UserRegistrationResult result)
+        {
         }
 
         public void Init(string liveEventKey)
