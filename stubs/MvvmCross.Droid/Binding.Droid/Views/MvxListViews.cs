@@ -13,35 +13,74 @@ using Cirrious.MvvmCross.Binding.Attributes;
 
 namespace Cirrious.MvvmCross.Binding.Droid.Views
 {
-    internal static class MvxItemClick
+    /// <summary>
+    /// What MvxListView, MvxGridView and MvxLinearLayout share: the adapter they keep (given the item template the
+    /// layout names, and the old adapter's template and items when replaced), its items and template, and item
+    /// clicks run as a command.
+    /// </summary>
+    internal sealed class MvxAdapterHolder<TAdapter> where TAdapter : class, IMvxAdapter
     {
-        /// <summary>Runs the command with the clicked item when it can execute.</summary>
-        public static void Execute(ICommand command, IMvxAdapter adapter, int position)
+        public TAdapter Adapter { get; private set; }
+
+        public IEnumerable ItemsSource
         {
-            if (command == null || adapter == null || position < 0 || position >= adapter.Count)
-                return;
-            var item = adapter.GetRawItem(position);
-            if (command.CanExecute(item))
-                command.Execute(item);
+            get => Adapter?.ItemsSource;
+            set => Adapter.ItemsSource = value;
         }
 
-        /// <summary>Moves the template and items of the old adapter to the new one.</summary>
-        public static void Carry(IMvxAdapter from, IMvxAdapter to)
+        public int ItemTemplateId
         {
-            if (from == null || to == null || ReferenceEquals(from, to))
+            get => Adapter?.ItemTemplateId ?? 0;
+            set => Adapter.ItemTemplateId = value;
+        }
+
+        /// <summary>The constructor's adapter, when there is one, gets the layout's item template and is set through setAdapter.</summary>
+        public void Attach(Context context, IAttributeSet attrs, TAdapter adapter, Action<TAdapter> setAdapter)
+        {
+            if (adapter == null)
                 return;
-            if (to.ItemTemplateId == 0)
-                to.ItemTemplateId = from.ItemTemplateId;
-            if (to.DropDownItemTemplateId == 0)
-                to.DropDownItemTemplateId = from.DropDownItemTemplateId;
-            if (to.ItemsSource == null)
-                to.ItemsSource = from.ItemsSource;
+            var templateId = MvxAttributeHelpers.ReadListItemTemplateId(context, attrs);
+            if (templateId != 0)
+                adapter.ItemTemplateId = templateId;
+            setAdapter(adapter);
+        }
+
+        /// <summary>Keeps the new adapter, moving the old one's template and items to it; returns it.</summary>
+        public TAdapter Replace(TAdapter value)
+        {
+            var from = Adapter;
+            if (from != null && value != null && !ReferenceEquals(from, value))
+            {
+                if (value.ItemTemplateId == 0)
+                    value.ItemTemplateId = from.ItemTemplateId;
+                if (value.DropDownItemTemplateId == 0)
+                    value.DropDownItemTemplateId = from.DropDownItemTemplateId;
+                if (value.ItemsSource == null)
+                    value.ItemsSource = from.ItemsSource;
+            }
+            Adapter = value;
+            return value;
+        }
+
+        /// <summary>The view's item clicks run the command (read when clicked) with the clicked item when it can execute.</summary>
+        public void RunItemClicks(AdapterView view, Func<ICommand> command)
+        {
+            view.ItemClick += (s, e) =>
+            {
+                var adapter = Adapter;
+                var c = command();
+                if (c == null || adapter == null || e.Position < 0 || e.Position >= adapter.Count)
+                    return;
+                var item = adapter.GetRawItem(e.Position);
+                if (c.CanExecute(item))
+                    c.Execute(item);
+            };
         }
     }
 
     public class MvxListView : ListView
     {
-        private IMvxAdapter _adapter;
+        private readonly MvxAdapterHolder<IMvxAdapter> _items = new MvxAdapterHolder<IMvxAdapter>();
 
         public MvxListView(Context context, IAttributeSet attrs) : this(context, attrs, new MvxAdapter(context))
         {
@@ -49,50 +88,27 @@ namespace Cirrious.MvvmCross.Binding.Droid.Views
 
         public MvxListView(Context context, IAttributeSet attrs, IMvxAdapter adapter) : base(context, attrs)
         {
-            if (adapter != null)
-            {
-                var templateId = MvxAttributeHelpers.ReadListItemTemplateId(context, attrs);
-                if (templateId != 0)
-                    adapter.ItemTemplateId = templateId;
-                Adapter = adapter;
-            }
-            base.ItemClick += (s, e) => MvxItemClick.Execute(ItemClick, Adapter, e.Position);
+            _items.Attach(context, attrs, adapter, a => Adapter = a);
+            _items.RunItemClicks(this, () => ItemClick);
         }
 
         protected MvxListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
-        public new IMvxAdapter Adapter
-        {
-            get => _adapter;
-            set
-            {
-                MvxItemClick.Carry(_adapter, value);
-                _adapter = value;
-                base.Adapter = value;
-            }
-        }
+        public new IMvxAdapter Adapter { get => _items.Adapter; set => base.Adapter = _items.Replace(value); }
 
         [MvxSetToNullAfterBinding]
-        public IEnumerable ItemsSource
-        {
-            get => Adapter?.ItemsSource;
-            set => Adapter.ItemsSource = value;
-        }
+        public IEnumerable ItemsSource { get => _items.ItemsSource; set => _items.ItemsSource = value; }
 
-        public int ItemTemplateId
-        {
-            get => Adapter?.ItemTemplateId ?? 0;
-            set => Adapter.ItemTemplateId = value;
-        }
+        public int ItemTemplateId { get => _items.ItemTemplateId; set => _items.ItemTemplateId = value; }
 
         public new ICommand ItemClick { get; set; }
     }
 
     public class MvxGridView : GridView
     {
-        private IMvxAdapter _adapter;
+        private readonly MvxAdapterHolder<IMvxAdapter> _items = new MvxAdapterHolder<IMvxAdapter>();
 
         public MvxGridView(Context context, IAttributeSet attrs) : this(context, attrs, new MvxAdapter(context))
         {
@@ -100,43 +116,20 @@ namespace Cirrious.MvvmCross.Binding.Droid.Views
 
         public MvxGridView(Context context, IAttributeSet attrs, IMvxAdapter adapter) : base(context, attrs)
         {
-            if (adapter != null)
-            {
-                var templateId = MvxAttributeHelpers.ReadListItemTemplateId(context, attrs);
-                if (templateId != 0)
-                    adapter.ItemTemplateId = templateId;
-                Adapter = adapter;
-            }
-            base.ItemClick += (s, e) => MvxItemClick.Execute(ItemClick, Adapter, e.Position);
+            _items.Attach(context, attrs, adapter, a => Adapter = a);
+            _items.RunItemClicks(this, () => ItemClick);
         }
 
         protected MvxGridView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
-        public new IMvxAdapter Adapter
-        {
-            get => _adapter;
-            set
-            {
-                MvxItemClick.Carry(_adapter, value);
-                _adapter = value;
-                base.Adapter = value;
-            }
-        }
+        public new IMvxAdapter Adapter { get => _items.Adapter; set => base.Adapter = _items.Replace(value); }
 
         [MvxSetToNullAfterBinding]
-        public IEnumerable ItemsSource
-        {
-            get => Adapter?.ItemsSource;
-            set => Adapter.ItemsSource = value;
-        }
+        public IEnumerable ItemsSource { get => _items.ItemsSource; set => _items.ItemsSource = value; }
 
-        public int ItemTemplateId
-        {
-            get => Adapter?.ItemTemplateId ?? 0;
-            set => Adapter.ItemTemplateId = value;
-        }
+        public int ItemTemplateId { get => _items.ItemTemplateId; set => _items.ItemTemplateId = value; }
 
         public new ICommand ItemClick { get; set; }
     }
@@ -144,7 +137,7 @@ namespace Cirrious.MvvmCross.Binding.Droid.Views
     /// <summary>A linear layout whose children are the adapter's item views, rebuilt on each change.</summary>
     public class MvxLinearLayout : LinearLayout
     {
-        private IMvxAdapterWithChangedEvent _adapter;
+        private readonly MvxAdapterHolder<IMvxAdapterWithChangedEvent> _items = new MvxAdapterHolder<IMvxAdapterWithChangedEvent>();
 
         public MvxLinearLayout(Context context, IAttributeSet attrs) : this(context, attrs, new MvxAdapterWithChangedEvent(context))
         {
@@ -152,13 +145,7 @@ namespace Cirrious.MvvmCross.Binding.Droid.Views
 
         public MvxLinearLayout(Context context, IAttributeSet attrs, IMvxAdapterWithChangedEvent adapter) : base(context, attrs)
         {
-            if (adapter != null)
-            {
-                var templateId = MvxAttributeHelpers.ReadListItemTemplateId(context, attrs);
-                if (templateId != 0)
-                    adapter.ItemTemplateId = templateId;
-                Adapter = adapter;
-            }
+            _items.Attach(context, attrs, adapter, a => Adapter = a);
         }
 
         protected MvxLinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
@@ -167,44 +154,35 @@ namespace Cirrious.MvvmCross.Binding.Droid.Views
 
         public IMvxAdapterWithChangedEvent Adapter
         {
-            get => _adapter;
+            get => _items.Adapter;
             set
             {
-                if (ReferenceEquals(_adapter, value))
+                if (ReferenceEquals(_items.Adapter, value))
                     return;
-                if (_adapter != null)
-                    _adapter.DataSetChanged -= OnAdapterDataSetChanged;
-                MvxItemClick.Carry(_adapter, value);
-                _adapter = value;
-                if (_adapter != null)
-                    _adapter.DataSetChanged += OnAdapterDataSetChanged;
+                if (_items.Adapter != null)
+                    _items.Adapter.DataSetChanged -= OnAdapterDataSetChanged;
+                if (_items.Replace(value) != null)
+                    value.DataSetChanged += OnAdapterDataSetChanged;
                 Rebuild();
             }
         }
 
         [MvxSetToNullAfterBinding]
-        public IEnumerable ItemsSource
-        {
-            get => Adapter?.ItemsSource;
-            set => Adapter.ItemsSource = value;
-        }
+        public IEnumerable ItemsSource { get => _items.ItemsSource; set => _items.ItemsSource = value; }
 
-        public int ItemTemplateId
-        {
-            get => Adapter?.ItemTemplateId ?? 0;
-            set => Adapter.ItemTemplateId = value;
-        }
+        public int ItemTemplateId { get => _items.ItemTemplateId; set => _items.ItemTemplateId = value; }
 
         private void OnAdapterDataSetChanged(object sender, NotifyCollectionChangedEventArgs e) => Rebuild();
 
         protected virtual void Rebuild()
         {
             RemoveAllViews();
-            if (_adapter == null)
+            var adapter = _items.Adapter;
+            if (adapter == null)
                 return;
-            for (var i = 0; i < _adapter.Count; i++)
+            for (var i = 0; i < adapter.Count; i++)
             {
-                var view = _adapter.GetView(i, null, this);
+                var view = adapter.GetView(i, null, this);
                 if (view != null)
                     AddView(view);
             }

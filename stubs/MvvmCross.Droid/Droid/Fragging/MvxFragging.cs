@@ -14,98 +14,45 @@ namespace Cirrious.MvvmCross.Droid.Fragging
 {
     public class MvxFragmentActivity : FragmentActivity, IMvxAndroidView
     {
-        private IMvxViewModel _viewModel;
+        private readonly MvxAndroidViewCore _core;
 
         public MvxFragmentActivity()
         {
-            BindingContext = new MvxAndroidBindingContext(this, new MvxLayoutInflater(() => LayoutInflater.From(this)));
+            _core = MvxAndroidViewCore.ForActivity(this, OnViewModelSet);
         }
 
         protected MvxFragmentActivity(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : this()
         {
         }
 
-        public IMvxBindingContext BindingContext { get; set; }
+        public IMvxBindingContext BindingContext { get => _core.BindingContext; set => _core.BindingContext = value; }
 
-        public object DataContext
-        {
-            get => BindingContext.DataContext;
-            set => BindingContext.DataContext = value;
-        }
+        public object DataContext { get => _core.DataContext; set => _core.DataContext = value; }
 
-        public IMvxViewModel ViewModel
-        {
-            get => _viewModel;
-            set
-            {
-                _viewModel = value;
-                DataContext = value;
-                OnViewModelSet();
-            }
-        }
+        public IMvxViewModel ViewModel { get => _core.ViewModel; set => _core.ViewModel = value; }
 
         protected virtual void OnViewModelSet()
         {
         }
 
-        public override void SetContentView(int layoutResId)
-        {
-            var view = MvxAndroidActivityHelper.BindingInflate(this, layoutResId);
-            if (view != null)
-                SetContentView(view);
-            else
-                base.SetContentView(layoutResId);
-        }
+        public override void SetContentView(int layoutResId) => _core.SetContentView(layoutResId, SetContentView, base.SetContentView);
 
         /// <summary>The view model is loaded from the intent before the fragments are created.</summary>
-        protected override void OnCreate(Bundle bundle)
-        {
-            MvxAndroidActivityHelper.OnCreate(this, this, bundle);
-            base.OnCreate(bundle);
-        }
+        protected override void OnCreate(Bundle bundle) => _core.OnCreate(bundle, base.OnCreate);
 
-        protected override void OnStart()
-        {
-            base.OnStart();
-            MvxAndroidActivityHelper.Report(this, l => l.OnStart(this));
-        }
+        protected override void OnStart() => _core.OnStart(base.OnStart);
 
-        protected override void OnRestart()
-        {
-            base.OnRestart();
-            MvxAndroidActivityHelper.Report(this, l => l.OnRestart(this));
-        }
+        protected override void OnRestart() => _core.OnRestart(base.OnRestart);
 
-        protected override void OnResume()
-        {
-            base.OnResume();
-            MvxAndroidActivityHelper.Report(this, l => l.OnResume(this));
-        }
+        protected override void OnResume() => _core.OnResume(base.OnResume);
 
-        protected override void OnPause()
-        {
-            MvxAndroidActivityHelper.Report(this, l => l.OnPause(this));
-            base.OnPause();
-        }
+        protected override void OnPause() => _core.OnPause(base.OnPause);
 
-        protected override void OnStop()
-        {
-            MvxAndroidActivityHelper.Report(this, l => l.OnStop(this));
-            base.OnStop();
-        }
+        protected override void OnStop() => _core.OnStop(base.OnStop);
 
-        protected override void OnSaveInstanceState(Bundle outState)
-        {
-            base.OnSaveInstanceState(outState);
-            MvxAndroidActivityHelper.OnSaveInstanceState(this, outState);
-        }
+        protected override void OnSaveInstanceState(Bundle outState) => _core.OnSaveInstanceState(outState, base.OnSaveInstanceState);
 
-        protected override void OnDestroy()
-        {
-            MvxAndroidActivityHelper.Report(this, l => l.OnDestroy(this));
-            base.OnDestroy();
-            BindingContext?.ClearAllBindings();
-        }
+        protected override void OnDestroy() => _core.OnDestroy(base.OnDestroy);
     }
 }
 
@@ -119,36 +66,27 @@ namespace Cirrious.MvvmCross.Droid.Fragging.Fragments
     /// <summary>A fragment whose view model is set by its host; BindingInflate binds its layout to it.</summary>
     public class MvxFragment : Fragment, IMvxFragmentView
     {
-        private IMvxViewModel _viewModel;
+        private readonly MvxAndroidViewCore _core;
 
         public MvxFragment()
         {
-            BindingContext = new MvxAndroidBindingContext(null, new MvxLayoutInflater(() => LayoutInflater.From(Activity)));
+            _core = CreateCore();
         }
 
         protected MvxFragment(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
-            BindingContext = new MvxAndroidBindingContext(null, new MvxLayoutInflater(() => LayoutInflater.From(Activity)));
+            _core = CreateCore();
         }
 
-        public IMvxBindingContext BindingContext { get; set; }
+        /// <summary>The binding context inflates through the activity the fragment is attached to, once it is.</summary>
+        private MvxAndroidViewCore CreateCore()
+            => new MvxAndroidViewCore(new MvxAndroidBindingContext(null, new MvxLayoutInflater(() => LayoutInflater.From(Activity))), OnViewModelSet);
 
-        public object DataContext
-        {
-            get => BindingContext.DataContext;
-            set => BindingContext.DataContext = value;
-        }
+        public IMvxBindingContext BindingContext { get => _core.BindingContext; set => _core.BindingContext = value; }
 
-        public IMvxViewModel ViewModel
-        {
-            get => _viewModel;
-            set
-            {
-                _viewModel = value;
-                DataContext = value;
-                OnViewModelSet();
-            }
-        }
+        public object DataContext { get => _core.DataContext; set => _core.DataContext = value; }
+
+        public IMvxViewModel ViewModel { get => _core.ViewModel; set => _core.ViewModel = value; }
 
         protected virtual void OnViewModelSet()
         {

@@ -96,18 +96,36 @@ namespace Cirrious.MvvmCross.Droid.Views
         public static View BindingInflate(IMvxAndroidView view, int layoutResId) => view.BindingInflate(layoutResId, null);
     }
 
-    public class MvxActivity : Activity, IMvxAndroidView
+    /// <summary>
+    /// The view model, data context and binding context that MvxActivity, MvxFragmentActivity and MvxFragment
+    /// keep (each owns one of these and delegates to it), and the two activities' lifecycle steps around their
+    /// base calls.
+    /// </summary>
+    internal sealed class MvxAndroidViewCore
     {
+        private readonly Action _onViewModelSet;
+        private readonly Activity _activity;
+        private readonly IMvxAndroidView _view;
         private IMvxViewModel _viewModel;
 
-        public MvxActivity()
+        /// <summary>For a fragment (no activity lifecycle): the binding context and what runs once the view model is set.</summary>
+        public MvxAndroidViewCore(IMvxBindingContext bindingContext, Action onViewModelSet)
         {
-            BindingContext = new MvxAndroidBindingContext(this, new MvxLayoutInflater(() => LayoutInflater.From(this)));
+            BindingContext = bindingContext;
+            _onViewModelSet = onViewModelSet;
         }
 
-        protected MvxActivity(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : this()
+        private MvxAndroidViewCore(Activity activity, IMvxAndroidView view, Action onViewModelSet)
+            : this(new MvxAndroidBindingContext(activity, new MvxLayoutInflater(() => LayoutInflater.From(activity))), onViewModelSet)
         {
+            _activity = activity;
+            _view = view;
         }
+
+        /// <summary>For an activity: its binding context inflates through the activity's own inflater.</summary>
+        public static MvxAndroidViewCore ForActivity<TActivity>(TActivity activity, Action onViewModelSet)
+            where TActivity : Activity, IMvxAndroidView
+            => new MvxAndroidViewCore(activity, activity, onViewModelSet);
 
         public IMvxBindingContext BindingContext { get; set; }
 
@@ -124,72 +142,114 @@ namespace Cirrious.MvvmCross.Droid.Views
             {
                 _viewModel = value;
                 DataContext = value;
-                OnViewModelSet();
+                _onViewModelSet();
             }
         }
+
+        /// <summary>The layout read and bound and shown; the base shows it unbound when it cannot be read.</summary>
+        public void SetContentView(int layoutResId, Action<View> setContentView, Action<int> baseSetContentView)
+        {
+            var view = MvxAndroidActivityHelper.BindingInflate(_view, layoutResId);
+            if (view != null)
+                setContentView(view);
+            else
+                baseSetContentView(layoutResId);
+        }
+
+        /// <summary>The view model is loaded from the intent's request first.</summary>
+        public void OnCreate(Bundle bundle, Action<Bundle> baseOnCreate)
+        {
+            MvxAndroidActivityHelper.OnCreate(_view, _activity, bundle);
+            baseOnCreate(bundle);
+        }
+
+        public void OnStart(Action baseOnStart)
+        {
+            baseOnStart();
+            Report(l => l.OnStart(_activity));
+        }
+
+        public void OnRestart(Action baseOnRestart)
+        {
+            baseOnRestart();
+            Report(l => l.OnRestart(_activity));
+        }
+
+        public void OnResume(Action baseOnResume)
+        {
+            baseOnResume();
+            Report(l => l.OnResume(_activity));
+        }
+
+        public void OnPause(Action baseOnPause)
+        {
+            Report(l => l.OnPause(_activity));
+            baseOnPause();
+        }
+
+        public void OnStop(Action baseOnStop)
+        {
+            Report(l => l.OnStop(_activity));
+            baseOnStop();
+        }
+
+        public void OnSaveInstanceState(Bundle outState, Action<Bundle> baseOnSaveInstanceState)
+        {
+            baseOnSaveInstanceState(outState);
+            MvxAndroidActivityHelper.OnSaveInstanceState(_view, outState);
+        }
+
+        public void OnDestroy(Action baseOnDestroy)
+        {
+            Report(l => l.OnDestroy(_activity));
+            baseOnDestroy();
+            BindingContext?.ClearAllBindings();
+        }
+
+        private void Report(Action<IMvxAndroidActivityLifetimeListener> call) => MvxAndroidActivityHelper.Report(_activity, call);
+    }
+
+    public class MvxActivity : Activity, IMvxAndroidView
+    {
+        private readonly MvxAndroidViewCore _core;
+
+        public MvxActivity()
+        {
+            _core = MvxAndroidViewCore.ForActivity(this, OnViewModelSet);
+        }
+
+        protected MvxActivity(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : this()
+        {
+        }
+
+        public IMvxBindingContext BindingContext { get => _core.BindingContext; set => _core.BindingContext = value; }
+
+        public object DataContext { get => _core.DataContext; set => _core.DataContext = value; }
+
+        public IMvxViewModel ViewModel { get => _core.ViewModel; set => _core.ViewModel = value; }
 
         protected virtual void OnViewModelSet()
         {
         }
 
-        public override void SetContentView(int layoutResId)
-        {
-            var view = MvxAndroidActivityHelper.BindingInflate(this, layoutResId);
-            if (view != null)
-                SetContentView(view);
-            else
-                base.SetContentView(layoutResId);
-        }
+        public override void SetContentView(int layoutResId) => _core.SetContentView(layoutResId, SetContentView, base.SetContentView);
 
         /// <summary>The view model is loaded from the intent's request first.</summary>
-        protected override void OnCreate(Bundle bundle)
-        {
-            MvxAndroidActivityHelper.OnCreate(this, this, bundle);
-            base.OnCreate(bundle);
-        }
+        protected override void OnCreate(Bundle bundle) => _core.OnCreate(bundle, base.OnCreate);
 
-        protected override void OnStart()
-        {
-            base.OnStart();
-            MvxAndroidActivityHelper.Report(this, l => l.OnStart(this));
-        }
+        protected override void OnStart() => _core.OnStart(base.OnStart);
 
-        protected override void OnRestart()
-        {
-            base.OnRestart();
-            MvxAndroidActivityHelper.Report(this, l => l.OnRestart(this));
-        }
+        protected override void OnRestart() => _core.OnRestart(base.OnRestart);
 
-        protected override void OnResume()
-        {
-            base.OnResume();
-            MvxAndroidActivityHelper.Report(this, l => l.OnResume(this));
-        }
+        protected override void OnResume() => _core.OnResume(base.OnResume);
 
-        protected override void OnPause()
-        {
-            MvxAndroidActivityHelper.Report(this, l => l.OnPause(this));
-            base.OnPause();
-        }
+        protected override void OnPause() => _core.OnPause(base.OnPause);
 
-        protected override void OnStop()
-        {
-            MvxAndroidActivityHelper.Report(this, l => l.OnStop(this));
-            base.OnStop();
-        }
+        protected override void OnStop() => _core.OnStop(base.OnStop);
 
-        protected override void OnSaveInstanceState(Bundle outState)
-        {
-            base.OnSaveInstanceState(outState);
-            MvxAndroidActivityHelper.OnSaveInstanceState(this, outState);
-        }
+        protected override void OnSaveInstanceState(Bundle outState) => _core.OnSaveInstanceState(outState, base.OnSaveInstanceState);
 
-        protected override void OnDestroy()
-        {
-            MvxAndroidActivityHelper.Report(this, l => l.OnDestroy(this));
-            base.OnDestroy();
-            BindingContext?.ClearAllBindings();
-        }
+        protected override void OnDestroy() => _core.OnDestroy(base.OnDestroy);
     }
 
     /// <summary>
