@@ -40,6 +40,10 @@ namespace AndroidHost
         public IReadOnlyList<Activity> Activities => ui.Invoke(() => stack.ToArray());
         /// <summary>True once the last activity has finished.</summary>
         public bool Closed { get; private set; }
+        /// <summary>The app's data folder (its shared preferences), kept between starts as on a device. When not
+        /// given, Start makes a fresh one under the temp folder and Dispose removes it.</summary>
+        public string DataDir { get; set; }
+        bool freshDataDir;
 
         public void Start(string appAssemblyPath, string assetsDir = null)
         {
@@ -56,6 +60,9 @@ namespace AndroidHost
         public void Start(Assembly app)
         {
             text = new ScreenText(app);
+            if (DataDir == null) { DataDir = Path.Combine(Path.GetTempPath(), "androidhost-" + Guid.NewGuid().ToString("N")); freshDataDir = true; }
+            Directory.CreateDirectory(DataDir);
+            Context.DataDir = DataDir;
             var launcher = ScreenText.Types(app).FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && !t.IsAbstract
                 && t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)
                 ?? throw new InvalidOperationException("no activity with MainLauncher = true in " + app.GetName().Name);
@@ -86,6 +93,8 @@ namespace AndroidHost
             if (Context.ActivityStarter == starter) Context.ActivityStarter = null;
             if (Application.SynchronizationContext == ui) Application.SynchronizationContext = new System.Threading.SynchronizationContext();
             ui.Dispose();
+            if (Context.DataDir == DataDir) Context.DataDir = null;
+            if (freshDataDir) try { Directory.Delete(DataDir, true); } catch (IOException) { }
         }
 
         void OnCrash(Exception e)

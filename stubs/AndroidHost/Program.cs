@@ -2,7 +2,9 @@
 //   tap <id> [x y] | drag <id> x1 y1 x2 y2 | type <id> <text> | enter <id> | pick <id> <index> | press <which> | link <id> <url>
 //   back | show | all (every view) | wait [ms] | quit
 // <id> is a Resource.Id name (or number); "name#2" is the third view shown with that id.
-// Usage: AndroidHost [--app <IXTADOR.IxneLio.Android.dll>] [--assets <dir>] [--quiet <ms>]
+// Usage: AndroidHost [--app <IXTADOR.IxneLio.Android.dll>] [--assets <dir>] [--quiet <ms>] [--data <dir>]
+// --data is the app's data folder, kept between runs as on a device (default: AndroidHost/<app> under the user's
+// local application data folder, else the temp folder).
 using System;
 using System.Globalization;
 using System.IO;
@@ -15,7 +17,7 @@ namespace AndroidHost
 
         public static int Main(string[] args)
         {
-            string app = null, assets = null; int quiet = 300;
+            string app = null, assets = null, data = null; int quiet = 300;
             for (int i = 0; i < args.Length; i++)
             {
                 switch (args[i])
@@ -23,16 +25,23 @@ namespace AndroidHost
                     case "--app" when i + 1 < args.Length: app = args[++i]; break;
                     case "--assets" when i + 1 < args.Length: assets = args[++i]; break;
                     case "--quiet" when i + 1 < args.Length: quiet = int.Parse(args[++i], CultureInfo.InvariantCulture); break;
+                    case "--data" when i + 1 < args.Length: data = args[++i]; break;
                     default:
                         if (app == null && !args[i].StartsWith("--")) { app = args[i]; break; }
-                        Console.Error.WriteLine("usage: AndroidHost [--app <app.dll>] [--assets <dir>] [--quiet <ms>]");
+                        Console.Error.WriteLine("usage: AndroidHost [--app <app.dll>] [--assets <dir>] [--quiet <ms>] [--data <dir>]");
                         return 2;
                 }
             }
             app ??= Path.Combine(AppContext.BaseDirectory, DefaultApp);
             if (!File.Exists(app)) { Console.Error.WriteLine("app assembly not found: " + app + " (give --app <path>)"); return 2; }
 
-            using var host = new Host { Quiet = TimeSpan.FromMilliseconds(quiet) };
+            if (data == null)
+            {
+                var home = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+                data = Path.Combine(home.Length > 0 ? home : Path.GetTempPath(), "AndroidHost", Path.GetFileNameWithoutExtension(app));
+            }
+
+            using var host = new Host { Quiet = TimeSpan.FromMilliseconds(quiet), DataDir = Path.GetFullPath(data) };
             try { host.Start(app, assets); }
             catch (Exception e) { Report(e); }
             Print(host);

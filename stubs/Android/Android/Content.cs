@@ -1,7 +1,9 @@
 // Stand-in for Android.Content, Android.Content.PM and Android.Content.Res: contexts (system services, started intents),
-// intents carrying extras, in-memory shared preferences with an editor, resources with display metrics, clipboard, package manager.
+// intents carrying extras, shared preferences with an editor (kept as JSON files in the data folder the host gives, else in
+// memory only), resources with display metrics, clipboard, package manager.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Android.OS;
 
 namespace Android.Content
@@ -43,9 +45,15 @@ namespace Android.Content
         public virtual Android.Content.PM.ApplicationInfo ApplicationInfo => new Android.Content.PM.ApplicationInfo { PackageName = PackageName };
         public virtual string PackageName { get; set; } = "app.package";
         public virtual Android.Content.Res.AssetManager Assets { get; } = new Android.Content.Res.AssetManager();
+        /// <summary>The app's data folder on the device, given by the host: shared preferences live in
+        /// shared_prefs/&lt;name&gt;.json under it. Null keeps them in memory only.</summary>
+        public static string DataDir { get; set; }
         static readonly Dictionary<string, SharedPreferences> preferences = new Dictionary<string, SharedPreferences>();
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
-        { lock (preferences) { if (!preferences.TryGetValue(name ?? "", out var p)) preferences[name ?? ""] = p = new SharedPreferences(); return p; } }
+        {
+            var file = DataDir == null ? null : Path.Combine(DataDir, "shared_prefs", (name ?? "") + ".json");
+            lock (preferences) { if (!preferences.TryGetValue(file ?? name ?? "", out var p)) preferences[file ?? name ?? ""] = p = new SharedPreferences(file); return p; }
+        }
         public static Func<Context, Intent, bool> ActivityStarter { get; set; }
         public static List<Intent> StartedIntents { get; } = new List<Intent>();
         public virtual void StartActivity(Intent intent) { StartedIntents.Add(intent); ActivityStarter?.Invoke(this, intent); }
@@ -73,6 +81,22 @@ namespace Android.Content
     class SharedPreferences : Java.Lang.Object, ISharedPreferences
     {
         internal readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        readonly string file;
+        /// <summary>Loads the file when there is one (strings are the only values the app puts).</summary>
+        public SharedPreferences(string file)
+        {
+            this.file = file;
+            if (file != null && File.Exists(file))
+                foreach (var kv in System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file))) values[kv.Key] = kv.Value;
+        }
+        /// <summary>Writes all values to the file (a new file moved over the old one), under the lock.</summary>
+        internal void Write()
+        {
+            if (file == null) return;
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file + ".new", System.Text.Json.JsonSerializer.Serialize(values));
+            File.Move(file + ".new", file, true);
+        }
         public ISharedPreferencesEditor Edit() => new Editor(this);
         T Get<T>(string key, T def) { lock (values) return values.TryGetValue(key, out var v) && v is T t ? t : def; }
         public string GetString(string key, string defValue) => Get(key, defValue);
@@ -91,6 +115,7 @@ namespace Android.Content
                     if (clear) owner.values.Clear();
                     foreach (var k in removed) owner.values.Remove(k);
                     foreach (var kv in pending) { if (kv.Value == null) owner.values.Remove(kv.Key); else owner.values[kv.Key] = kv.Value; }
+                    owner.Write();
                 }
                 pending.Clear(); removed.Clear(); clear = false; return true;
             }
