@@ -1,5 +1,4 @@
-// Stands in for the game's server: finished and shared games (api/pointtransaction), the points they earn and
-// the brain points credited to the player's wallet.
+// Stands in for the game's server: finished and shared games (api/pointtransaction) and the points they earn.
 using System;
 using System.Linq;
 using System.Text.Json;
@@ -19,7 +18,8 @@ namespace GameServer
 
         /// <summary>
         /// A GameInfo body (a finished game) is kept in Store.Games with a new transaction and match id;
-        /// its points (those of its level and result) go to the player's brain power, and the answer
+        /// its points (those of its level and result) count in the high scores, not in the wallet (the
+        /// app uploads the game's brain power through registerconsumetransaction), and the answer
         /// is {info, oldRating, rating, achievements[]} with the achievements this game completed. A
         /// ShareGameInfo body (it has a match id member) answers the transaction of that game of the player.
         /// </summary>
@@ -66,7 +66,6 @@ namespace GameServer
                 store.Games.Add(new GameRecord { UserId = user.Id, Info = info });
 
                 var points = HighScores.PlayedGames(store).Last(g => g.UserId == user.Id).Points;
-                user.Wallet[Products.BrainPowerId] = (user.Wallet.TryGetValue(Products.BrainPowerId, out var balance) ? balance : 0) + points;
 
                 var achievements = HighScores.Achievements(store, user.Id)
                     .Cast<System.Collections.Generic.Dictionary<string, object>>()

@@ -24,6 +24,7 @@ namespace GameServer
         public const int ChessPieces = 13;
         public const int Chessboard = 15;
         public const int AdFree = 20;
+        public const int UpgradeLevel = 26;
     }
 
     /// <summary>
@@ -34,7 +35,6 @@ namespace GameServer
         public const int Currency = 1;
         public const int StoreProduct = 2;
         public const int InternalProduct = 3;
-        public const int Offline = 8;
     }
 
     /// <summary>
@@ -151,8 +151,11 @@ namespace GameServer
             new ProductRecord { Id = "starter-pack", Name = "Starter Pack", Description = "Extra levels and the magnometer together.", VisibleInShop = true, ProductTypeId = ProductType.StarterPackBundle, ProductCategoryId = ProductCategory.StoreProduct, Metadata = "{\"includedProducts\":[\"extra-levels\",\"magnometer\"]}", Order = 5, Price = 399, CurrencyProductId = RealMoneyId, AndroidProductId = "starter_pack", IosProductId = "starter_pack" },
             new ProductRecord { Id = "ad-free", Name = "No ads", Description = "Removes the advertisements.", VisibleInShop = true, ProductTypeId = ProductType.AdFree, ProductCategoryId = ProductCategory.StoreProduct, Metadata = "", Order = 7, Price = 199, CurrencyProductId = RealMoneyId, AndroidProductId = "ad_free", IosProductId = "ad_free" },
             new ProductRecord { Id = "magnometer", Name = "Magnometer", Description = "Shows how strong each move is.", VisibleInShop = true, ProductTypeId = ProductType.Magnometer, ProductCategoryId = ProductCategory.InternalProduct, Metadata = "", Order = 8, Price = 250, CurrencyProductId = BrainPowerId },
-            new ProductRecord { Id = "pieces-classic", Name = "Classic pieces", Description = "A classic set of pieces.", VisibleInShop = true, ProductTypeId = ProductType.ChessPieces, ProductCategoryId = ProductCategory.Offline, Metadata = "{\"namePrefix\":\"classic\"}", Order = 9, Price = 100, CurrencyProductId = GoldId },
-            new ProductRecord { Id = "board-wood", Name = "Wooden board", Description = "A board in wood colours.", VisibleInShop = true, ProductTypeId = ProductType.Chessboard, ProductCategoryId = ProductCategory.Offline, Metadata = "{\"lightColor\":\"#f0d9b5\",\"darkColor\":\"#b58863\"}", Order = 10, Price = 100, CurrencyProductId = GoldId },
+            new ProductRecord { Id = "pieces-classic", Name = "Classic pieces", Description = "A classic set of pieces.", VisibleInShop = true, ProductTypeId = ProductType.ChessPieces, ProductCategoryId = ProductCategory.InternalProduct, Metadata = "{\"namePrefix\":\"1\"}", Order = 9, Price = 100, CurrencyProductId = BrainPowerId },
+            new ProductRecord { Id = "board-wood", Name = "Wooden board", Description = "A board in wood colours.", VisibleInShop = true, ProductTypeId = ProductType.Chessboard, ProductCategoryId = ProductCategory.InternalProduct, Metadata = "{\"lightColor\":\"#f0d9b5\",\"darkColor\":\"#b58863\"}", Order = 10, Price = 100, CurrencyProductId = BrainPowerId },
+            new ProductRecord { Id = "pieces-modern", Name = "Modern pieces", Description = "A modern set of pieces.", VisibleInShop = true, ProductTypeId = ProductType.ChessPieces, ProductCategoryId = ProductCategory.InternalProduct, Metadata = "{\"namePrefix\":\"2\"}", Order = 15, Price = 200, CurrencyProductId = BrainPowerId },
+            new ProductRecord { Id = "board-green", Name = "Green board", Description = "A board in tournament green.", VisibleInShop = true, ProductTypeId = ProductType.Chessboard, ProductCategoryId = ProductCategory.InternalProduct, Metadata = "{\"lightColor\":\"#eeeed2\",\"darkColor\":\"#769656\"}", Order = 16, Price = 200, CurrencyProductId = BrainPowerId },
+            new ProductRecord { Id = "level-upgrade", Name = "Level upgrade", Description = "Opens the levels above the free ones.", ProductTypeId = ProductType.UpgradeLevel, ProductCategoryId = ProductCategory.InternalProduct, Metadata = "{\"includedProducts\":[\"extra-levels\"]}", Order = 17, Price = 5000, CurrencyProductId = BrainPowerId },
             Training("beginner_03", "Check & Checkmate", "The goal of chess is to give checkmate: how to achieve it and how to avoid being checkmated.", 0, true, "", 11),
             Training("intermediate_03", "The King Hunt", "How to act quickly when the opponent's King is in trouble.", 1, true, "", 12),
             Training("intermediate_02", "The Initiative", "How to play in attack mode when the opponent has an exposed King.", 1, false, "initiative", 13),

@@ -52,7 +52,7 @@ namespace Shared.Tests
         {
             var listed = productStore.GetShopProducts().Select(p => p.Id);
 
-            Assert.Equal(new[] { "brain-power-500", "ad-free", "magnometer", "extra-levels" }, listed);
+            Assert.Equal(new[] { "brain-power-500", "ad-free", "magnometer", "extra-levels", "pieces-classic" }, listed);
         }
 
         [Fact]

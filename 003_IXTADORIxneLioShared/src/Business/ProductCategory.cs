@@ -23,13 +23,15 @@ namespace IXTADOR.IxneLio.Shared.Business
         Trial = InternalProduct,
         Bundle = StoreProduct,
         All = StoreProduct,
+        // Pieces and boards are internal products bought with brain power (the internal inventory
+        // owns them), and so is the level upgrade that ChooseMyAge buys as a non-consumable
+        Offline = InternalProduct,
+        Upgrade = InternalProduct,
+        NonConsumable = InternalProduct,
 
         // Categories only the shared app names
-        Offline = 8,
-        Upgrade = 9,
         LifeTime = 12,
         Trainings = 13,
-        NonConsumable = 14,
 
         // Default must be last
         Default = 0
