@@ -72,7 +72,7 @@ namespace App.Tests
             // A board the shop no longer offers: the screen falls back to the default one.
             var settingsService = Mvx.Resolve<IUserSettingsService>();
             var settings = settingsService.GetSettings();
-            settings.ChessBoardMetadata = new ChessBoardMetadata { LightColor = "#f0d9b5", DarkColor = "#b58863" };
+            settings.ChessBoardMetadata = new ChessBoardMetadata { LightColor = "#ffffff", DarkColor = "#000000" };
             settingsService.SaveSettings(settings);
             app.Host.Tap("btn_homeView_playMe");
             app.Host.Tap("btn_playMe_chooseMyAge");
