@@ -90,6 +90,20 @@ namespace GameServer
             return user;
         }
 
+        /// <summary>
+        /// The user of the token, as the required form above, who must also be the user that the
+        /// body names when it names one (400 UserIdNotValid otherwise). Call inside the store lock.
+        /// </summary>
+        public static UserRecord CurrentUser(HttpContext context, Store store, string bodyUserId, out IResult error)
+        {
+            var user = CurrentUser(context, store, true, out error);
+
+            if (error == null && !string.IsNullOrEmpty(bodyUserId) && bodyUserId != user.Id)
+                error = Plain(StatusCodes.Status400BadRequest, "UserIdNotValid");
+
+            return user;
+        }
+
         public static string Trimmed(string value)
         {
             return string.IsNullOrWhiteSpace(value) ? null : value.Trim();

@@ -286,12 +286,9 @@ namespace GameServer
 
             lock (store.Sync)
             {
-                var user = Http.CurrentUser(context, store, true, out var error);
+                var user = Http.CurrentUser(context, store, body.UserId, out var error);
                 if (error != null)
                     return error;
-
-                if (!string.IsNullOrEmpty(body.UserId) && body.UserId != user.Id)
-                    return Http.Plain(StatusCodes.Status400BadRequest, "UserIdNotValid");
 
                 foreach (var legacy in body.LegacyProducts ?? new List<LegacyProductBody>())
                 {
