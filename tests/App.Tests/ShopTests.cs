@@ -55,6 +55,7 @@ namespace App.Tests
             app.Host.Pick("pager", 1);
             var upgrades = WaitFor("\"250\"");
             Assert.Contains("#ProductText TextView \"Starter Pack\"", upgrades);
+            Assert.Contains("#btn_price Button \"€3.99\"", upgrades);
             Assert.Contains("#ProductText TextView \"Extra levels\"", upgrades);
             Assert.Contains("#btn_price Button \"5000\"", upgrades);
             Assert.Contains("#ProductText TextView \"No ads\"", upgrades);
@@ -62,7 +63,7 @@ namespace App.Tests
 
             // The store answers unpaid: its message shows and the product stays locked.
             app.Host.Tap("btn_price#2");
-            Assert.Contains("#message TextView \"ad_free\"", WaitFor("ad_free"));
+            Assert.Contains("#message TextView \"Billing is unavailable on this device: no payment was taken.\"", WaitFor("no payment was taken"));
             app.Host.Tap("btn_alertView_ok");
             Assert.False(inventory.HasAdFreeVersion());
 

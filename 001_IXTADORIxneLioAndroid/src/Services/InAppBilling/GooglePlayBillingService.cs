@@ -35,7 +35,7 @@ namespace IXTADOR.IxneLio.Android.Services
                 {
                     connection = new InAppBillingServiceConnection(topActivity.Activity, null);
                     connection.BillingHandler.OnProductPurchased += p => pendingPurchase?.TrySetResult(ToProductPurchase(p));
-                    connection.BillingHandler.OnProductPurchasedError += (code, sku) => pendingPurchase?.TrySetException(ToException((ResponseCode)code, sku));
+                    connection.BillingHandler.OnProductPurchasedError += (code, message) => pendingPurchase?.TrySetException(ExceptionConverter.ConvertCodeToExeption(code, message));
                     connection.Connect();
                 }
                 return connection;
@@ -98,20 +98,6 @@ namespace IXTADOR.IxneLio.Android.Services
         private static ProductPurchase ToProductPurchase(Purchase purchase)
         {
             return new ProductPurchase(purchase.ProductId, DateTimeOffset.FromUnixTimeMilliseconds(purchase.PurchaseTime).UtcDateTime, purchase.PurchaseToken);
-        }
-
-        private static BillingExceptionBase ToException(ResponseCode code, string sku)
-        {
-            switch (code)
-            {
-                case ResponseCode.UserCanceled: return new UserCancelledException(sku);
-                case ResponseCode.ServiceUnavailable: return new StoreUavailableException(sku);
-                case ResponseCode.BillingUnavailable: return new BillingUnavailable(sku);
-                case ResponseCode.ItemUnavailable: return new ItemUnavailableException(sku);
-                case ResponseCode.DeveloperError: return new DeveloperErrorException(sku);
-                case ResponseCode.ItemAlreadyOwned: return new ProductAlreadyOwnedException(sku);
-                default: return new FatalErrorException(sku);
-            }
         }
     }
 }
