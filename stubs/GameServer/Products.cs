@@ -184,7 +184,8 @@ namespace GameServer
 
         /// <summary>
         /// A training video sold in the app store under its store id; free ones open without
-        /// buying. Its video is served by VideoStorage at the stand-in's own address.
+        /// buying and are not listed in the shop. Its video is served by VideoStorage at the
+        /// stand-in's own address.
         /// </summary>
         static ProductRecord Training(string storeId, string name, string description, int difficulty, bool free, string password, int order)
         {
@@ -205,6 +206,7 @@ namespace GameServer
                 Id = "training-" + storeId.Replace('_', '-'),
                 Name = name,
                 Description = description,
+                VisibleInShop = !free,
                 ProductTypeId = ProductType.TrainingVideo,
                 ProductCategoryId = ProductCategory.StoreProduct,
                 Metadata = System.Text.Json.JsonSerializer.Serialize(metadata),
