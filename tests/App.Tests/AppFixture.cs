@@ -47,6 +47,19 @@ namespace App.Tests
             return Host.Screen();
         }
 
+        /// <summary>
+        /// Pumps until the screen shows the text (dialogs and lists come up after a delay).
+        /// </summary>
+        public string WaitFor(string text)
+        {
+            for (int i = 0; i < 50 && !Host.Screen().Contains(text); i++)
+            {
+                Thread.Sleep(100);
+                Host.Pump();
+            }
+            return Host.Screen();
+        }
+
         public void Dispose() => Host.Dispose();
     }
 

@@ -151,7 +151,7 @@ namespace App.Tests
             LogOut();
         }
 
-        static void Register(string email, string nickname)
+        internal static void Register(string email, string nickname)
         {
             using (var client = new HttpClient())
             {

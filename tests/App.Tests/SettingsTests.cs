@@ -1,9 +1,14 @@
+using System;
+using System.Net.Http;
+using System.Text;
 using System.Threading;
 using Android.Webkit;
 using Cirrious.CrossCore;
 using IXTADOR.IxneLio.Android;
+using IXTADOR.IxneLio.Shared;
 using IXTADOR.IxneLio.Shared.Model;
 using IXTADOR.IxneLio.Shared.Services.UserSettingsProvider;
+using IXTADOR.IxneLio.Shared.ViewModels;
 using Xunit;
 
 namespace App.Tests
@@ -96,6 +101,62 @@ namespace App.Tests
             Assert.Equal(ChessBoardMetadata.GetDefault(), settingsService.GetSettings().ChessBoardMetadata);
             app.Host.Tap("btn_game_options");
             app.Host.Tap("btn_gameOptionsDialog_resign");
+            app.Home();
+        }
+
+        void LogIn(string email)
+        {
+            Home();
+            app.Host.Tap("btn_homeView_login");
+            app.Host.Type("login_username", email);
+            app.Host.Type("login_password", "password1");
+            app.Host.Tap("btn_login_loginBasic");
+        }
+
+        /// <summary>
+        /// The settings the server keeps for the user, as its login answers them.
+        /// </summary>
+        static string ServerSettings(string email)
+        {
+            using (var client = new HttpClient())
+            {
+                client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + GameServer.Program.DefaultAppKey);
+                var body = "{\"username\":\"" + email + "\",\"password\":\"password1\"}";
+                var answer = client.PostAsync(GameServer.Program.DefaultUrl + "/login/basic", new StringContent(body, Encoding.UTF8, "application/json")).Result;
+                return answer.Content.ReadAsStringAsync().Result;
+            }
+        }
+
+        [Fact]
+        public void ConsentIsAskedAfterLoginDecliningSignsOutAndAcceptingIsSentToTheServer()
+        {
+            var nickname = "Consent" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var email = nickname.ToLowerInvariant() + "@example.com";
+            PlayTests.Register(email, nickname);
+            Mvx.Resolve<IGDPRSettingsStore>().ResetUserSettings();
+
+            LogIn(email);
+            Assert.Contains("#message_text TextView \"To keep using your account", app.WaitFor("To keep using your account"));
+            app.Host.Tap("close_button");
+            Assert.Contains("#message TextView \"You must accept the privacy terms to use your account.\"", app.Host.Screen());
+            app.Host.Tap("btn_alertView_ok");
+            app.Host.Pump();
+            Assert.Null(Mvx.Resolve<IAuthenticationContext>().User);
+            Assert.Contains("\"settingsList\":[]", ServerSettings(email));
+
+            LogIn(email);
+            app.WaitFor("To keep using your account");
+            app.Host.Tap("ok_button");
+            Assert.Contains("#message_text TextView \"May we send you news by e-mail?\"", app.WaitFor("May we send you news"));
+            app.Host.Tap("ok_button");
+            var settings = ServerSettings(email);
+            for (int i = 0; i < 20 && !settings.Contains("monthly-newsletter"); i++, Thread.Sleep(100))
+                settings = ServerSettings(email);
+            Assert.Contains("{\"setting\":\"privacy-and-terms\",\"isActive\":true}", settings);
+            Assert.Contains("{\"setting\":\"monthly-newsletter\",\"isActive\":true}", settings);
+            Assert.DoesNotContain("GDPR", app.Host.Screen());
+
+            app.Host.UiThread.Invoke(() => Mvx.Resolve<IAuthenticationContext>().SignOut());
             app.Home();
         }
     }

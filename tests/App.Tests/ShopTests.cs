@@ -1,4 +1,3 @@
-using System.Threading;
 using System.Threading.Tasks;
 using Cirrious.CrossCore;
 using IXTADOR.IxneLio.Shared.Services.Achievements;
@@ -20,19 +19,6 @@ namespace App.Tests
 
         int BrainPower => Mvx.Resolve<IUserWalletStore>().Get().Currencies[CurrencyType.Energy].Amount;
 
-        /// <summary>
-        /// Pumps until the screen shows the text (the shop starts its items after a second).
-        /// </summary>
-        string WaitFor(string text)
-        {
-            for (int i = 0; i < 50 && !app.Host.Screen().Contains(text); i++)
-            {
-                Thread.Sleep(100);
-                app.Host.Pump();
-            }
-            return app.Host.Screen();
-        }
-
         [Fact]
         public async Task StoreRefusesUnpaidAndBrainPowerFromPlayBuysAnUpgrade()
         {
@@ -51,9 +37,9 @@ namespace App.Tests
             var inventory = Mvx.Resolve<IUserInventory>();
 
             app.Host.Tap("btn_homeView_store");
-            WaitFor("Brain Power x500");
+            app.WaitFor("Brain Power x500");
             app.Host.Pick("pager", 1);
-            var upgrades = WaitFor("\"250\"");
+            var upgrades = app.WaitFor("\"250\"");
             Assert.Contains("#ProductText TextView \"Starter Pack\"", upgrades);
             Assert.Contains("#btn_price Button \"€3.99\"", upgrades);
             Assert.Contains("#ProductText TextView \"Extra levels\"", upgrades);
@@ -63,15 +49,15 @@ namespace App.Tests
 
             // The store answers unpaid: its message shows and the product stays locked.
             app.Host.Tap("btn_price#2");
-            Assert.Contains("#message TextView \"Billing is unavailable on this device: no payment was taken.\"", WaitFor("no payment was taken"));
+            Assert.Contains("#message TextView \"Billing is unavailable on this device: no payment was taken.\"", app.WaitFor("no payment was taken"));
             app.Host.Tap("btn_alertView_ok");
             Assert.False(inventory.HasAdFreeVersion());
 
             // Brain power pays for the magnometer after the app's confirmation.
             app.Host.Tap("btn_price#3");
-            Assert.Contains("Improve your game with Magnometer for 250", WaitFor("Magnometer for 250"));
+            Assert.Contains("Improve your game with Magnometer for 250", app.WaitFor("Magnometer for 250"));
             app.Host.Tap("btn_alertView_ok");
-            WaitFor("\"" + (earned - 250) + "\"");
+            app.WaitFor("\"" + (earned - 250) + "\"");
             Assert.True(inventory.HasMagnometer());
             Assert.Equal(earned - 250, BrainPower);
             Assert.Equal(errors, app.Host.Errors.Count);

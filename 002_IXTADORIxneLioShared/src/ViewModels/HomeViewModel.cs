@@ -12,6 +12,7 @@ using IXTADOR.IxneLio.Shared.Services.Notification;
 using IXTADOR.IxneLio.Shared.Services.SocialsWizard;
 using IXTADOR.IxneLio.Shared.Storage;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
+using IXTADOR.IxneLio.Shared.ViewModels.GDPR;
 using IXTADOR.IxneLio.Shared.ViewModels.WhatsNew.Socials;
 using Cirrious.CrossCore.WeakSubscription;
 using Cirrious.MvvmCross.ViewModels;
@@ -39,6 +40,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         private readonly IAnalyticsService analyticsService;   
         private IBellViewModel bellViewModel;
         private readonly SocialWizardViewModel socialWizardViewModel;
+        private readonly GDPRWizardViewModel gdprWizardViewModel;
 
 
         public bool ChallangesAvailable
@@ -72,6 +74,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             this.BellViewModel.RefreshNotifications();
             this.socialWizardViewModel.Start();
             this.socialWizardViewModel.StartWizardAsync();
+            this.gdprWizardViewModel.Start();
+            this.gdprWizardViewModel.HandleGDPRSignedIn();
 
         }
 
@@ -191,7 +195,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
                              IAnalyticsService analyticsService,
                              IBellViewModel bellViewModel,
                              IUserSettingsService userSettings,
-                             ISocialMediaWizardState socialMediaState) : base(dialogService, authenticationContext)
+                             ISocialMediaWizardState socialMediaState,
+                             IGDPRSettingsStore gdprStore) : base(dialogService, authenticationContext)
         {
             RegisterCallback<bool>(r => this.OnScoresViewModel(r));
 
@@ -202,6 +207,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             this.eventProvider = eventProvider;
             this.analyticsService = analyticsService;
             this.socialWizardViewModel = new SocialWizardViewModel(dialogService, authenticationContext, userSettings, socialMediaState);
+            this.gdprWizardViewModel = new GDPRWizardViewModel(dialogService, authenticationContext, gdprStore);
             // Takes the challenge current at construction time. Changes after that only refresh
             // ChallangesAvailable through the subscription below.
             this.joinChallengeButton = new JoinOnlineChallengeButtonViewModel(dialogService,
@@ -368,6 +374,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             // user.
             socialWizardViewModel.RefreshWizardQueue();
             socialWizardViewModel.StartWizardAsync();
+            gdprWizardViewModel.HandleGDPRSignedIn();
         }
 
 
