@@ -6,6 +6,7 @@ using IXTADOR.IxneLio.Shared;
 using IXTADOR.IxneLio.Shared.Business;
 using IXTADOR.IxneLio.Shared.Services.Localization;
 using IXTADOR.IxneLio.Shared.Services.UserSettingsProvider;
+using IXTADOR.IxneLio.Shared.Services.WebView;
 using IXTADOR.IxneLio.Shared.ViewModels;
 using IXTADOR.IxneLio.Shared.ViewModels.Base;
 using IXTADOR.IxneLio.Shared.ViewModels.GDPR;
@@ -15,6 +16,8 @@ namespace Shared.Tests
 {
     public class FirstRunAndLanguageTests
     {
+        class NoCookies : ICookieManager { public void RemoveAllCookies() { } }
+
         [Fact]
         public void TextsFollowTheLanguageStoredInTheSettings()
         {
@@ -35,7 +38,7 @@ namespace Shared.Tests
         }
 
         [Fact]
-        public void DeclinedNewsletterIsKeptForBothEmailSettingsAndOnlyAnsweredOnesGoToTheServer()
+        public void DeclinedNewsletterIsKeptAndNotAskedAgainAfterSignInWhileThePrivacyTermsAre()
         {
             SharedApp.Start();
             PMGlobals.CreateInstance(PMConstants.PlatformId.ANDROID);
@@ -65,6 +68,21 @@ namespace Shared.Tests
             Assert.False(reread.GetUserSetting(GDPRSetting.EmailOptIn));
             Assert.Null(reread.GetUserSetting(GDPRSetting.PrivacyAndTerms));
             Assert.Equal(2, reread.SettingsToRawServerList().Count);
+
+            // Once signed in, the privacy terms not yet accepted are asked, and after them the declined
+            // newsletter is not.
+            authentication.SignIn(new BasicUserIdentity("u1", "basic:u1", "token", "u1@example.com", "password1", System.DateTime.UtcNow.AddDays(1))).Wait();
+            wizard.HandleGDPRSignedIn();
+            for (int i = 0; i < 50 && dispatcher.Requests.Count == 1; i++)
+                Thread.Sleep(20);
+            Mvx.RegisterSingleton<ICookieManager>(new NoCookies());
+            Mvx.RegisterSingleton<IGDPRSettingsStore>(store);
+            var privacy = (GDPRPrivacyLoginDialogViewModel)new MvxViewModelLoader().LoadViewModel(dispatcher.Requests[1], null);
+            privacy.Accept.Execute(null);
+            privacy.OnClosed();
+            Thread.Sleep(100);
+            Assert.Equal(2, dispatcher.Requests.Count);
+            Assert.True(store.GetUserSetting(GDPRSetting.PrivacyAndTerms));
         }
     }
 }
