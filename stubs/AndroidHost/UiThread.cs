@@ -45,7 +45,8 @@ namespace AndroidHost
         {
             Interlocked.Increment(ref pending);
             Volatile.Write(ref lastWork, Environment.TickCount64);
-            if (!queue.TryAdd(() => d(state))) Interlocked.Decrement(ref pending); // ended by Dispose
+            try { queue.Add(() => d(state)); }
+            catch (InvalidOperationException) { Interlocked.Decrement(ref pending); } // ended by Dispose
         }
 
         public override void Send(SendOrPostCallback d, object state) => Invoke(() => d(state));

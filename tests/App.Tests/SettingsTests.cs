@@ -142,6 +142,7 @@ namespace App.Tests
             app.Host.Tap("btn_alertView_ok");
             app.Host.Pump();
             Assert.Null(Mvx.Resolve<IAuthenticationContext>().User);
+            Assert.Contains("#btn_homeView_login Button \"Log in\"", app.Host.Screen());
             Assert.Contains("\"settingsList\":[]", ServerSettings(email));
 
             LogIn(email);

@@ -75,7 +75,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             this.socialWizardViewModel.Start();
             this.socialWizardViewModel.StartWizardAsync();
             this.gdprWizardViewModel.Start();
-            this.gdprWizardViewModel.HandleGDPRSignedIn();
+            this.gdprWizardViewModel.HandleGDPRSignedIn(() => this.RaisePropertyChanged(() => this.OpenLoginTitle));
 
         }
 
@@ -374,7 +374,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             // user.
             socialWizardViewModel.RefreshWizardQueue();
             socialWizardViewModel.StartWizardAsync();
-            gdprWizardViewModel.HandleGDPRSignedIn();
+            gdprWizardViewModel.HandleGDPRSignedIn(() => this.RaisePropertyChanged(() => this.OpenLoginTitle));
         }
 
 
