@@ -3,6 +3,7 @@ using Cirrious.CrossCore;
 using IXTADOR.IxneLio.Shared.Services.Achievements;
 using IXTADOR.IxneLio.Shared.Services.InAppBilling;
 using IXTADOR.IxneLio.Shared.ViewModels;
+using Xamarin.InAppBilling;
 using Xunit;
 
 namespace App.Tests
@@ -18,6 +19,16 @@ namespace App.Tests
         }
 
         int BrainPower => Mvx.Resolve<IUserWalletStore>().Get().Currencies[CurrencyType.Energy].Amount;
+
+        /// <summary>
+        /// Closes the shop dialog, which stays over the home screen.
+        /// </summary>
+        void CloseShop()
+        {
+            for (int i = 0; i < 3 && app.Host.Screen().Contains("ShopDialogView"); i++)
+                app.Host.Back();
+            app.Home();
+        }
 
         [Fact]
         public async Task StoreRefusesUnpaidAndBrainPowerFromPlayBuysAnUpgrade()
@@ -64,7 +75,31 @@ namespace App.Tests
 
             // The wallet goes back to what it held, for the tests that play without brain power.
             Mvx.Resolve<IUserWalletStore>().Pay(CurrencyType.Energy, BrainPower - before);
+            CloseShop();
+        }
+
+        // The store stand-in takes payment only when a test asks it to: what the app does once a store
+        // purchase goes through.
+        [Fact]
+        public void APaidBrainPowerBundleIsCreditedToTheWallet()
+        {
             app.Home();
+            int before = BrainPower;
+            InAppBillingServiceConnection.PurchasesSucceedForTests(true);
+            try
+            {
+                app.Host.Tap("btn_homeView_store");
+                app.WaitFor("Brain Power x500");
+                app.Host.Tap("btn_price#0");
+                Assert.Contains("TextView \"" + (before + 500) + "\"", app.WaitFor("\"" + (before + 500) + "\""));
+                Assert.Equal(before + 500, BrainPower);
+            }
+            finally
+            {
+                InAppBillingServiceConnection.PurchasesSucceedForTests(false);
+                Mvx.Resolve<IUserWalletStore>().Pay(CurrencyType.Energy, BrainPower - before);
+                CloseShop();
+            }
         }
     }
 }
