@@ -21,6 +21,19 @@ namespace App.Tests
         int BrainPower => Mvx.Resolve<IUserWalletStore>().Get().Currencies[CurrencyType.Energy].Amount;
 
         /// <summary>
+        /// As a guest the wallet is the device's own, so no sync with the server runs meanwhile.
+        /// </summary>
+        void HomeAsGuest()
+        {
+            app.Home();
+            if (Mvx.Resolve<IAuthenticationContext>().User != null)
+            {
+                app.Host.UiThread.Invoke(() => Mvx.Resolve<IAuthenticationContext>().SignOut());
+                app.Host.Pump();
+            }
+        }
+
+        /// <summary>
         /// Closes the shop dialog, which stays over the home screen.
         /// </summary>
         void CloseShop()
@@ -33,13 +46,7 @@ namespace App.Tests
         [Fact]
         public async Task StoreRefusesUnpaidAndBrainPowerFromPlayBuysAnUpgrade()
         {
-            app.Home();
-            // As a guest the wallet is the device's own, so no sync with the server runs meanwhile.
-            if (Mvx.Resolve<IAuthenticationContext>().User != null)
-            {
-                app.Host.UiThread.Invoke(() => Mvx.Resolve<IAuthenticationContext>().SignOut());
-                app.Host.Pump();
-            }
+            HomeAsGuest();
             int before = BrainPower;
             // A won game at the youngest level, through the app's own game over.
             await Task.Run(() => Mvx.Resolve<IInGameActionService>().GameEnd(ChessGameResult.Win, 4, false));
@@ -83,13 +90,14 @@ namespace App.Tests
         [Fact]
         public void APaidBrainPowerBundleIsCreditedToTheWallet()
         {
-            app.Home();
+            HomeAsGuest();
             int before = BrainPower;
             InAppBillingServiceConnection.PurchasesSucceedForTests(true);
             try
             {
                 app.Host.Tap("btn_homeView_store");
                 app.WaitFor("Brain Power x500");
+                app.Host.Pick("pager", 0);
                 app.Host.Tap("btn_price#0");
                 Assert.Contains("TextView \"" + (before + 500) + "\"", app.WaitFor("\"" + (before + 500) + "\""));
                 Assert.Equal(before + 500, BrainPower);
