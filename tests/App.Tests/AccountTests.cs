@@ -1,6 +1,4 @@
 using System;
-using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 using Cirrious.CrossCore;
 using IXTADOR.IxneLio.Shared.ViewModels;
@@ -25,7 +23,7 @@ namespace App.Tests
             var email = nickname.ToLowerInvariant() + "@example.com";
 
             if (!app.Home().Contains("#btn_homeView_login Button \"Log in\""))
-                LogOut();
+                Assert.Contains("\"You are logged out.\"", app.LogOut());
             app.Host.Tap("btn_homeView_login");
             app.Host.Tap("btn_login_register");
             app.Host.Type("et_register_email", email);
@@ -46,12 +44,9 @@ namespace App.Tests
             app.Host.Pump();
             Assert.Contains("#btn_homeView_login Button \"Welcome " + nickname, app.Home());
 
-            LogOut();
+            Assert.Contains("\"You are logged out.\"", app.LogOut());
 
-            app.Host.Tap("btn_homeView_login");
-            app.Host.Type("login_username", email);
-            app.Host.Type("login_password", "password2");
-            app.Host.Tap("btn_login_loginBasic");
+            app.LogIn(email, "password2");
             app.Host.Pump();
             Assert.Contains("\"Wrong e-mail or password.\"", app.Host.Screen());
             app.Host.Tap("btn_alertView_ok");
@@ -60,7 +55,7 @@ namespace App.Tests
             app.Host.Pump();
             Assert.Contains("#btn_homeView_login Button \"Welcome " + nickname, app.Home());
 
-            LogOut();
+            Assert.Contains("\"You are logged out.\"", app.LogOut());
         }
 
         // The server's error bodies reach the screens as the app's own messages.
@@ -71,7 +66,7 @@ namespace App.Tests
         public async Task RegisteringWhatIsTakenOrTooShortGivesTheAppsMessage(string email, string nickname, string messageKey)
         {
             var suffix = Guid.NewGuid().ToString("N").Substring(0, 8);
-            Register("taken" + suffix + "@example.com", "Taken" + suffix);
+            AppFixture.Register("taken" + suffix + "@example.com", "Taken" + suffix);
             var request = new AccountRegistrationRequest(email.Replace("@", suffix + "@"), "password1",
                 nickname.Length < 3 ? nickname : nickname + suffix, "NOR");
 
@@ -92,29 +87,6 @@ namespace App.Tests
 
             Assert.Equal("EmailUnknown", login.Message.Key);
             Assert.Equal("EmailUnknown", reset.Message.Key);
-        }
-
-        private static void Register(string email, string nickname)
-        {
-            using (var client = new HttpClient())
-            {
-                client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + GameServer.Program.DefaultAppKey);
-                var body = "{\"username\":\"" + email + "\",\"email\":\"" + email + "\",\"password\":\"password1\",\"name\":\"" + nickname + "\"}";
-                var response = client.PostAsync(GameServer.Program.DefaultUrl + "/register/basic", new StringContent(body, Encoding.UTF8, "application/json")).Result;
-                Assert.True(response.IsSuccessStatusCode);
-            }
-        }
-
-        private void LogOut()
-        {
-            app.Home();
-            app.Host.Tap("btn_homeView_settings");
-            app.Host.Tap("ll_settings_logout");
-            app.Host.Pump();
-            Assert.Contains("\"You are logged out.\"", app.Host.Screen());
-            app.Host.Tap("btn_alertView_ok");
-            app.Host.Pump();
-            Assert.Contains("#btn_homeView_login Button \"Log in\"", app.Home());
         }
     }
 }

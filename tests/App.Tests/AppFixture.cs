@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Net.Http;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using AndroidHost;
@@ -58,6 +60,55 @@ namespace App.Tests
                 Host.Pump();
             }
             return Host.Screen();
+        }
+
+        /// <summary>
+        /// Posts a JSON body to the game server with the app's key, as the app's clients do.
+        /// </summary>
+        public static HttpResponseMessage Post(string path, string body)
+        {
+            using (var client = new HttpClient())
+            {
+                client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + GameServer.Program.DefaultAppKey);
+                return client.PostAsync(GameServer.Program.DefaultUrl + path, new StringContent(body, Encoding.UTF8, "application/json")).Result;
+            }
+        }
+
+        /// <summary>
+        /// Registers a player on the server with the password "password1".
+        /// </summary>
+        public static void Register(string email, string nickname, string countryCode = null)
+        {
+            var country = countryCode == null ? "" : ",\"countryCode\":\"" + countryCode + "\"";
+            var body = "{\"username\":\"" + email + "\",\"email\":\"" + email + "\",\"password\":\"password1\",\"name\":\"" + nickname + "\"" + country + "}";
+            Assert.True(Post("/register/basic", body).IsSuccessStatusCode);
+        }
+
+        /// <summary>
+        /// Logs in with the home screen's login button.
+        /// </summary>
+        public void LogIn(string email, string password = "password1")
+        {
+            Host.Tap("btn_homeView_login");
+            Host.Type("login_username", email);
+            Host.Type("login_password", password);
+            Host.Tap("btn_login_loginBasic");
+        }
+
+        /// <summary>
+        /// Logs out in the settings and returns the screen with the app's alert.
+        /// </summary>
+        public string LogOut()
+        {
+            Home();
+            Host.Tap("btn_homeView_settings");
+            Host.Tap("ll_settings_logout");
+            Host.Pump();
+            var alert = Host.Screen();
+            Host.Tap("btn_alertView_ok");
+            Host.Pump();
+            Assert.Contains("#btn_homeView_login Button \"Log in\"", Home());
+            return alert;
         }
 
         public void Dispose() => Host.Dispose();

@@ -1,6 +1,4 @@
 using System;
-using System.Net.Http;
-using System.Text;
 using Cirrious.CrossCore;
 using IXTADOR.IxneLio.Shared.ViewModels;
 using Xunit;
@@ -21,7 +19,7 @@ namespace App.Tests
         public void PlayerLogsInFromAnEventAndJoinsIt()
         {
             var email = "events" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
-            Register(email, "Ev" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            AppFixture.Register(email, "Ev" + Guid.NewGuid().ToString("N").Substring(0, 8), "NOR");
 
             Assert.DoesNotContain("#btn_homeView_challenges ImageButton [gone]", app.Home());
             app.Host.Tap("btn_homeView_challenges");
@@ -52,17 +50,6 @@ namespace App.Tests
             app.Host.UiThread.Invoke(() => Mvx.Resolve<IAuthenticationContext>().SignOut());
             app.Host.Pump();
             Assert.Contains("#btn_homeView_login Button \"Log in\"", app.Home());
-        }
-
-        private static void Register(string email, string nickname)
-        {
-            using (var client = new HttpClient())
-            {
-                client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + GameServer.Program.DefaultAppKey);
-                var body = "{\"username\":\"" + email + "\",\"email\":\"" + email + "\",\"password\":\"password1\",\"name\":\"" + nickname + "\",\"countryCode\":\"NOR\"}";
-                var response = client.PostAsync(GameServer.Program.DefaultUrl + "/register/basic", new StringContent(body, Encoding.UTF8, "application/json")).Result;
-                Assert.True(response.IsSuccessStatusCode);
-            }
         }
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Net.Http;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Chess;
@@ -124,13 +122,10 @@ namespace App.Tests
         {
             var nickname = "Player" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var email = nickname.ToLowerInvariant() + "@example.com";
-            Register(email, nickname);
+            AppFixture.Register(email, nickname);
             if (!app.Home().Contains("#btn_homeView_login Button \"Log in\""))
-                LogOut();
-            app.Host.Tap("btn_homeView_login");
-            app.Host.Type("login_username", email);
-            app.Host.Type("login_password", "password1");
-            app.Host.Tap("btn_login_loginBasic");
+                app.LogOut();
+            app.LogIn(email);
             Assert.Contains("#btn_homeView_login Button \"Welcome " + nickname, app.Home());
 
             StartGame();
@@ -148,27 +143,7 @@ namespace App.Tests
             app.Host.Tap("ok_button");
             Assert.Contains("WinView", app.Host.Screen());
             Assert.Empty(app.Host.Errors);
-            LogOut();
-        }
-
-        internal static void Register(string email, string nickname)
-        {
-            using (var client = new HttpClient())
-            {
-                client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + GameServer.Program.DefaultAppKey);
-                var body = "{\"username\":\"" + email + "\",\"email\":\"" + email + "\",\"password\":\"password1\",\"name\":\"" + nickname + "\"}";
-                var response = client.PostAsync(GameServer.Program.DefaultUrl + "/register/basic", new StringContent(body, Encoding.UTF8, "application/json")).Result;
-                Assert.True(response.IsSuccessStatusCode);
-            }
-        }
-
-        void LogOut()
-        {
-            app.Home();
-            app.Host.Tap("btn_homeView_settings");
-            app.Host.Tap("ll_settings_logout");
-            app.Host.Tap("btn_alertView_ok");
-            Assert.Contains("#btn_homeView_login Button \"Log in\"", app.Home());
+            app.LogOut();
         }
     }
 }

@@ -1,6 +1,4 @@
 using System;
-using System.Net.Http;
-using System.Text;
 using System.Threading;
 using Android.Webkit;
 using Cirrious.CrossCore;
@@ -104,27 +102,13 @@ namespace App.Tests
             app.Home();
         }
 
-        void LogIn(string email)
-        {
-            Home();
-            app.Host.Tap("btn_homeView_login");
-            app.Host.Type("login_username", email);
-            app.Host.Type("login_password", "password1");
-            app.Host.Tap("btn_login_loginBasic");
-        }
-
         /// <summary>
         /// The settings the server keeps for the user, as its login answers them.
         /// </summary>
         static string ServerSettings(string email)
         {
-            using (var client = new HttpClient())
-            {
-                client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + GameServer.Program.DefaultAppKey);
-                var body = "{\"username\":\"" + email + "\",\"password\":\"password1\"}";
-                var answer = client.PostAsync(GameServer.Program.DefaultUrl + "/login/basic", new StringContent(body, Encoding.UTF8, "application/json")).Result;
-                return answer.Content.ReadAsStringAsync().Result;
-            }
+            var body = "{\"username\":\"" + email + "\",\"password\":\"password1\"}";
+            return AppFixture.Post("/login/basic", body).Content.ReadAsStringAsync().Result;
         }
 
         [Fact]
@@ -132,10 +116,11 @@ namespace App.Tests
         {
             var nickname = "Consent" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var email = nickname.ToLowerInvariant() + "@example.com";
-            PlayTests.Register(email, nickname);
+            AppFixture.Register(email, nickname);
             Mvx.Resolve<IGDPRSettingsStore>().ResetUserSettings();
 
-            LogIn(email);
+            Home();
+            app.LogIn(email);
             Assert.Contains("#message_text TextView \"To keep using your account", app.WaitFor("To keep using your account"));
             app.Host.Tap("close_button");
             Assert.Contains("#message TextView \"You must accept the privacy terms to use your account.\"", app.Host.Screen());
@@ -145,7 +130,8 @@ namespace App.Tests
             Assert.Contains("#btn_homeView_login Button \"Log in\"", app.Host.Screen());
             Assert.Contains("\"settingsList\":[]", ServerSettings(email));
 
-            LogIn(email);
+            Home();
+            app.LogIn(email);
             app.WaitFor("To keep using your account");
             app.Host.Tap("ok_button");
             Assert.Contains("#message_text TextView \"May we send you news by e-mail?\"", app.WaitFor("May we send you news"));

@@ -1,6 +1,4 @@
 using System;
-using System.Net.Http;
-using System.Text;
 using Xunit;
 
 namespace App.Tests
@@ -21,8 +19,8 @@ namespace App.Tests
             var suffix = Guid.NewGuid().ToString("N").Substring(0, 6);
             var alice = "Alice" + suffix;
             var bob = "Bob" + suffix;
-            Register(alice);
-            Register(bob);
+            AppFixture.Register(Email(alice), alice, "NOR");
+            AppFixture.Register(Email(bob), bob, "NOR");
 
             // As a guest the community asks to log in and its friends lists stay closed.
             app.Home();
@@ -57,7 +55,7 @@ namespace App.Tests
             app.Host.Pump();
             Assert.Contains("#tv_friendItem_title TextView \"" + bob + "\"", app.Host.Screen());
 
-            LogOut();
+            app.LogOut();
             LogIn(bob);
             app.Host.Tap("btn_homeView_highScores");
             app.Host.Pump();
@@ -67,7 +65,7 @@ namespace App.Tests
             app.Host.Pump();
             Assert.Contains("\"" + alice + " is following you\"", app.Host.Screen());
 
-            LogOut();
+            app.LogOut();
 
             // The Twitter feed of the about-me screen lists what the server keeps, newest first.
             app.Host.Tap("btn_homeView_aboutMe");
@@ -77,38 +75,14 @@ namespace App.Tests
             app.Home();
         }
 
-        private static void Register(string nickname)
-        {
-            using (var client = new HttpClient())
-            {
-                var email = nickname.ToLowerInvariant() + "@example.com";
-                client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Basic " + GameServer.Program.DefaultAppKey);
-                var body = "{\"username\":\"" + email + "\",\"email\":\"" + email + "\",\"password\":\"password1\",\"name\":\"" + nickname + "\",\"countryCode\":\"NOR\"}";
-                var response = client.PostAsync(GameServer.Program.DefaultUrl + "/register/basic", new StringContent(body, Encoding.UTF8, "application/json")).Result;
-                Assert.True(response.IsSuccessStatusCode);
-            }
-        }
+        static string Email(string nickname) => nickname.ToLowerInvariant() + "@example.com";
 
         private void LogIn(string nickname)
         {
             app.Home();
-            app.Host.Tap("btn_homeView_login");
-            app.Host.Type("login_username", nickname.ToLowerInvariant() + "@example.com");
-            app.Host.Type("login_password", "password1");
-            app.Host.Tap("btn_login_loginBasic");
+            app.LogIn(Email(nickname));
             app.Host.Pump();
             Assert.Contains("Welcome " + nickname, app.Home());
-        }
-
-        private void LogOut()
-        {
-            app.Home();
-            app.Host.Tap("btn_homeView_settings");
-            app.Host.Tap("ll_settings_logout");
-            app.Host.Pump();
-            app.Host.Tap("btn_alertView_ok");
-            app.Host.Pump();
-            Assert.Contains("#btn_homeView_login Button \"Log in\"", app.Home());
         }
     }
 }
