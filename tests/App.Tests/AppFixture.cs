@@ -50,6 +50,19 @@ namespace App.Tests
         }
 
         /// <summary>
+        /// Goes home and closes the what's-new wizard that the first start brings up over the home
+        /// screen half a second after it.
+        /// </summary>
+        public void HomeWithoutWhatsNew()
+        {
+            Home();
+            Thread.Sleep(700);
+            Host.Pump();
+            if (Host.Screen().Contains("WhatsNewSocialsDialogView"))
+                Host.Back();
+        }
+
+        /// <summary>
         /// Pumps until the screen shows the text (dialogs and lists come up after a delay).
         /// </summary>
         public string WaitFor(string text)

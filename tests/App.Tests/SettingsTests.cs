@@ -21,19 +21,9 @@ namespace App.Tests
             this.app = app;
         }
 
-        void Home()
-        {
-            app.Home();
-            // The what's-new wizard of the first start comes up over the home screen half a second after it.
-            Thread.Sleep(700);
-            app.Host.Pump();
-            if (app.Host.Screen().Contains("WhatsNewSocialsDialogView"))
-                app.Host.Back();
-        }
-
         void OpenSettings()
         {
-            Home();
+            app.HomeWithoutWhatsNew();
             app.Host.Tap("btn_homeView_settings");
         }
 
@@ -71,7 +61,7 @@ namespace App.Tests
         [Fact]
         public void ChosenBoardAndPiecesAreKeptForTheBoard()
         {
-            Home();
+            app.HomeWithoutWhatsNew();
             // A board the shop no longer offers: the screen falls back to the default one.
             var settingsService = Mvx.Resolve<IUserSettingsService>();
             var settings = settingsService.GetSettings();
@@ -119,7 +109,7 @@ namespace App.Tests
             AppFixture.Register(email, nickname);
             Mvx.Resolve<IGDPRSettingsStore>().ResetUserSettings();
 
-            Home();
+            app.HomeWithoutWhatsNew();
             app.LogIn(email);
             Assert.Contains("#message_text TextView \"To keep using your account", app.WaitFor("To keep using your account"));
             app.Host.Tap("close_button");
@@ -130,7 +120,7 @@ namespace App.Tests
             Assert.Contains("#btn_homeView_login Button \"Log in\"", app.Host.Screen());
             Assert.Contains("\"settingsList\":[]", ServerSettings(email));
 
-            Home();
+            app.HomeWithoutWhatsNew();
             app.LogIn(email);
             app.WaitFor("To keep using your account");
             app.Host.Tap("ok_button");

@@ -1,4 +1,3 @@
-using System.Threading;
 using Android.Media;
 using Android.Net;
 using Cirrious.CrossCore;
@@ -18,22 +17,12 @@ namespace App.Tests
             this.app = app;
         }
 
-        void Home()
-        {
-            app.Home();
-            // The what's-new wizard of the first start comes up over the home screen half a second after it.
-            Thread.Sleep(700);
-            app.Host.Pump();
-            if (app.Host.Screen().Contains("WhatsNewSocialsDialogView"))
-                app.Host.Back();
-        }
-
         [Fact]
         public void FreeTrainingVideoIsDownloadedAndPlaysWhileALockedOneStaysLocked()
         {
             var errors = app.Host.Errors.Count;
             Mvx.Resolve<IVideoDownloadManager>().DeleteFile("beginner_03.mp4");
-            Home();
+            app.HomeWithoutWhatsNew();
 
             app.Host.Tap("btn_homeView_trainWithMe");
             var list = app.Host.Screen();
