@@ -30,8 +30,6 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
     [GoogleAnalytics("Global options")]
     public class SettingsViewModel : BaseViewModel
     {
-        public SettingsItemsTranslations Translations { get; private set; }
-
         private readonly IAuthenticationContext authenticationContext;
         private readonly IUserSettingsService userSettingsService;
         private readonly ApplicationInformation applicationInformation;
@@ -64,7 +62,6 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             this.networkConnectionStatusProvider = networkConnectionStatusProvider;
             this.deviceActionsService = deviceActionsService;
             this.userSettings = userSettingsService.GetSettings();
-            Translations = new SettingsItemsTranslations(Resources);
 
             this.goTutorial = new MvxCommand(() => this.OpenBoolSelectionDialog(userSettings.ShowTutorial01, Resources.GetString("TutorialHelp"), value => TutorialSelected(value)));
             // Only a signed-in user can log out.

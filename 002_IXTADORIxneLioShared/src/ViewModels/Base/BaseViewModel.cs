@@ -44,6 +44,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Base
 		protected ProgressIndicator progress = new ProgressIndicator();
 		public IProgressIndicator Progress { get { return progress; } }
 
+		public SettingsItemsTranslations Translations { get; private set; }
+
 		public BaseViewModel(IDialogCallbackService dialogService, IAuthenticationContext authenticationContext)
 		{
 			Id = Guid.NewGuid().ToString();
@@ -51,6 +53,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Base
 			AuthenticationContext = authenticationContext;
 			goBack = new Command(OnGoBack);
 			ChildViewModelList = new List<BaseViewModel>();
+			Translations = new SettingsItemsTranslations(Resources);
 		}
 
 		/// <summary>
