@@ -7,6 +7,7 @@ using Chess;
 using Cirrious.CrossCore;
 using IXTADOR.IxneLio.Android.Views.Chessboard;
 using IXTADOR.IxneLio.Shared.Services.InAppBilling;
+using IXTADOR.IxneLio.Shared.Services.UserSettingsProvider;
 using IXTADOR.IxneLio.Shared.ViewModels;
 using Xunit;
 
@@ -112,6 +113,31 @@ namespace App.Tests
             Assert.True(Game.UndoMoveWasUsed);
             Resign();
             Assert.Empty(app.Host.Errors);
+            app.Home();
+        }
+
+        [Fact]
+        public void TheFirstGamesTutorialStepsAndTheGameOptionsShowTheirTexts()
+        {
+            var settingsService = Mvx.Resolve<IUserSettingsService>();
+            var settings = settingsService.GetSettings();
+            settings.ShowTutorial01 = true;
+            settingsService.SaveSettings(settings);
+            StartGame();
+
+            foreach (var step in new[] { "Your first game", "Brain power", "Hints", "Undo", "Magnometer" })
+            {
+                var screen = app.WaitFor("#title TextView \"" + step + "\"");
+                Assert.Contains("#title TextView \"" + step + "\"", screen);
+                Assert.Matches("#text TextView \"[^\"]+\"", screen);
+                Assert.Matches("#button Button \"(Next|OK)\"", screen);
+                app.Host.Tap("button");
+            }
+            Assert.DoesNotContain("WhatsNew", app.Host.Screen());
+
+            app.Host.Tap("btn_game_options");
+            Assert.Contains("#btn_gameOptionsDialog_resign Button \"Resign\"", app.Host.Screen());
+            app.Host.Tap("btn_gameOptionsDialog_resign");
             app.Home();
         }
 
