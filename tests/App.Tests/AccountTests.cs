@@ -25,6 +25,7 @@ namespace App.Tests
             if (!app.Home().Contains("#btn_homeView_login Button \"Log in\""))
                 Assert.Contains("\"You are logged out.\"", app.LogOut());
             app.Host.Tap("btn_homeView_login");
+            Assert.Contains("#btn_login_register Button \"Register\"", app.Host.Screen());
             app.Host.Tap("btn_login_register");
             app.Host.Type("et_register_email", email);
             app.Host.Type("et_register_nick", nickname);
@@ -34,6 +35,7 @@ namespace App.Tests
             app.Host.Type("et_register_year", "2015");
             app.Host.Tap("tv_register_month");
             app.Host.Pick("select_dialog_listview", 4);
+            Assert.Contains("#btn_singleSelect_save Button \"Save\"", app.Host.Screen());
             app.Host.Tap("btn_singleSelect_save");
             app.Host.Type("et_register_password", "password1");
             app.Host.Type("et_register_confirmPassword", "password1");
