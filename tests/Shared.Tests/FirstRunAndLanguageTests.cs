@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
@@ -29,8 +30,10 @@ namespace Shared.Tests
             var settings = settingsService.GetSettings();
             settings.Currentlanguage = "nb";
             settingsService.SaveSettings(settings);
-            // The translations carry English only: another language has no text for the key.
-            Assert.Equal(string.Empty, texts.GetString("About"));
+            // Norwegian has its own texts; the figures the callers format in keep their places.
+            Assert.Equal("Om", texts.GetString("About"));
+            Assert.Equal("Du slo motstanderen på 5½ år!", new Literal("WinText", RallaraAge.FromYearsAndMonths(5, 6).ToDisplayString()).ToString());
+            Assert.Equal("57 % av spillerne har denne", string.Format(texts.GetString("AchievementsCompletedByAll"), Math.Round((double)0.57f, 2) * 100d));
 
             settings.Currentlanguage = "en";
             settingsService.SaveSettings(settings);
