@@ -1,6 +1,7 @@
-// Stand-in for the Facebook SDK for Android (Xamarin.Facebook.*): nothing is shown and no network is used. A login
-// answers "cancelled" unless StandInAccessToken is set (then it succeeds with that token); app events, deferred app links
-// and invite dialogs do nothing.
+// Stand-in for the Facebook SDK for Android (Xamarin.Facebook.*): no screen of its own is shown and no network is used. A login
+// answers "cancelled" unless StandInAccessToken is set (then it succeeds with that token); the SDK is initialised when
+// the app starts, as the SDK's own start-up provider does; app events and deferred app links do nothing; an invite shown
+// is recorded and handed to the Facebook app (an intent for another app).
 using System;
 using System.Collections.Generic;
 using Android.App;
@@ -11,7 +12,7 @@ namespace Xamarin.Facebook
     public class FacebookException : Java.Lang.RuntimeException { }
     public static class FacebookSdk
     {
-        public static bool IsInitialized { get; private set; }
+        public static bool IsInitialized { get; } = true;
         public static string ApplicationId { get; set; }
     }
     public interface IFacebookCallback : Android.Runtime.IJavaObject { void OnCancel(); void OnError(FacebookException error); void OnSuccess(Java.Lang.Object result); }
@@ -96,7 +97,13 @@ namespace Xamarin.Facebook.Share.Widget
 {
     public class AppInviteDialog : Java.Lang.Object
     {
-        public static bool CanShow() => false;
-        public static void Show(Android.Support.V4.App.Fragment fragment, Xamarin.Facebook.Share.Model.AppInviteContent content) { }
+        /// <summary>Invites shown, as (app link, preview image).</summary>
+        public static List<(string appLinkUrl, string previewImageUrl)> Shown { get; } = new List<(string, string)>();
+        public static bool CanShow() => true;
+        public static void Show(Android.Support.V4.App.Fragment fragment, Xamarin.Facebook.Share.Model.AppInviteContent content)
+        {
+            lock (Shown) Shown.Add((content.ApplinkUrl, content.PreviewImageUrl));
+            fragment.StartActivity(new Intent("com.facebook.platform.PLATFORM_ACTIVITY").SetPackage("com.facebook.katana").PutExtra("applink_url", content.ApplinkUrl).PutExtra("preview_image_url", content.PreviewImageUrl));
+        }
     }
 }

@@ -1,5 +1,6 @@
-// Stand-in for Xamarin.Social and Xamarin.Auth: accounts are kept in memory (none at first), sign-in screens are plain
-// intents that nothing answers, shares complete without posting anywhere, and requests answer an empty JSON object.
+// Stand-in for Xamarin.Social and Xamarin.Auth: accounts are kept in memory (none at first), the sign-in screen signs in
+// at once with a local account (the device user's), shares are recorded without posting anywhere, and a request answers
+// what the local account it is signed with knows of itself.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,7 +24,7 @@ namespace Xamarin.Auth
         public Request(string method, Uri url, IDictionary<string, string> parameters = null, Account account = null) { Method = method; Url = url; Parameters = parameters ?? new Dictionary<string, string>(); Account = account; }
         public string Method { get; } public Uri Url { get; } public IDictionary<string, string> Parameters { get; } public Account Account { get; set; }
         public virtual Task<Response> GetResponseAsync() => GetResponseAsync(CancellationToken.None);
-        public virtual Task<Response> GetResponseAsync(CancellationToken cancellationToken) => Task.FromResult(new Response("{}"));
+        public virtual Task<Response> GetResponseAsync(CancellationToken cancellationToken) => Task.FromResult(new Response(System.Text.Json.JsonSerializer.Serialize(Account?.Properties ?? new Dictionary<string, string>())));
     }
     public class OAuth2Request : Request { public OAuth2Request(string method, Uri url, IDictionary<string, string> parameters, Account account) : base(method, url, parameters, account) { } }
     public class Response : IDisposable
@@ -59,8 +60,17 @@ namespace Xamarin.Social
         List<Account> Accounts { get { lock (store) { if (!store.TryGetValue(ServiceId, out var l)) store[ServiceId] = l = new List<Account>(); return l; } } }
         public virtual Task<IEnumerable<Account>> GetAccountsAsync(Context context) => Task.FromResult<IEnumerable<Account>>(Accounts.ToList());
         public virtual void SaveAccount(Context context, Account account) { var l = Accounts; l.RemoveAll(a => a.Username == account.Username); l.Add(account); }
-        /// <summary>An intent for the sign-in screen; no screen answers it, so the callback is not called.</summary>
-        public virtual Intent GetAuthenticateUI(Context context, Action<Account> callback) => new Intent(Intent.ActionView, Android.Net.Uri.Parse("about:blank")).PutExtra("service", ServiceId);
+        /// <summary>An intent for the sign-in screen, which completes with a local account: the service names it
+        /// (GetUsernameAsync), it is saved and handed to the callback.</summary>
+        public virtual Intent GetAuthenticateUI(Context context, Action<Account> callback) =>
+            new Intent(context, typeof(AuthenticatorActivity)).PutExtra("service", ServiceId).PutExtra("key", AuthenticatorActivity.Add(() => Authenticate(context, callback)));
+        async void Authenticate(Context context, Action<Account> callback)
+        {
+            var properties = new Dictionary<string, string> { ["access_token"] = Guid.NewGuid().ToString("N"), ["username"] = Environment.UserName };
+            var account = new Account(await GetUsernameAsync(properties), properties);
+            SaveAccount(context, account);
+            callback?.Invoke(account);
+        }
         public virtual Intent GetShareUI(Activity activity, Item item, Action<ShareResult> completionHandler) => new Intent(Intent.ActionSend).PutExtra(Intent.ExtraText, item?.Text);
         public virtual Task ShareItemAsync(Item item, Account account, CancellationToken cancellationToken = default) { lock (Shared) Shared.Add((Title, item, account)); return Task.CompletedTask; }
         public virtual Request CreateRequest(string method, Uri url, Account account) => new Request(method, url, null, account);
@@ -74,6 +84,24 @@ namespace Xamarin.Social
     {
         public string ClientId { get; set; }
         public override Request CreateRequest(string method, Uri url, Account account) => new OAuth2Request(method, url, null, account);
+    }
+}
+
+namespace Xamarin.Social
+{
+    /// <summary>The sign-in screen: it signs in as soon as it is created and closes.</summary>
+    public class AuthenticatorActivity : Activity
+    {
+        static readonly Dictionary<string, Action> pending = new Dictionary<string, Action>();
+        internal static string Add(Action signIn) { var key = Guid.NewGuid().ToString("N"); lock (pending) pending[key] = signIn; return key; }
+        protected override void OnCreate(Android.OS.Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            Action signIn;
+            lock (pending) pending.Remove(Intent.Extras?.GetString("key") ?? "", out signIn);
+            Finish();
+            signIn?.Invoke();
+        }
     }
 }
 
