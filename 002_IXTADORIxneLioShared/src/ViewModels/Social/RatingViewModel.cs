@@ -105,7 +105,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
         {
             // Nothing changes unless the result is non-null with StatusCode 0, so the values from
             // Init stay on failure.
-            RatingResult result = await InvokeService(() => ratingService.GetRatingHistory());
+            RatingResult result = await InvokeService(() => ratingService.GetRatingHistory(UserId));
 
 	        if (result != null && result.StatusCode == 0)
 	        {
