@@ -26,8 +26,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social {
 			this.deviceUserManager = deviceUserManager;
             this.userName = userName;
 
-            // The count is 0 when this is built. The title is only updated with the real count in
-            // AddFollower.
+            // The count is 0 when this is built; the title takes the real count when the list
+            // loads and in AddFollower.
             followersHeader = new FriendsListGroupItemViewModel(dialogService, authenticationContext, GetFollowersLiteral(), viewModelHost, deviceUserManager);
 			approvalHeader = new FriendsListGroupItemViewModel(dialogService, authenticationContext, new Literal("FollowingYouFollowersAwaitingApproval"), viewModelHost, deviceUserManager);
 		}
@@ -51,6 +51,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social {
                         var followers = results.UserConnections.Select(item => new FriendsListItemViewModel(dialogService, AuthenticationContext, item.Value, FriendsRowType.Default, countryHandler, viewModelHost, deviceUserManager)).ToList();
                         var pendingApprovals = results.PendingApproval.Select(item => new PendingApprovalListItemViewModel(dialogService, AuthenticationContext, item.Value, FriendsRowType.PendingApproval,  countryHandler, viewModelHost, deviceUserManager)).ToList();
                         numberOfFollowers = followers.Count;
+                        followersHeader.Title.UpdateInsertionStrings(GetHeaderParams());
                         List<IFriendsListItemViewModel> sectionedSource = new List<IFriendsListItemViewModel>();
                         // The approval heading appears only when there are pending rows. The
                         // followers heading always appears, even with no followers.

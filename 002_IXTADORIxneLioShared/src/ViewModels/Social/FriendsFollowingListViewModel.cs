@@ -180,6 +180,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
                 // On the user's own list only rows in Following status are counted; on another
                 // player's list every row counts.
                 followingCount = UserId == AuthenticationContext.User.Id ? followingItems.Count(c => c.UserConnection.Status == UserConnectionStatus.Following) : followingItems.Count;
+                followingHeader.Title.UpdateInsertionStrings(GetHeaderParams());
                 suggestionsHeader = new FriendsListGroupItemViewModel(dialogService, AuthenticationContext, new Literal("FollowerSuggestionsForYou"), viewModelHost, deviceUserManager);
                 if (followingSuggestionsItems.Count > 0)
                 {
