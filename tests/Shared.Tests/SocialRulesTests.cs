@@ -39,7 +39,9 @@ namespace Shared.Tests
         /// The search over the app's socials services, the server answering a search with the
         /// given players; the paths asked for are kept.
         /// </summary>
-        private static FriendsSearchViewModel Search(List<string> asked, params string[] players)
+        private static FriendsSearchViewModel Search(List<string> asked, params string[] players) => Search(asked, 0, players);
+
+        private static FriendsSearchViewModel Search(List<string> asked, int status, params string[] players)
         {
             SharedApp.Start();
             PMGlobals.CreateInstance(PMConstants.PlatformId.ANDROID);
@@ -50,7 +52,7 @@ namespace Shared.Tests
             connections.client = new HttpClient(new AnsweringHandler(path =>
             {
                 asked.Add(path);
-                return "{\"userConnections\":[" + string.Join(",", players.Select(p => "{\"id\":\"" + p + "\",\"name\":\"" + p + "\",\"status\":0,\"reciprocatedStatus\":0}")) + "]}";
+                return "{\"userConnections\":[" + string.Join(",", players.Select(p => "{\"id\":\"" + p + "\",\"name\":\"" + p + "\",\"status\":" + status + ",\"reciprocatedStatus\":0}")) + "]}";
             }));
             var socials = new SocialsMemoryCachedService(new SocialsService(connections, player), player, Mvx.Resolve<IGameStatsService>(), TimeSpan.FromMinutes(5));
             return new FriendsSearchViewModel(new DialogCallbackService(), player, socials, Mvx.Resolve<ICountryHandler>(), new QuietDeviceActions(), new PlainDeviceUserManager());
@@ -101,6 +103,18 @@ namespace Shared.Tests
             Assert.Equal(new[] { "Bob", "Bobby" }, rows.Select(r => r.UserConnection.Name));
             Assert.All(rows, r => Assert.True(r.Follow.CanExecute(null)));
             Assert.All(rows, r => Assert.False(r.UnFollow.CanExecute(null)));
+        }
+
+        [Fact]
+        public async Task APrivatePlayerAskedToBeFollowedCanBeUnfollowedButNotAskedAgain()
+        {
+            var search = Search(new List<string>(), 1, "Ann");
+
+            await Run(search, "Ann");
+
+            var row = Assert.IsType<FriendsListItemViewModel>(Assert.Single(search.ItemsSource));
+            Assert.False(row.Follow.CanExecute(null));
+            Assert.True(row.UnFollow.CanExecute(null));
         }
     }
 }

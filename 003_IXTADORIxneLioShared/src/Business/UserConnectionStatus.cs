@@ -18,12 +18,14 @@ namespace IXTADOR.IxneLio.Shared.Business
         NotFollowing = Unfollowed,
         Pending = PendingApproval,
         PrivateRequested = PendingApproval,
-        RequestedByPlayer = PendingApproval,
         Requested = Followed,
         Following = Followed,
         Follower = Followed,
         Accepted = Followed,
         Active = Followed,
-        UserBlocked = Blocked
+        UserBlocked = Blocked,
+
+        // A name the shared app tells apart from PendingApproval; the server sends no such status
+        RequestedByPlayer = 5
     }
 }
