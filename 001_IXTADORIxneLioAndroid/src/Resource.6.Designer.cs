@@ -901,6 +901,16 @@ namespace IXTADOR.IxneLio.Android
 			
 			public const int tv_shareGame_points = 2131625333;
 			
+			public const int btn_homeView_notifications = 2131625380;
+			
+			public const int tv_friendsSearch_tooShort = 2131625381;
+			
+			public const int tv_friendsSearch_noResults = 2131625382;
+			
+			public const int tv_eventItem_ongoing = 2131625383;
+			
+			public const int tv_eventItem_future = 2131625384;
+			
 			// Profile and picture chooser screens
 			public const int iv_userProfile_picture = 2131625700;
 			

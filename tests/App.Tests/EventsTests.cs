@@ -28,6 +28,7 @@ namespace App.Tests
             Assert.Contains("\"King of Chess\"", list);
             Assert.Contains("\"School Cup\"", list);
             Assert.Contains("\"Spring Challenge\"", list);
+            Assert.Contains("#tv_eventItem_ongoing TextView \"Until ", list);
 
             // The list opens with the live challenge; the events follow by start.
             app.Host.Pick("listView", 1);

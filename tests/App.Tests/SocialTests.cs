@@ -40,6 +40,7 @@ namespace App.Tests
             app.Host.Tap("search_button");
             app.Host.Pump();
             Assert.DoesNotContain("#tv_friendItem_title", app.Host.Screen());
+            Assert.Contains("#tv_friendsSearch_noResults TextView \"\"\n", app.Host.Screen());
 
             app.Host.Type("social_users_search_box", "bob" + suffix);
             app.Host.Tap("search_button");
@@ -54,6 +55,20 @@ namespace App.Tests
             app.Host.Pick("pager", 2);
             app.Host.Pump();
             Assert.Contains("#tv_friendItem_title TextView \"" + bob + "\"", app.Host.Screen());
+            Assert.Contains("\"You are following 1 players\"", app.Host.Screen());
+
+            // Bob's profile has his results and his achievements; the Facebook invite is shown.
+            app.Host.Pick("following_list", 1);
+            app.Host.Pump();
+            Assert.Contains("TextView \"0 wins, 0 draws, 0 losses\"", app.Host.Screen());
+            app.Host.Tap("lyoMedalsWrapper");
+            Assert.Contains("\"0 achievements unlocked\"", app.WaitFor("unlocked"));
+            app.Host.Back();
+            app.Host.Back();
+            app.Host.Pick("pager", 0);
+            var invites = Xamarin.Facebook.Share.Widget.AppInviteDialog.Shown.Count;
+            app.Host.Tap("btn_invite_facebook");
+            Assert.Equal(invites + 1, Xamarin.Facebook.Share.Widget.AppInviteDialog.Shown.Count);
 
             app.LogOut();
             LogIn(bob);
@@ -61,6 +76,9 @@ namespace App.Tests
             app.Host.Pump();
             Assert.Contains("#btn_statistics_followers Button \"1\"", app.Host.Screen());
             Assert.Contains("#btn_community_notifications Button \"1\"", app.Host.Screen());
+            Assert.Contains("#btn_homeView_notifications Button \"1\"", app.Home());
+            app.Host.Tap("btn_homeView_highScores");
+            app.Host.Pump();
             app.Host.Tap("btn_community_notifications");
             app.Host.Pump();
             Assert.Contains("\"" + alice + " is following you\"", app.Host.Screen());
@@ -73,6 +91,37 @@ namespace App.Tests
             app.Host.Pump();
             Assert.Matches("(?s)\"Tweet 1\".*\"Tweet 2\"", app.Host.Screen());
             app.Home();
+        }
+
+        [Fact]
+        public void APlayerSharesALostGameOnFacebookSignedInWithALocalAccount()
+        {
+            var nickname = "Sharer" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            AppFixture.Register(Email(nickname), nickname, "NOR");
+            LogIn(nickname);
+            app.Host.Tap("btn_homeView_playMe");
+            app.Host.Tap("btn_playMe_chooseMyAge");
+            if (app.Host.Screen().Contains("AlertView"))
+                app.Host.Tap("btn_alertView_ok");
+            app.Host.Tap("btn_chooseMyAge_play");
+            app.WaitFor("\"Your turn\"");
+            app.Host.Tap("game_fake_lose_btn");
+            app.WaitFor("\"No points for this game\"");
+            app.Host.Tap("btn_userStatus_continue");
+            app.Host.Tap("ok_button");
+            app.Host.Tap("btn_loose_shareWin");
+            app.Host.Tap("btnFacebook");
+            Assert.Contains("There are no configured Facebook accounts", app.WaitFor("configured"));
+
+            // The sign-in completes with the device's local account; the post is the app's own.
+            app.Host.Tap("btn_alertView_ok");
+            Assert.Contains("#txtChooseEmail TextView \"" + Environment.UserName + "\"", app.WaitFor("#txtChooseEmail TextView \"" + Environment.UserName));
+            app.Host.Type("txtMessage", "My game " + nickname);
+            app.Host.Tap("txtPosting");
+            Assert.Contains("ShareGameView", app.WaitFor("ShareGameView"));
+            lock (Xamarin.Social.Service.Shared)
+                Assert.Contains(Xamarin.Social.Service.Shared, s => s.service == "Facebook" && s.item.Text == "My game " + nickname && s.item.Images.Count == 1 && s.account.Username == Environment.UserName);
+            app.LogOut();
         }
 
         static string Email(string nickname) => nickname.ToLowerInvariant() + "@example.com";
