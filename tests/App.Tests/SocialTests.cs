@@ -40,7 +40,7 @@ namespace App.Tests
             app.Host.Tap("search_button");
             app.Host.Pump();
             Assert.DoesNotContain("#tv_friendItem_title", app.Host.Screen());
-            Assert.Contains("#tv_friendsSearch_noResults TextView \"\"\n", app.Host.Screen());
+            Assert.Contains("#tv_friendsSearch_noResults TextView \"No players found. Try another name.\"\n", app.Host.Screen());
 
             app.Host.Type("social_users_search_box", "bob" + suffix);
             app.Host.Tap("search_button");
