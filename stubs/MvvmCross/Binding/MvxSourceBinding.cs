@@ -89,7 +89,8 @@ namespace Cirrious.MvvmCross.Binding.Bindings.Source
                     _subscriptions.Add(incc.WeakSubscribe(OnSourceCollectionChanged));
                 _lastParent = current;
                 _lastStep = step;
-                if (!TryRead(current, step, out current))
+                // The value at the end is read once per change, by GetValue.
+                if (step == _steps[_steps.Count - 1] || !TryRead(current, step, out current))
                     break;
             }
         }
