@@ -5,9 +5,13 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Chess;
 using Cirrious.CrossCore;
+using Android.Support.V4.App;
+using IXTADOR.IxneLio.Android.Views;
 using IXTADOR.IxneLio.Android.Views.Chessboard;
+using IXTADOR.IxneLio.Shared;
 using IXTADOR.IxneLio.Shared.Services.InAppBilling;
 using IXTADOR.IxneLio.Shared.ViewModels;
+using Xamarin.InAppBilling;
 using Xunit;
 
 namespace App.Tests
@@ -115,8 +119,67 @@ namespace App.Tests
             app.Home();
         }
 
-        // Ended here with the game's own debug command (shown outside production), as a won game
-        // cannot be played to mate in a test.
+        // A store purchase of the magnometer reaches the inventory through the server, which takes
+        // the store's purchases when the child signs in.
+        [Fact]
+        public void TheMagnometerIsAStoreUpgradeAndOnceBoughtCommentsWhenTheScoreMoves()
+        {
+            var inventory = Mvx.Resolve<IUserInventory>();
+            if (!inventory.HasMagnometer())
+            {
+                var nickname = "Player" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                var email = nickname.ToLowerInvariant() + "@example.com";
+                AppFixture.Register(email, nickname);
+                if (!app.Home().Contains("#btn_homeView_login Button \"Log in\""))
+                    app.LogOut();
+                StartGame();
+                // The game's own what's-new steps come up over the board half a second after the first game starts.
+                Thread.Sleep(700);
+                app.Host.Pump();
+                for (int i = 0; i < 5 && app.Host.Screen().Contains("WhatsNew"); i++)
+                    app.Host.Tap("button");
+
+                // Not owned: a tap opens the store's offer at the store's price; the store refuses
+                // unpaid, and takes payment only at the test's own call.
+                app.Host.Tap("needle_and_message_container");
+                Assert.Contains("#btn_upgradeVersion_upgrade Button \"€2.49\"", app.WaitFor("€2.49"));
+                app.Host.Tap("btn_upgradeVersion_upgrade");
+                Assert.Contains("no payment was taken", app.WaitFor("no payment was taken"));
+                app.Host.Tap("btn_alertView_ok");
+                InAppBillingServiceConnection.PurchasesSucceedForTests(true);
+                app.Host.Tap("btn_upgradeVersion_upgrade");
+                InAppBillingServiceConnection.PurchasesSucceedForTests(false);
+                Resign();
+                app.Home();
+                app.LogIn(email);
+                for (int i = 0; i < 50 && !inventory.HasMagnometer(); i++)
+                {
+                    Thread.Sleep(100);
+                    app.Host.Pump();
+                }
+                Assert.True(inventory.HasMagnometer());
+                app.LogOut();
+            }
+
+            // The engine's score moves twice to another band: each time the comment shows.
+            StartGame();
+            var game = app.Host.UiThread.Invoke(() => ((FragmentActivity)app.Host.Top).SupportFragmentManager.Fragments.OfType<GameView>().Single().ViewModel);
+            foreach (var score in new[] { 1633, 1889 })
+            {
+                app.Host.UiThread.Invoke(() => game.Magnometer.Evaluation = score);
+                app.Host.Pump();
+                var quote = Regex.Match(app.Host.Screen(), "#quote_container LinearLayout\\n\\s*#quote TextView \"(.*)\"");
+                Assert.True(quote.Success, app.Host.Screen());
+                var band = score == 1633 ? 1 : 0;
+                Assert.Contains(quote.Groups[1].Value, Enumerable.Range(0, 6).Select(n => new Literal("MeterComment" + band + n).ToString()));
+            }
+            Resign();
+            Assert.Empty(app.Host.Errors);
+            app.Home();
+        }
+
+        // Ended here with the game's own debug command, shown only outside production (the test
+        // names a test environment for itself), as a won game cannot be played to mate in a test.
         [Fact]
         public void ALoggedInChildsWonGameIsSentToTheServerAndEarnsTheLevelsPoints()
         {
@@ -128,6 +191,7 @@ namespace App.Tests
             app.LogIn(email);
             Assert.Contains("#btn_homeView_login Button \"Welcome " + nickname, app.Home());
 
+            Mvx.Resolve<Configuration>().EnvironmentName = "Local";
             StartGame();
             var points = (100 * Mvx.Resolve<IGameContext>().Game.Difficulty.Years).ToString("N0");
             app.Host.Tap("game_fake_win_btn");
@@ -143,6 +207,7 @@ namespace App.Tests
             app.Host.Tap("ok_button");
             Assert.Contains("WinView", app.Host.Screen());
             Assert.Empty(app.Host.Errors);
+            Mvx.Resolve<Configuration>().EnvironmentName = "Production";
             app.LogOut();
         }
     }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading.Tasks;
 using Cirrious.CrossCore;
 using IXTADOR.IxneLio.Shared.Services.Achievements;
@@ -57,13 +58,14 @@ namespace App.Tests
             app.Host.Tap("btn_homeView_store");
             app.WaitFor("Brain Power x500");
             app.Host.Pick("pager", 1);
-            var upgrades = app.WaitFor("\"250\"");
+            var upgrades = app.WaitFor("\"100\"");
             Assert.Contains("#ProductText TextView \"Starter Pack\"", upgrades);
             Assert.Contains("#btn_price Button \"€3.99\"", upgrades);
             Assert.Contains("#ProductText TextView \"Extra levels\"", upgrades);
             Assert.Contains("#btn_price Button \"5000\"", upgrades);
             Assert.Contains("#ProductText TextView \"No ads\"", upgrades);
             Assert.Contains("#ProductText TextView \"Magnometer\"", upgrades);
+            Assert.Contains("#btn_price Button \"€2.49\"", upgrades);
 
             // The store answers unpaid: its message shows and the product stays locked.
             app.Host.Tap("btn_price#2");
@@ -71,13 +73,13 @@ namespace App.Tests
             app.Host.Tap("btn_alertView_ok");
             Assert.False(inventory.HasAdFreeVersion());
 
-            // Brain power pays for the magnometer after the app's confirmation.
-            app.Host.Tap("btn_price#3");
-            Assert.Contains("Improve your game with Magnometer for 250", app.WaitFor("Magnometer for 250"));
+            // Brain power pays for a set of pieces after the app's confirmation.
+            app.Host.Tap("btn_price#4");
+            Assert.Contains("Improve your game with Classic pieces for 100", app.WaitFor("Classic pieces for 100"));
             app.Host.Tap("btn_alertView_ok");
-            app.WaitFor("\"" + (earned - 250) + "\"");
-            Assert.True(inventory.HasMagnometer());
-            Assert.Equal(earned - 250, BrainPower);
+            app.WaitFor("\"" + (earned - 100) + "\"");
+            Assert.True(inventory.HasProduct(Mvx.Resolve<IProductStore>().Get().Single(p => p.Id == "pieces-classic")));
+            Assert.Equal(earned - 100, BrainPower);
             Assert.Equal(errors, app.Host.Errors.Count);
 
             // The wallet goes back to what it held, for the tests that play without brain power.
