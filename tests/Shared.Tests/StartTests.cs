@@ -15,7 +15,7 @@ namespace Shared.Tests
             SharedApp.Start();
 
             var configuration = Mvx.Resolve<Configuration>();
-            Assert.True(configuration.Environment.GodMode);
+            Assert.False(configuration.Environment.GodMode);
             Assert.Contains(configuration.Videos, v => v.ProductId == "AboutMeVideo");
             Assert.Equal("Welcome Ann!", new Literal("_WelcomeUser", "Ann").ToString());
             Assert.Contains("Version 1.2", Mvx.Resolve<IHtmlPageProvider>().GetAboutApp(Platforms.Android, "1.2", true));
