@@ -105,9 +105,8 @@ namespace App.Tests
                 app.Host.Tap("btn_alertView_ok");
             app.Host.Tap("btn_chooseMyAge_play");
             app.WaitFor("\"Your turn\"");
-            app.Host.Tap("game_fake_lose_btn");
-            app.WaitFor("\"No points for this game\"");
-            app.Host.Tap("btn_userStatus_continue");
+            app.Host.Tap("btn_game_options");
+            app.Host.Tap("btn_gameOptionsDialog_resign");
             app.Host.Tap("ok_button");
             app.Host.Tap("btn_loose_shareWin");
             app.Host.Tap("btnFacebook");
