@@ -50,8 +50,11 @@ namespace IXTADOR.IxneLio.Android.Controls
 				return Resource.Drawable.trophy_partial_12;
 			}
 
-			// Bronze reuses the twelve-win image and copper the six-win image. Every other kind
-			// shows the empty trophy.
+			// A win shows the full trophy, bronze reuses the twelve-win image and copper the
+			// six-win image. Every other kind shows the empty trophy.
+			if (value.Kind == TrophyKind.Win)
+				return Resource.Drawable.trophy;
+
 			if (value.Kind == TrophyKind.Bronze)
 				return Resource.Drawable.trophy_partial_12;
 
