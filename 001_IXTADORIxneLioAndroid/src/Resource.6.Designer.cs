@@ -916,6 +916,20 @@ namespace IXTADOR.IxneLio.Android
 			
 			public const int btn_pictureChooser_clearPicture = 2131625706;
 			
+			// Choose-age screen
+			public const int ll_chooseMyAge_months = 2131627850;
+			
+			public const int tv_chooseMyAge_months = 2131627851;
+			
+			// Statistics and their archive
+			public const int lv_statistics_archive = 2131627852;
+			
+			public const int tv_archiveStatistics_name = 2131627853;
+			
+			public const int tv_statistics_points = 2131627854;
+			
+			public const int tv_statistics_winsTiesLosses = 2131627855;
+			
 			// aapt resource value: 0x7f0e01de
 			public const int Board = 2131624414;
 			

@@ -1,6 +1,7 @@
 // Stands in for the game's server: live events (ongoing and upcoming) and who joined them.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
@@ -61,11 +62,19 @@ namespace GameServer
     {
         const string Countries = "NOR,SWE,DEN,FIN,GER,AUT,SUI,GBR,USA,FRA,ESP,ITA,RUS,NED";
 
+        // The events and, by event id, the ids of the users who joined it; the statistics read them.
+        static List<EventRecord> events;
+        static Dictionary<string, HashSet<string>> joined;
+
         public static void Map(WebApplication app, Store store)
         {
-            var events = Seed(DateTime.UtcNow);
-            // Event id -> ids of the users who joined it.
-            var joined = events.ToDictionary(e => e.Id, e => new HashSet<string>());
+            events = Seed(DateTime.UtcNow);
+            joined = events.ToDictionary(e => e.Id, e => new HashSet<string>());
+            // A setting Events:<id>:End (e.g. the variable Events__school-cup__End) moves the end
+            // of that event, so that one can end while the server runs.
+            foreach (var e in events)
+                if (DateTime.TryParse(app.Configuration["Events:" + e.Id + ":End"], CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out var end))
+                    e.End = end;
 
             app.MapGet("/api/allevents", () => AllEvents(store, events));
             app.MapGet("/api/userevents", (HttpContext context) => UserEvents(context, store, events, joined));
@@ -107,6 +116,41 @@ namespace GameServer
                 AllowPurchase = true,
                 HighScoreListSize = 100
             };
+        }
+
+        /// <summary>
+        /// The event with that id, or null; a test's own call may move its dates.
+        /// </summary>
+        public static EventRecord Find(string id)
+        {
+            return events.FirstOrDefault(e => e.Id == id);
+        }
+
+        /// <summary>
+        /// The events the player joined, in the order they start.
+        /// </summary>
+        public static IEnumerable<EventRecord> JoinedBy(string userId)
+        {
+            return events.Where(e => joined[e.Id].Contains(userId)).OrderBy(e => e.Start);
+        }
+
+        /// <summary>
+        /// Whether the game was played while the event ran.
+        /// </summary>
+        public static bool During(EventRecord e, PlayedGame game)
+        {
+            return game.Played >= e.Start && game.Played < e.End;
+        }
+
+        /// <summary>
+        /// The points the player's games earned while the event ran, and the player's place among
+        /// those who joined it (most points first). Call inside the store lock.
+        /// </summary>
+        public static (int Points, int Rank) Result(Store store, EventRecord e, string userId)
+        {
+            var games = HighScores.PlayedGames(store).Where(g => During(e, g)).ToList();
+            var points = joined[e.Id].ToDictionary(id => id, id => games.Where(g => g.UserId == id).Sum(g => g.Points));
+            return (points[userId], points.Values.Count(p => p > points[userId]) + 1);
         }
 
         static IEnumerable<EventRecord> Ongoing(List<EventRecord> events, DateTime now)

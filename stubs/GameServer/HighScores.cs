@@ -222,7 +222,13 @@ namespace GameServer
                 if (string.IsNullOrWhiteSpace(body.UserId) || !store.Users.TryGetValue(body.UserId, out var user))
                     return Http.Plain(StatusCodes.Status400BadRequest, "UserIdNotValid");
 
-                var games = PlayedGames(store).Where(g => g.UserId == user.Id).ToList();
+                // With a challenge id the figures are those of the games played while that event ran.
+                var challenge = Http.Trimmed(body.ChallengeId) == null ? null : Events.Find(body.ChallengeId.Trim());
+                if (Http.Trimmed(body.ChallengeId) != null && challenge == null)
+                    return Http.Plain(StatusCodes.Status400BadRequest, "EventDoesNotExist");
+
+                var games = PlayedGames(store).Where(g => g.UserId == user.Id && (challenge == null || Events.During(challenge, g))).ToList();
+                var now = DateTime.UtcNow;
 
                 return Http.Ok(new
                 {
@@ -241,8 +247,12 @@ namespace GameServer
                         followers = Social.FollowerIds(store, user.Id).Count,
                         connectionStatus = Social.Status(store, Http.Trimmed(body.OnBehalfOfUserId), user.Id),
                         reciprocatedStatus = Social.Status(store, user.Id, Http.Trimmed(body.OnBehalfOfUserId)),
-                        competitionCategories = new List<object>(),
-                        archivedChallenges = new List<object>()
+                        // The joined events still running (or the one asked for), each as a live
+                        // challenge category (200 on); those ended are archived.
+                        competitionCategories = Events.JoinedBy(user.Id).Where(e => challenge == null ? e.End > now : e == challenge)
+                            .Select((e, i) => new { id = 200 + i, name = e.Name, rankingNumber = Events.Result(store, e, user.Id).Rank, totalPoints = Events.Result(store, e, user.Id).Points }).ToList(),
+                        archivedChallenges = Events.JoinedBy(user.Id).Where(e => e.End <= now)
+                            .Select(e => new { id = e.Id, name = e.Name, totalPoints = Events.Result(store, e, user.Id).Points }).ToList()
                     }
                 });
             }

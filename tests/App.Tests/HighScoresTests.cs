@@ -63,6 +63,44 @@ namespace App.Tests
             app.Home();
         }
 
+        [Fact]
+        public async Task AnEndedEventThePlayerJoinedOpensFromTheArchiveWithItsPoints()
+        {
+            var name = "cup" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var player = await Player(name);
+            (await player.PostAsync("api/joinevent", Json(new JObject { ["id"] = "school-cup" }))).EnsureSuccessStatusCode();
+            await Report(player, Level, Win);
+            var cup = GameServer.Events.Find("school-cup");
+            var end = cup.End;
+            cup.End = DateTime.UtcNow;
+            try
+            {
+                if (!app.Home().Contains("#btn_homeView_login Button \"Log in\""))
+                    app.LogOut();
+                app.LogIn(name + "@example.org", "secret123");
+                app.Home();
+                var cache = Mvx.Resolve<ICacheProvider>();
+                foreach (var key in cache.Keys().ToList())
+                    if (key.ToString().StartsWith("Statistics-"))
+                        cache.Remove(key);
+
+                app.Host.Tap("btn_homeView_highScores");
+                var statistics = app.WaitFor("\"School Cup\"");
+                Assert.Contains("#biv_highScores_title TextView \"School Cup\"", statistics);
+                app.Host.Pick("lv_statistics_archive", 1);
+                var archive = app.WaitFor("#tv_statistics_points TextView \"" + 100 * Level + "\"");
+                Assert.Contains("#tv_archiveStatistics_name TextView \"School Cup\"", archive);
+                Assert.Contains("#tv_statistics_points TextView \"" + 100 * Level + "\"", archive);
+                Assert.Empty(app.Host.Errors);
+                app.Host.Tap("btn_archiveStatistics_back");
+            }
+            finally
+            {
+                cup.End = end;
+            }
+            app.LogOut();
+        }
+
         /// <summary>
         /// Registers a player and signs in on a client of its own, so the app's session stays as
         /// it is; the nickname is the name.
