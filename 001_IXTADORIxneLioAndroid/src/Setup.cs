@@ -209,7 +209,8 @@ namespace IXTADOR.IxneLio.Android
             Mvx.RegisterSingleton<IDataStorage>(dataStorage);
             Mvx.RegisterSingleton<IStorageService>(new UserSettingsStore(dataStorage));
 
-            authenticationContext = new AuthenticationContext(keyValueStore);
+            // The sign-in keys are kept apart in a store of their own, which sign-out clears whole.
+            authenticationContext = new AuthenticationContext(new EncryptingKeyValueStore(new AndroidSharedPreferencesKeyValueStore(CurrentContext, "secureStore"), System.Text.Encoding.ASCII.GetBytes("IxneLio!")));
             Mvx.RegisterSingleton<IAuthenticationContext>(authenticationContext);
             productStore = new ProductStore(dataStorage);
             Mvx.RegisterSingleton<IProductStore>(productStore);
@@ -541,9 +542,11 @@ namespace IXTADOR.IxneLio.Android
         {
             base.InitializeLastChance();
 
-            // The mediator is the one observer of sign-in, profile and application state changes.
+            // The mediator observes sign-in, profile and application state changes; the social
+            // wizard's state hears of sign-ins first, so a new user gets the privacy step.
             var mediator = Mvx.IocConstruct<Mediator>();
             Mvx.RegisterSingleton<IApplicationStateObserver>(mediator);
+            authenticationContext.AddObserver((IAuthenticationContextObserver)Mvx.Resolve<Shared.Services.SocialsWizard.ISocialMediaWizardState>());
             authenticationContext.AddObserver(mediator);
             Mvx.Resolve<IUserProfileStore>().AddObserver(mediator);
 

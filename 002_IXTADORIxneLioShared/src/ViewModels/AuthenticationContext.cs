@@ -67,7 +67,6 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             {
                 facebookLoginService.Logout();
             }
-            // Clear wipes the whole store, not just the sign-in keys.
             secureStorage.Clear();
             await OnuserSignedOut();
         }
