@@ -838,6 +838,9 @@ namespace IXTADOR.IxneLio.Android
 			// Achievements screens
 			public const int btn_achievements_completed = 2131627400;
 			
+			// What's new privacy step
+			public const int btn_whatsNewPrivacy_editProfile = 2131627500;
+			
 			// Social, feed, rating and share screens
 			public const int btn_community_notifications = 2131625300;
 			
@@ -1476,6 +1479,8 @@ namespace IXTADOR.IxneLio.Android
 			
 			// aapt resource value: 0x7f040121
 			public const int view_picturechooser = 2130968865;
+			
+			public const int dialog_whats_new_privacy = 2130969001;
 		}
 		
 		public partial class Raw

@@ -316,6 +316,7 @@ namespace IXTADOR.IxneLio.Android.Views
             Register(typeof(FriendsNotificationsViewModel), typeof(FriendsNotificationsView));
             Register(typeof(PrivacySelectionDialogViewModel), typeof(SingleSelectionDialogView));
             Register(typeof(WhatsNewSocialsDialogViewModel), typeof(WhatsNewSocialsDialogView));
+            Register(typeof(WhatsNewPrivacyDialogViewModel), typeof(WhatsNewPrivacyDialogView));
             Register(typeof(GDPRPrivacyLoginDialogViewModel), typeof(GDPRPrivacyDialogView));
             Register(typeof(GDPRPrivacySignUpDialogViewModel), typeof(GDPRPrivacyDialogView));
             Register(typeof(GDPRNewsletterDialogViewModel), typeof(GDPRNewsletterDialogView));
