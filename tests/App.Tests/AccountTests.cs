@@ -1,6 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using Cirrious.CrossCore;
+using IXTADOR.IxneLio.Shared;
+using IXTADOR.IxneLio.Shared.Services.SocialsWizard;
+using IXTADOR.IxneLio.Shared.Services.UserSettingsProvider;
+using IXTADOR.IxneLio.Shared.Storage;
+using IXTADOR.IxneLio.Shared.ViewModels.Base;
+using IXTADOR.IxneLio.Shared.ViewModels.WhatsNew.Socials;
 using IXTADOR.IxneLio.Shared.ViewModels;
 using Xunit;
 
@@ -56,6 +64,53 @@ namespace App.Tests
             Assert.Contains("#btn_homeView_login Button \"Welcome " + nickname, app.Home());
 
             Assert.Contains("\"You are logged out.\"", app.LogOut());
+        }
+
+        class Preferences : IKeyValueStore
+        {
+            readonly Dictionary<string, string> values = new Dictionary<string, string>();
+            public void Set(string key, string value) { values[key] = value; }
+            public string Get(string key) { return values.TryGetValue(key, out var value) ? value : null; }
+            public void Clear() { values.Clear(); }
+        }
+
+        // The consent dialogs come one at a time, before the social wizard; a social wizard that has
+        // not played yet ends with the privacy step for a signed-in user; the answers outlive
+        // logging out, as the app's other saved data does.
+        [Fact]
+        public void ConsentComesAloneThePrivacyStepShowsAndTheAnswersOutliveLoggingOut()
+        {
+            var nickname = "Kid" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var email = nickname.ToLowerInvariant() + "@example.com";
+            AppFixture.Register(email, nickname);
+            Mvx.Resolve<IGDPRSettingsStore>().ResetUserSettings();
+            app.HomeWithoutWhatsNew();
+            if (!app.Home().Contains("#btn_homeView_login Button \"Log in\""))
+                app.LogOut();
+
+            app.LogIn(email);
+            Assert.DoesNotContain("WhatsNew", app.WaitFor("GDPRPrivacyDialogView"));
+            app.Host.Tap("ok_button");
+            Assert.DoesNotContain("WhatsNew", app.WaitFor("GDPRNewsletterDialogView"));
+            app.Host.Tap("close_button");
+            app.HomeWithoutWhatsNew();
+
+            var wizard = new SocialWizardViewModel(Mvx.Resolve<IDialogCallbackService>(), Mvx.Resolve<IAuthenticationContext>(),
+                Mvx.Resolve<IUserSettingsService>(), new SocialMediaWizardState(new DataStorage(new Preferences())));
+            wizard.Start();
+            wizard.StartWizard();
+            for (int i = 0; i < 3; i++)
+            {
+                app.WaitFor("WhatsNewSocialsDialogView");
+                app.Host.Tap("button");
+            }
+            Assert.Contains("#btn_whatsNewPrivacy_editProfile Button \"Edit profile\"", app.WaitFor("WhatsNewPrivacyDialogView"));
+            app.Host.Tap("button");
+            Assert.DoesNotContain("WhatsNew", app.Host.Screen());
+
+            Assert.Contains("\"You are logged out.\"", app.LogOut());
+            // What the next start reads back from the device's preferences.
+            Assert.True(new GDPRSettingsStore(Mvx.Resolve<IKeyValueStore>()).GetUserSetting(GDPRSetting.PrivacyAndTerms));
         }
 
         // The server's error bodies reach the screens as the app's own messages.

@@ -50,15 +50,15 @@ namespace App.Tests
         }
 
         /// <summary>
-        /// Goes home and closes the what's-new wizard that the first start brings up over the home
-        /// screen half a second after it.
+        /// Goes home and closes the what's-new wizard that the first start (or a login) brings up
+        /// over the home screen half a second after it.
         /// </summary>
         public void HomeWithoutWhatsNew()
         {
             Home();
             Thread.Sleep(700);
             Host.Pump();
-            if (Host.Screen().Contains("WhatsNewSocialsDialogView"))
+            if (Host.Screen().Contains("WhatsNew"))
                 Host.Back();
         }
 

@@ -73,10 +73,26 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             this.UpdateEventInfo();
             this.BellViewModel.RefreshNotifications();
             this.socialWizardViewModel.Start();
-            this.socialWizardViewModel.StartWizardAsync();
             this.gdprWizardViewModel.Start();
-            this.gdprWizardViewModel.HandleGDPRSignedIn(() => this.RaisePropertyChanged(() => this.OpenLoginTitle));
+            this.StartWizards();
 
+        }
+
+        /// <summary>
+        /// The consent dialogs come first and the social wizard after them, so that only one
+        /// dialog is up at a time.
+        /// </summary>
+        private void StartWizards()
+        {
+            this.gdprWizardViewModel.HandleGDPRSignedIn(() =>
+            {
+                this.RaisePropertyChanged(() => this.OpenLoginTitle);
+                // Declining the terms signs the user out, which drops the privacy step.
+                this.socialWizardViewModel.RefreshWizardQueue();
+                this.socialWizardViewModel.StartWizardAsync();
+            });
+            if (!this.gdprWizardViewModel.WizardQueue.Any())
+                this.socialWizardViewModel.StartWizardAsync();
         }
 
         public Literal OpenLoginTitle
@@ -373,8 +389,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             // The queue is rebuilt before starting so the wizard reflects the newly signed-in
             // user.
             socialWizardViewModel.RefreshWizardQueue();
-            socialWizardViewModel.StartWizardAsync();
-            gdprWizardViewModel.HandleGDPRSignedIn(() => this.RaisePropertyChanged(() => this.OpenLoginTitle));
+            StartWizards();
         }
 
 
