@@ -95,6 +95,25 @@ namespace App.Tests
             app.Home();
         }
 
+        // Lost games count toward the trainer prompt, which comes up over the lose screen on every
+        // third loss.
+        [Fact]
+        public void EveryThirdLostGameEndsWithTheTrainerPrompt()
+        {
+            for (int i = 0; i < 3 && !app.Host.Screen().Contains("RallaraTrainerPromptView"); i++)
+            {
+                StartGame();
+                Resign();
+                app.Host.Tap("ok_button");
+            }
+
+            Assert.Contains("LoseView, RallaraTrainerPromptView", app.Host.Screen());
+            app.Host.Tap("View_RallaraTrainerPromptSection_NegativeButton");
+            Assert.DoesNotContain("RallaraTrainerPromptView", app.Host.Screen());
+            Assert.Empty(app.Host.Errors);
+            app.Home();
+        }
+
         [Fact]
         public void UndoWithoutBrainPowerAsksFirstThenTakesBackTheMoveAndTheReply()
         {

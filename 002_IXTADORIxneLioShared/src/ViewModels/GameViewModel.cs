@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
 using Cirrious.CrossCore.WeakSubscription;
 using IXTADOR.IxneLio.Shared.Business;
@@ -519,6 +520,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 
                 case ChessGameResult.Lose:
                 {
+                    // Every lost game counts toward the trainer prompt that the lose screen may show.
+                    Mvx.Resolve<IRallaraTrainerMonitor>().ProgressTowardsPrompt();
                     await OnWinOrDraw(args);
                     break;
                 }

@@ -11,10 +11,11 @@ using IXTADOR.IxneLio.Shared.ViewModels.Base;
 namespace IXTADOR.IxneLio.Shared.ViewModels
 {
     [GoogleAnalytics("Loose")]
-    public class LoseViewModel : GameOverViewModel
+    public class LoseViewModel : GameOverViewModel, IRallaraTrainerViewModel
     {
         private readonly IShareServiceProvider _shareServiceProvider;
         private readonly IUserGameCenter gameCenter;
+        private readonly IRallaraTrainerMonitor rallaraTrainerMonitor;
         private readonly Random _random;
         private bool _canShareUrl;
 
@@ -55,10 +56,11 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             }
         }
 
-        public LoseViewModel(IDialogCallbackService dialogService, IAuthenticationContext authenticationContext, IShareServiceProvider shareServiceProvider, IUserProfileStore userProfileStore, IProfilePictureService profilePictureService, IUserGameCenter gameCenter)
+        public LoseViewModel(IDialogCallbackService dialogService, IAuthenticationContext authenticationContext, IShareServiceProvider shareServiceProvider, IUserProfileStore userProfileStore, IProfilePictureService profilePictureService, IUserGameCenter gameCenter, IRallaraTrainerMonitor rallaraTrainerMonitor)
             : base(authenticationContext, userProfileStore, dialogService, profilePictureService)
         {
             this.gameCenter = gameCenter;
+            this.rallaraTrainerMonitor = rallaraTrainerMonitor;
             _random = new Random();
             _shareServiceProvider = shareServiceProvider;
         }
@@ -125,6 +127,18 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         public ICommand OpenShareUrl
         {
             get { return new Command(ShareUrl); }
+        }
+
+        /// <summary>
+        /// The prompt is offered once, when the lose screen comes up after the loss that reached
+        /// the monitor's count.
+        /// </summary>
+        public RallaraTrainerShowProtocol ShowProtocol => RallaraTrainerShowProtocol.Once;
+
+        public void PossiblyPromptRallaraTrainer()
+        {
+            if (rallaraTrainerMonitor.ShouldPrompt())
+                ShowViewModel<RallaraTrainerPromptViewModel>();
         }
 
         public ICommand OpenShareGame
