@@ -60,8 +60,8 @@ namespace Cirrious.MvvmCross.Droid.Platform
                 Cirrious.CrossCore.Plugins.MvxPluginManager.Current, FilesFolder);
         }
 
-        /// <summary>Where the File plugin keeps the app's files (a folder under the temp folder by default).</summary>
-        protected virtual string FilesFolder => System.IO.Path.Combine(System.IO.Path.GetTempPath(), "IxneLio", "files");
+        /// <summary>Where the File plugin keeps the app's files: "files" under the device's data folder (under the temp folder when there is none).</summary>
+        protected virtual string FilesFolder => System.IO.Path.Combine(Context.DataDir ?? System.IO.Path.Combine(System.IO.Path.GetTempPath(), "IxneLio"), "files");
 
         protected virtual MvxAndroidLifetimeMonitor CreateLifetimeMonitor() => new MvxAndroidLifetimeMonitor();
 
