@@ -72,12 +72,11 @@ namespace App.Tests
 
             app.LogOut();
             LogIn(bob);
+            Assert.Contains("#btn_homeView_notifications Button \"1\"", app.WaitFor("#btn_homeView_notifications Button \"1\""));
             app.Host.Tap("btn_homeView_highScores");
             app.Host.Pump();
             Assert.Contains("#btn_statistics_followers Button \"1\"", app.Host.Screen());
             Assert.Contains("#btn_community_notifications Button \"1\"", app.Host.Screen());
-            Assert.Contains("#btn_homeView_notifications Button \"1\"", app.Home());
-            app.Host.Tap("btn_homeView_highScores");
             app.Host.Pump();
             app.Host.Tap("btn_community_notifications");
             app.Host.Pump();

@@ -69,7 +69,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         {
             base.Start();
             // Runs before the bell refresh and the wizard start. Each of these is also triggered
-            // elsewhere: events by challenge changes, the wizard by login.
+            // elsewhere: events by challenge changes, the bell and the wizard by login.
             this.UpdateEventInfo();
             this.BellViewModel.RefreshNotifications();
             this.socialWizardViewModel.Start();
@@ -386,6 +386,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         private void UserHasLoggedIn(LoginDialogResult value)
         {
             this.RaisePropertyChanged(() => this.OpenLoginTitle);
+            this.BellViewModel.RefreshNotifications();
             // The queue is rebuilt before starting so the wizard reflects the newly signed-in
             // user.
             socialWizardViewModel.RefreshWizardQueue();
