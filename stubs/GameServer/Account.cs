@@ -1,4 +1,4 @@
-// Stands in for the game's server: accounts, sign-in, profile, profile image and user settings.
+// Stands in for the game's server: accounts, sign-in, profile, the served images and user settings.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -93,13 +93,8 @@ namespace GameServer
             app.MapPost("/login/facebook", Http.Handler(context => LoginWithFacebook(context, store)));
             app.MapGet("/table/user", (HttpContext context) => Profile(context, store));
             app.MapPost("/api/updateuser", Http.Handler(context => UpdateUser(context, store)));
-            app.MapGet("/api/checkemail", (HttpContext context, string email) => CheckEmail(context, store, email));
-            app.MapGet("/api/checkname", (HttpContext context, string name) => CheckName(context, store, name));
-            app.MapPost("/api/imageupload", Http.Handler(context => UploadImage(context, store)));
             app.MapGet("/images/{file}", (string file) => GetImage(store, file));
-            app.MapPost("/api/removeprofileimage", (HttpContext context) => RemoveImage(context, store));
             app.MapPost("/api/requestpasswordreset", Http.Handler(context => RequestPasswordReset(context, store, log)));
-            app.MapGet("/api/hashemail", (HttpContext context) => HashEmail(context, store));
             app.MapPost("/api/usersettings", Http.Handler(context => PostSettings(context, store)));
             app.MapGet("/api/getusersettings", (HttpContext context) => GetSettings(context, store));
         }
@@ -325,93 +320,6 @@ namespace GameServer
             }
         }
 
-        /// <summary>
-        /// Valid when no other player has the address; the caller's own address counts as valid.
-        /// </summary>
-        static IResult CheckEmail(HttpContext context, Store store, string email)
-        {
-            lock (store.Sync)
-            {
-                var user = Http.CurrentUser(context, store, false, out var error);
-                if (error != null)
-                    return error;
-
-                var trimmed = Http.Trimmed(email);
-                var owner = store.FindByEmail(trimmed) ?? store.FindByUsername(trimmed);
-                var isValid = trimmed != null && trimmed.Contains('@') && (owner == null || owner == user);
-
-                return Http.Ok(new { isValid });
-            }
-        }
-
-        /// <summary>
-        /// Valid when no other player has the nickname; the caller's own nickname counts as valid.
-        /// </summary>
-        static IResult CheckName(HttpContext context, Store store, string name)
-        {
-            lock (store.Sync)
-            {
-                var user = Http.CurrentUser(context, store, false, out var error);
-                if (error != null)
-                    return error;
-
-                var trimmed = Http.Trimmed(name);
-                var owner = store.FindByName(trimmed);
-                var isValid = trimmed != null && (owner == null || owner == user);
-
-                return Http.Ok(new { isValid });
-            }
-        }
-
-        /// <summary>
-        /// Keeps the part "imgFile" as the caller's profile image and answers with its URL as plain
-        /// text; the URL is served by this server under /images/.
-        /// </summary>
-        static async Task<IResult> UploadImage(HttpContext context, Store store)
-        {
-            lock (store.Sync)
-            {
-                Http.CurrentUser(context, store, true, out var error);
-                if (error != null)
-                    return error;
-            }
-
-            if (!context.Request.HasFormContentType)
-                return Http.BadRequest();
-
-            var form = await context.Request.ReadFormAsync();
-            var file = form.Files.GetFile("imgFile");
-
-            if (file == null || file.Length == 0)
-                return Http.Plain(StatusCodes.Status400BadRequest, "NoImage");
-
-            var bytes = new MemoryStream();
-            await file.CopyToAsync(bytes);
-
-            lock (store.Sync)
-            {
-                var user = Http.CurrentUser(context, store, true, out var error);
-                if (error != null)
-                    return error;
-
-                store.RemoveImageOf(user);
-
-                var image = new StoredImage
-                {
-                    Id = Store.NewId(),
-                    UserId = user.Id,
-                    ContentType = string.IsNullOrWhiteSpace(file.ContentType) || file.ContentType == "application/octet-stream" ? "image/jpeg" : file.ContentType,
-                    Bytes = bytes.ToArray()
-                };
-
-                store.Images[image.Id] = image;
-                user.ImageId = image.Id;
-                user.ImageUrl = $"{context.Request.Scheme}://{context.Request.Host}/images/{image.Id}.jpg";
-
-                return Results.Text(user.ImageUrl, "text/plain");
-            }
-        }
-
         static IResult GetImage(Store store, string file)
         {
             var id = Path.GetFileNameWithoutExtension(file);
@@ -422,20 +330,6 @@ namespace GameServer
                     return Results.NotFound();
 
                 return Results.Bytes(image.Bytes, image.ContentType);
-            }
-        }
-
-        static IResult RemoveImage(HttpContext context, Store store)
-        {
-            lock (store.Sync)
-            {
-                var user = Http.CurrentUser(context, store, true, out var error);
-                if (error != null)
-                    return error;
-
-                store.RemoveImageOf(user);
-
-                return Http.Ok(new { id = user.Id });
             }
         }
 
@@ -461,24 +355,6 @@ namespace GameServer
                 log.LogInformation("Password reset requested for {Email}: code {Guid}", user.Email, request.Guid);
 
                 return Http.Ok(new { email = user.Email });
-            }
-        }
-
-        /// <summary>
-        /// The caller's e-mail hashed (SHA-256, lower-case hex of the lower-case address). A caller
-        /// without a token gets a null hash, which the client reads as "sign in first".
-        /// </summary>
-        static IResult HashEmail(HttpContext context, Store store)
-        {
-            lock (store.Sync)
-            {
-                var user = Http.CurrentUser(context, store, false, out var error);
-                if (error != null)
-                    return error;
-
-                var encrypted = user?.Email == null ? null : Store.Sha256Hex(user.Email.ToLowerInvariant());
-
-                return Http.Ok(new { encrypted });
             }
         }
 

@@ -51,7 +51,6 @@ namespace GameServer
                 await next(context);
             });
 
-            app.MapGet("/checkservice", () => Http.Ok(new { serverTime = DateTime.UtcNow }));
             Account.Map(app, store);
             Products.Map(app, store);
             Devices.Map(app, store);

@@ -1,5 +1,4 @@
-// Stands in for the game's server: the shop's transactions (wallet consumption, store and internal
-// purchases) and the purchase table.
+// Stands in for the game's server: the shop's transactions (wallet consumption and store purchases).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -41,55 +40,12 @@ namespace GameServer
         public string Receipt { get; set; }
     }
 
-    public class InternalProductBody
-    {
-        public string UserId { get; set; }
-
-        public string ProductId { get; set; }
-
-        public string TransactionId { get; set; }
-
-        public int Price { get; set; }
-    }
-
-    /// <summary>
-    /// A row of the purchase table, in the wire shape of the client's Purchase.
-    /// </summary>
-    public class PurchaseRecord
-    {
-        public string Id { get; set; }
-
-        public string UserId { get; set; }
-
-        public int Price { get; set; }
-
-        public string IosProductId { get; set; }
-
-        public string AndroidProductId { get; set; }
-
-        public string IosTransactionId { get; set; }
-
-        public string AndroidTransactionId { get; set; }
-
-        public string PointsTransactionId { get; set; }
-
-        public DateTime? InsertDate { get; set; }
-    }
-
     public static class Shop
     {
-        /// <summary>
-        /// The purchase table, per user id.
-        /// </summary>
-        static readonly Dictionary<string, List<PurchaseRecord>> Purchases = new Dictionary<string, List<PurchaseRecord>>();
-
         public static void Map(WebApplication app, Store store)
         {
             app.MapPost("/api/registerconsumetransaction", Http.Handler(context => Consume(context, store)));
             app.MapPost("/api/registerpurchasetransaction", Http.Handler(context => Purchase(context, store)));
-            app.MapPost("/api/registerinternalproduct", Http.Handler(context => InternalProduct(context, store)));
-            app.MapGet("/api/userpurchases", (HttpContext context) => UserPurchases(context, store));
-            app.MapPost("/table/purchase", Http.Handler(context => AddPurchase(context, store)));
         }
 
         /// <summary>
@@ -162,83 +118,6 @@ namespace GameServer
                 }
 
                 return Http.Ok(Result(body.TransactionId, items, Balance(user, Products.BrainPowerId)));
-            }
-        }
-
-        /// <summary>
-        /// Buys an internal product with the currency it is priced in: the price is taken from the
-        /// wallet (400 NotEnoughCoins when it is short) and the product goes to the inventory. An
-        /// owned product is not charged again.
-        /// </summary>
-        static async Task<IResult> InternalProduct(HttpContext context, Store store)
-        {
-            var body = await Http.ReadAsync<InternalProductBody>(context.Request);
-
-            if (body == null)
-                return Http.BadRequest();
-
-            lock (store.Sync)
-            {
-                var user = Http.CurrentUser(context, store, body.UserId, out var error);
-                if (error != null)
-                    return error;
-
-                var product = Products.Catalogue.FirstOrDefault(p => p.Id == body.ProductId && p.ProductCategoryId == ProductCategory.InternalProduct);
-                if (product == null)
-                    return Http.Plain(StatusCodes.Status400BadRequest, "ProductNotFound");
-
-                if (!user.Inventory.Contains(product.Id))
-                {
-                    if (Balance(user, product.CurrencyProductId) < product.Price)
-                        return Http.Plain(StatusCodes.Status400BadRequest, "NotEnoughCoins");
-
-                    user.Wallet[product.CurrencyProductId] = Balance(user, product.CurrencyProductId) - product.Price;
-                    user.Inventory.Add(product.Id);
-                }
-
-                var items = new List<TransactionItem> { new TransactionItem { ProductId = product.Id } };
-                return Http.Ok(Result(body.TransactionId, items, Balance(user, product.CurrencyProductId)));
-            }
-        }
-
-        static IResult UserPurchases(HttpContext context, Store store)
-        {
-            lock (store.Sync)
-            {
-                var user = Http.CurrentUser(context, store, true, out var error);
-                if (error != null)
-                    return error;
-
-                return Http.Ok(new { purchases = Purchases.TryGetValue(user.Id, out var list) ? list : new List<PurchaseRecord>() });
-            }
-        }
-
-        /// <summary>
-        /// Keeps the caller's purchase row; it unlocks nothing (the store's purchases are
-        /// registered through registerpurchasetransaction).
-        /// </summary>
-        static async Task<IResult> AddPurchase(HttpContext context, Store store)
-        {
-            var purchase = await Http.ReadAsync<PurchaseRecord>(context.Request);
-
-            if (purchase == null || (Http.Trimmed(purchase.AndroidProductId) == null && Http.Trimmed(purchase.IosProductId) == null))
-                return Http.BadRequest();
-
-            lock (store.Sync)
-            {
-                var user = Http.CurrentUser(context, store, true, out var error);
-                if (error != null)
-                    return error;
-
-                purchase.Id = Store.NewId();
-                purchase.UserId = user.Id;
-                purchase.InsertDate = DateTime.UtcNow;
-
-                if (!Purchases.TryGetValue(user.Id, out var list))
-                    Purchases[user.Id] = list = new List<PurchaseRecord>();
-                list.Add(purchase);
-
-                return Http.Ok(purchase);
             }
         }
 

@@ -29,8 +29,6 @@ namespace GameServer
 
         public string ImageUrl { get; set; }
 
-        public string ImageId { get; set; }
-
         public DateTime? BirthDate { get; set; }
 
         public bool ValidMonth { get; set; }
@@ -77,8 +75,6 @@ namespace GameServer
     public class StoredImage
     {
         public string Id { get; set; }
-
-        public string UserId { get; set; }
 
         public string ContentType { get; set; }
 
@@ -214,15 +210,6 @@ namespace GameServer
             }
 
             return this.Users.TryGetValue(session.UserId, out var user) ? user : null;
-        }
-
-        public void RemoveImageOf(UserRecord user)
-        {
-            if (user.ImageId != null)
-                this.Images.Remove(user.ImageId);
-
-            user.ImageId = null;
-            user.ImageUrl = null;
         }
 
         /// <summary>
