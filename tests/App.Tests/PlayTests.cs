@@ -251,6 +251,12 @@ namespace App.Tests
             app.Host.Back();
             app.Host.Tap("ok_button");
             Assert.Contains("WinView", app.Host.Screen());
+
+            // The won level shows its trophy on the choose-age page.
+            app.Home();
+            app.Host.Tap("btn_homeView_playMe");
+            app.Host.Tap("btn_playMe_chooseMyAge");
+            Assert.Contains("#trophyView ImageView image trophy\n", app.WaitFor("#trophyView ImageView image trophy\n"));
             Assert.Empty(app.Host.Errors);
             Mvx.Resolve<Configuration>().EnvironmentName = "Production";
             app.LogOut();
