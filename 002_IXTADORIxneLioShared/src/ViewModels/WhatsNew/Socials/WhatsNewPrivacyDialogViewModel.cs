@@ -13,14 +13,6 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.WhatsNew.Socials
             get {return editProfileCommand;}
         }
 
-        public Literal Header => new Literal("Privacy");
-
-        public Literal Text => new Literal("PrivacyText");
-
-        public Literal EditProfileText => new Literal("EditProfile");
-
-        public Literal NextButtonText => new Literal("CommunityTutorialButton04");
-
         public WhatsNewPrivacyDialogViewModel(IDialogCallbackService dialogService,
                                               IAuthenticationContext authenticationContext) : 
             base(dialogService, authenticationContext, HighlightedSection.Default)
