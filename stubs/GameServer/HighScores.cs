@@ -223,8 +223,9 @@ namespace GameServer
                     return Http.Plain(StatusCodes.Status400BadRequest, "UserIdNotValid");
 
                 // With a challenge id the figures are those of the games played while that event ran.
-                var challenge = Http.Trimmed(body.ChallengeId) == null ? null : Events.Find(body.ChallengeId.Trim());
-                if (Http.Trimmed(body.ChallengeId) != null && challenge == null)
+                var challengeId = Http.Trimmed(body.ChallengeId);
+                var challenge = challengeId == null ? null : Events.Find(challengeId);
+                if (challengeId != null && challenge == null)
                     return Http.Plain(StatusCodes.Status400BadRequest, "EventDoesNotExist");
 
                 var games = PlayedGames(store).Where(g => g.UserId == user.Id && (challenge == null || Events.During(challenge, g))).ToList();
@@ -250,7 +251,8 @@ namespace GameServer
                         // The joined events still running (or the one asked for), each as a live
                         // challenge category (200 on); those ended are archived.
                         competitionCategories = Events.JoinedBy(user.Id).Where(e => challenge == null ? e.End > now : e == challenge)
-                            .Select((e, i) => new { id = 200 + i, name = e.Name, rankingNumber = Events.Result(store, e, user.Id).Rank, totalPoints = Events.Result(store, e, user.Id).Points }).ToList(),
+                            .Select((e, i) => (e, i, result: Events.Result(store, e, user.Id)))
+                            .Select(c => new { id = 200 + c.i, name = c.e.Name, rankingNumber = c.result.Rank, totalPoints = c.result.Points }).ToList(),
                         archivedChallenges = Events.JoinedBy(user.Id).Where(e => e.End <= now)
                             .Select(e => new { id = e.Id, name = e.Name, totalPoints = Events.Result(store, e, user.Id).Points }).ToList()
                     }
