@@ -22,9 +22,8 @@ namespace IXTADOR.IxneLio.Android
         public void LogException(System.Exception e, IXTADOR.IxneLio.Shared.Severity s)
         {
             IDictionary dictionary = e?.Data as IDictionary ?? new Dictionary<string, string>();
-            // This writes into the exception's own Data, so the same exception must not already
-            // carry a Severity key.
-            dictionary.Add("Severity", s.ToString());
+            // This writes into the exception's own Data; an existing Severity key is replaced.
+            dictionary["Severity"] = s.ToString();
 
             List<string> buttonListTexts = new List<string>();
             foreach (string key in dictionary.Keys)
