@@ -65,6 +65,7 @@ namespace IXTADOR.IxneLio.Android.Controls {
                     child.LayoutParameters.Height = topOfFooterChildren;
                 }
             }
+            RequestLayout();
         }
     }
 }
