@@ -40,6 +40,7 @@ namespace IXTADOR.IxneLio.Android.Controls {
                     value.RepeatMode = RepeatMode.Restart;
 
                 animation = value;
+                base.Animation = value;
             }
         }
 
