@@ -51,9 +51,9 @@ namespace IXTADOR.IxneLio.Android.Controls
 
 		void RecomputeMatrix ()
 		{
-			// The intrinsic size of Drawable is read, so this requires an image to be set once the
-			// view has height.
-			if (Height > 0) {
+			// The intrinsic size of Drawable is read, so nothing is done until an image is set and
+			// the view has height.
+			if (Height > 0 && Drawable != null) {
 				var matrix = new Matrix ();
 				float scale;
 
@@ -73,9 +73,12 @@ namespace IXTADOR.IxneLio.Android.Controls
 
 				matrix.SetScale (scale, scale);
 
-				// This width assumes the image was scaled to the view height. In the example it
-				// gives 200, so translateX is (100-200)/2 = -50, which centres the image.
-				var targetWidth = drawableWidth * viewHeight / drawableHeight;
+				// This is the scaled image width: when the height decides it is taken from the view
+				// height, otherwise it equals the view width. In the example it gives 200, so
+				// translateX is (100-200)/2 = -50, which centres the image.
+				var targetWidth = drawableWidth * viewHeight > drawableHeight * viewWidth
+					? drawableWidth * viewHeight / drawableHeight
+					: viewWidth;
 				var translateX = ((viewWidth - targetWidth) / 2);
 
 				// Uses integer division, so an odd difference in width is rounded toward zero.
