@@ -49,12 +49,24 @@ namespace IXTADOR.IxneLio.Android.Controls
 			Setup();
 		}
 
-		public string ImagePath { get; set; }
+		private string imagePath;
+
+		public string ImagePath
+		{
+			get { return imagePath; }
+			set
+			{
+				imagePath = value;
+				imageUrl = null;
+				if (Width > 0 || Height > 0)
+					LoadImageUrl(Width, Height);
+			}
+		}
 
 		public bool ResizeBasedOnHeight { get; set; }
 
 		/// <summary>
-		/// Runs only once per view, because imageUrl is set on the first call and never cleared.
+		/// Runs only once per image path, because imageUrl is cleared only when ImagePath is set.
 		/// </summary>
 		private void LoadImageUrl(int width, int height)
 		{
