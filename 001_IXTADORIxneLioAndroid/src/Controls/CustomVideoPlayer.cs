@@ -70,7 +70,7 @@ namespace IXTADOR.IxneLio.Android.Controls
             set
             {
                 _visible = value;
-                this.Visibility = value ? ViewStates.Gone : ViewStates.Visible;
+                this.Visibility = value ? ViewStates.Visible : ViewStates.Gone;
 
             }
         }
@@ -93,15 +93,19 @@ namespace IXTADOR.IxneLio.Android.Controls
                 // the player reports Prepared.
                 this.appCenter?.TrackEvent(ACEvent.VideoPlay, new string[] {"url", this.VideoUrl});
                 SetVideoURI(global::Android.Net.Uri.Parse(VideoUrl));
+                Error -= OnError;
                 Error += OnError;
-                Prepared += (sender, args) => 
-                {
-                    this.appCenter?.TrackEvent(ACEvent.VideoStart, new string[] { "url", this.VideoUrl });
-                    // Playback begins only after preparation finishes.
-                    Start();
-                    this.SetDefaultBackground();
-                };
+                Prepared -= OnPrepared;
+                Prepared += OnPrepared;
             }
+        }
+
+        private void OnPrepared(object sender, EventArgs args)
+        {
+            this.appCenter?.TrackEvent(ACEvent.VideoStart, new string[] { "url", this.VideoUrl });
+            // Playback begins only after preparation finishes.
+            Start();
+            this.SetDefaultBackground();
         }
 
         /// <summary>
