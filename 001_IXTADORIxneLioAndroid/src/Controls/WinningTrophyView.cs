@@ -57,8 +57,10 @@ namespace IXTADOR.IxneLio.Android.Controls
 				StartOffset = 2000,
 			};
 
-			// The set is created once and reused, so each call to Flash adds three more animations
-			// and another end handler to it.
+			// A new set is built for each call to Flash, holding only these three animations and
+			// one end handler.
+			animationSet.AnimationEnd -= OnAnimationSetOnAnimationEnd;
+			animationSet = new AnimationSet(true);
 			animationSet.AddAnimation(growAnimation);
 			animationSet.AddAnimation(shrinkAnimation);
 			animationSet.AddAnimation(fadeOutAnimation);
