@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using IXTADOR.IxneLio.Android.MW.IxneLio.Android.Services.Analytics;
 using Xunit;
 
 namespace App.Tests
@@ -32,6 +34,12 @@ namespace App.Tests
             app.Host.Pump();
 
             Assert.Contains("PlayMeView", app.Host.Screen());
+        }
+
+        [Fact]
+        public void AnAppOpenAttributionWithoutADeepLinkIsIgnored()
+        {
+            new AppsFlyerConversionDelegate().OnAppOpenAttribution(new Dictionary<string, string> { { "af_status", "Non-organic" } });
         }
     }
 }

@@ -20,9 +20,13 @@ namespace IXTADOR.IxneLio.Android.MW.IxneLio.Android.Services.Analytics
 	{
 		public void OnAppOpenAttribution(IDictionary<string, string> attributionData)
         {
-			// The indexer throws if the attribution data has no "af_dp" entry. The deep link value
+			// Nothing is done if the attribution data has no "af_dp" entry. The deep link value
 			// is passed on as an invitation link.
-			var invitationLink = attributionData["af_dp"];
+			string invitationLink;
+			if (!attributionData.TryGetValue("af_dp", out invitationLink))
+			{
+				return;
+			}
 			EventHelper<InvitationReceivedDelegate>.OnReceivedDelegateInvoke(new InvitationReceivedEventArgs(invitationLink));
 		}
 
