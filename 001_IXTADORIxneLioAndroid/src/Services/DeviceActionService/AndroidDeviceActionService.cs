@@ -51,7 +51,7 @@ namespace IXTADOR.IxneLio.Android.Services.DeviceActionService
 			if (activity.CurrentFocus != null)
 			{
 				var inputMethodManager = (InputMethodManager) activity.GetSystemService (Context.InputMethodService);
-				inputMethodManager.ShowSoftInput (null, ShowFlags.Forced);
+				inputMethodManager.ShowSoftInput (activity.CurrentFocus, ShowFlags.Forced);
 			}
 		}
 
@@ -99,7 +99,7 @@ namespace IXTADOR.IxneLio.Android.Services.DeviceActionService
 				// its own.
 				intent.SetFlags (ActivityFlags.GrantReadUriPermission);
 
-				context.StartActivity(Intent.CreateChooser(intent, "Share Image"));
+				this.mvxAndroidCurrentTopActivity.Activity.StartActivity(Intent.CreateChooser(intent, "Share Image"));
 			});
 		}
 	}
