@@ -39,6 +39,7 @@ namespace IXTADOR.IxneLio.Android.Services.Share
             var intent = new Intent();
             intent.SetAction(Intent.ActionSend);
             intent.PutExtra(Intent.ExtraStream, uri);
+            intent.SetType("image/*");
             mvxAndroidCurrentTopActivity.Activity.StartActivity(Intent.CreateChooser(intent, "Share Image"));
         }
     }
