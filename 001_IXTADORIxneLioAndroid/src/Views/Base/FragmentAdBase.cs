@@ -91,7 +91,7 @@ namespace IXTADOR.IxneLio.Android.Views.Base
                 }
                 // Only landscape media (ratio above 1) gets a computed height, e.g. 864 / 1.5 =
                 // 576 px.
-                var viewHeight = (int)(viewWidth / ((aspectRatio <= 1) ? ViewGroup.LayoutParams.WrapContent : aspectRatio));
+                var viewHeight = (aspectRatio <= 1) ? ViewGroup.LayoutParams.WrapContent : (int)(viewWidth / aspectRatio);
 
                 var adParams = new RelativeLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
                 adParams.AddRule(LayoutRules.AlignParentBottom);
