@@ -159,8 +159,8 @@ namespace IXTADOR.IxneLio.Android.Views.Fragments
 
             if (ViewModel.Disabled)
             {
-                // Reassigning the value flips it again. The layout then runs with 1 - ChanceToWin.
-                ChanceToWin = ChanceToWin; // causes the arrow to move to its position
+                // The getter returns the stored flipped value, so it is flipped back before reassigning.
+                ChanceToWin = 1 - ChanceToWin; // causes the arrow to move to its position
             }
 
             var frag_spacing = base.Resources.GetDimension(Resource.Dimension.frag_spacing);
@@ -302,8 +302,7 @@ namespace IXTADOR.IxneLio.Android.Views.Fragments
 
         /// <summary>
         /// Handlers are unhooked before cancelling, so cancellation cannot fire updates on views
-        /// that are being torn down. This throws if OnViewCreated returned early, because the badge
-        /// animations are then null.
+        /// that are being torn down. The badge animations are null if OnViewCreated returned early.
         /// </summary>
         public override void OnDestroyView()
         {
@@ -315,8 +314,8 @@ namespace IXTADOR.IxneLio.Android.Views.Fragments
             _hideBubbleAnimator.Cancel();
             _marginAnimator.Cancel();
 
-            _manaUndoBadgeAnimation.Cancel();
-            _manaHintBadgeAnimation.Cancel();
+            _manaUndoBadgeAnimation?.Cancel();
+            _manaHintBadgeAnimation?.Cancel();
 
             base.OnDestroyView();
         }
