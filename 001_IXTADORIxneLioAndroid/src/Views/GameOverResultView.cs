@@ -118,8 +118,8 @@ namespace IXTADOR.IxneLio.Android.Views
                                 if (emptyCrown != null && !IsRemoving)
                                 {
                                     emptyCrown.SetAlpha(0);
-                                    // Every crown shows the first crown's image, not its own.
-                                    crown.SetImageResource(this.crown1.CrownImageResource);
+                                    // Every crown shows its own image.
+                                    crown.SetImageResource(crown.CrownImageResource);
                                     crown.Visibility = ViewStates.Visible;
                                     crown.StartAnimation(crownAnimation);
 
