@@ -173,7 +173,7 @@ namespace IXTADOR.IxneLio.Android.Views
                 // After the first move on non-Big layouts the status strip scrolls left;
                 // gameStatusContainer must already exist when this binding fires.
                 if (GameViewType != GameViewTypes.Big && ViewModel.Game?.NumberOfMovesMade == 1)
-                    gameStatusContainer.ScrollLeft();
+                    gameStatusContainer?.ScrollLeft();
 
                 chessPlayer = value;
             }
@@ -396,9 +396,10 @@ namespace IXTADOR.IxneLio.Android.Views
             boardController.AnimateHintBadge = null;
             boardController.AnimateUndoBadge = null;
             trophyView?.ClearAnimations();
-            // The pool is released here but only created when null, so a later view re-creation
-            // keeps this released pool.
+            // The pool is released and cleared here, so a later view re-creation builds a new
+            // pool.
             soundPool?.Release();
+            soundPool = null;
             boardController.DetachBoardView();
             // Unsubscribing matters because BoardController is a shared instance that outlives
             // this view.
