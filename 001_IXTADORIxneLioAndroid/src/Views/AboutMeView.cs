@@ -65,8 +65,8 @@ namespace IXTADOR.IxneLio.Android.Views
 			{
 				// Invisible, not Gone, so the frame keeps its space in the layout.
 				_navigationFrame.Visibility = ViewStates.Invisible;
-				// Saved so the portrait branch can restore it. The portrait branch therefore
-				// relies on a landscape change having happened first.
+				// Saved so the portrait branch can restore it; before any landscape change the
+				// portrait branch keeps the current parameters.
 				_paramsNotFullscreen = (LinearLayout.LayoutParams)_videoLayout.LayoutParameters;
 
 				// Copied so weight and gravity carry over while margins and size change.
@@ -79,7 +79,8 @@ namespace IXTADOR.IxneLio.Android.Views
 			else if (newConfig.Orientation == global::Android.Content.Res.Orientation.Portrait)
 			{
 				_navigationFrame.Visibility = ViewStates.Visible;
-				_videoLayout.LayoutParameters = _paramsNotFullscreen;
+				if (_paramsNotFullscreen != null)
+					_videoLayout.LayoutParameters = _paramsNotFullscreen;
 			}
 		}
 	}

@@ -82,7 +82,12 @@ namespace IXTADOR.IxneLio.Android.Views {
 			}
 			else if (newConfig.Orientation == Orientation.Portrait) {
 				this._navigationFrame.Visibility = ViewStates.Visible;
-				// Depends on the landscape branch having already saved these parameters.
+				// Uses the parameters saved by the landscape branch, or builds them when no landscape
+				// change came first.
+				if (this._paramsNotFullscreen == null) {
+					var width = Activity.Resources.DisplayMetrics.WidthPixels;
+					this._paramsNotFullscreen = new LinearLayout.LayoutParams(width, (int)(width / 1.7777778f));
+				}
 				this._videoLayout.LayoutParameters = this._paramsNotFullscreen;
 			}
 		}
