@@ -9,6 +9,7 @@ using Android.Content.Res;
 using Android.OS;
 using Android.Runtime;
 using Android.Support.V4.App;
+using Android.Support.V4.Content;
 using Android.Views;
 using Android.Views.InputMethods;
 using Cirrious.CrossCore;
@@ -83,10 +84,11 @@ namespace IXTADOR.IxneLio.Android.Views
 
         private const int writePermissionId = 0;
         /// <summary>
-        /// Held weakly so a pending request does not keep the caller alive. If the target has been
-        /// collected by the time the result arrives, the answer is dropped.
+        /// Weak reference to the pending callback. The callback is also held strongly in
+        /// pendingRequestCallback until the answer arrives, and released once it is delivered.
         /// </summary>
         private WeakReference<Action<bool>> RequestCallback;
+        private Action<bool> pendingRequestCallback;
 
         /// <summary>
         /// Invokes callback when permission answer came from user.
@@ -96,7 +98,7 @@ namespace IXTADOR.IxneLio.Android.Views
         {
             var permission = Manifest.Permission.WriteExternalStorage;
             // An existing grant calls back at once and synchronously, before this method returns.
-            if (CheckSelfPermission(permission) == Permission.Granted)
+            if (ContextCompat.CheckSelfPermission(this, permission) == Permission.Granted)
             {
                 callback(true);
                 return;
@@ -111,6 +113,7 @@ namespace IXTADOR.IxneLio.Android.Views
                 // Only one callback is kept. A second request made before the first answer
                 // replaces it, and only the latest caller hears the result.
                 RequestCallback = new WeakReference<Action<bool>>(callback);
+                pendingRequestCallback = callback;
             }
         }
 
@@ -126,8 +129,9 @@ namespace IXTADOR.IxneLio.Android.Views
             if (requestCode == writePermissionId && grantResults.Length > 0)
             {
                 var permissionGranted = grantResults[0] == Permission.Granted;
-                Action<bool> callback = null;
-                RequestCallback?.TryGetTarget(out callback);
+                Action<bool> callback = pendingRequestCallback;
+                pendingRequestCallback = null;
+                if (callback == null) RequestCallback?.TryGetTarget(out callback);
                 callback?.Invoke(permissionGranted);
                 Log.Debug(permissionGranted ? "Write External Storage permission granted" : "Write External Storage permission not granted");
             }

@@ -363,6 +363,7 @@ namespace Android.Support.V4.Content
     public static class ContextCompat
     {
         public static Android.Graphics.Drawables.Drawable GetDrawable(Context context, int id) => context.Resources.GetDrawable(id);
+        public static Android.Content.PM.Permission CheckSelfPermission(Context context, string permission) => context.CheckSelfPermission(permission);
     }
     public class FileProvider : Android.Content.ContentProvider
     {
