@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace App.Tests
@@ -119,6 +121,35 @@ namespace App.Tests
             Assert.Contains("ShareGameView", app.WaitFor("ShareGameView"));
             lock (Xamarin.Social.Service.Shared)
                 Assert.Contains(Xamarin.Social.Service.Shared, s => s.service == "Facebook" && s.item.Text == "My game " + nickname && s.item.Images.Count == 1 && s.account.Username == Environment.UserName);
+            app.LogOut();
+        }
+
+        [Fact]
+        public async Task AnAccountPickedForTwitterIsKeptAsATwitterAccount()
+        {
+            var nickname = "Tweeter" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            AppFixture.Register(Email(nickname), nickname, "NOR");
+            LogIn(nickname);
+            app.Host.Tap("btn_homeView_playMe");
+            app.Host.Tap("btn_playMe_chooseMyAge");
+            if (app.Host.Screen().Contains("AlertView"))
+                app.Host.Tap("btn_alertView_ok");
+            app.Host.Tap("btn_chooseMyAge_play");
+            app.WaitFor("\"Your turn\"");
+            app.Host.Tap("btn_game_options");
+            app.Host.Tap("btn_gameOptionsDialog_resign");
+            app.Host.Tap("ok_button");
+            app.Host.Tap("btn_loose_shareWin");
+            app.Host.Tap("btnTwitter");
+            if (app.WaitFor("btn_alertView_ok").Contains("btn_alertView_ok"))
+                app.Host.Tap("btn_alertView_ok");
+            app.WaitFor("#txtChooseEmail TextView \"" + Environment.UserName);
+
+            // The picked account is saved where Twitter keeps its accounts, not with Facebook's.
+            app.Host.Tap("txtChooseEmail");
+            app.Host.Press(0);
+            var twitter = await new Xamarin.Social.Services.TwitterService().GetAccountsAsync(null);
+            Assert.DoesNotContain(await new Xamarin.Social.Services.FacebookService().GetAccountsAsync(null), a => twitter.Contains(a));
             app.LogOut();
         }
 

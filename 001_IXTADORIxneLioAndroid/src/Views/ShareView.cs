@@ -84,6 +84,13 @@ namespace IXTADOR.IxneLio.Android.Views {
 			base.OnLowMemory();
 		}
 
+		public override void OnDestroy()
+		{
+			if (this._shareViewModel != null)
+				this._shareViewModel.AddAccountEvent -= AddAccountEvent;
+			base.OnDestroy();
+		}
+
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
 			base.OnCreateView(inflater, container, savedInstanceState);
@@ -159,8 +166,9 @@ namespace IXTADOR.IxneLio.Android.Views {
 
 
 			if (this._state.Accounts == null) {
-				// The handler is attached each time the prompt is shown, so repeated prompts add
-				// it more than once.
+				// The handler is detached before it is attached, so repeated prompts keep a
+				// single subscription.
+				this._shareViewModel.AddAccountEvent -= AddAccountEvent;
 				this._shareViewModel.AddAccountEvent += AddAccountEvent;
 				this._shareViewModel.ShowAccountMessage(this._shareViewModel.AddAccountMessage);
 			}
@@ -210,9 +218,8 @@ namespace IXTADOR.IxneLio.Android.Views {
 				}
 
 				_state.ActiveAccount = _state.Accounts.FirstOrDefault(x => x.Username == item);
-				// The selection is saved through the Facebook service whichever service this
-				// screen is using.
-				Facebook.SaveAccount(Activity, _state.ActiveAccount);
+				// The selection is saved through the service this screen is using.
+				_state.Service.SaveAccount(Activity, _state.ActiveAccount);
 
 				this.UpdateAccountUI();
 			});
@@ -273,6 +280,7 @@ namespace IXTADOR.IxneLio.Android.Views {
 
 			// Sending without an account prompts the user to add one and posts nothing.
 			if (_state.ActiveAccount == null) {
+				this._shareViewModel.AddAccountEvent -= AddAccountEvent;
 				this._shareViewModel.AddAccountEvent += AddAccountEvent;
 				this._shareViewModel.ShowAccountMessage(this._shareViewModel.AddAccountMessage);
 				return;
@@ -281,7 +289,7 @@ namespace IXTADOR.IxneLio.Android.Views {
 			// IsSending and CanEdit lock the account picker and the composer until StopSending
 			// runs.
 			this._state.IsSending = true;
-			this._shareViewModel.Progress.Begin();
+			var progress = this._shareViewModel.Progress.Begin();
 			this._shareViewModel.CanEdit = false;
 
 			_state.Item.Text = this._composer.Text;
@@ -290,7 +298,7 @@ namespace IXTADOR.IxneLio.Android.Views {
 				this._state.CancelSource = new CancellationTokenSource();
 				_state.Service.ShareItemAsync(_state.Item, _state.ActiveAccount, _state.CancelSource.Token)
 					.ContinueWith(task => {
-						this._shareViewModel.Progress.Begin();
+						progress.Dispose();
 						this.StopSending();
 
 						if (task.IsFaulted) {
@@ -302,6 +310,7 @@ namespace IXTADOR.IxneLio.Android.Views {
 						}
 					}, TaskScheduler.FromCurrentSynchronizationContext());
 			} catch(System.Exception) {
+				progress.Dispose();
 				this.StopSending();
 				this._shareViewModel.ShowAlert(new Literal("NetworkError"));
 			}
