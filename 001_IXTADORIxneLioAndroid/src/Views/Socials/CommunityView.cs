@@ -64,6 +64,9 @@ namespace IXTADOR.IxneLio.Android.Views.Socials
                 return;
 
             var item = pager.Adapter.GetRawItem(e) as BaseViewModel;
+            if (item == null)
+                return;
+            var started = StartedViewModels;
 
             // The index is recorded before binding starts, so a repeated selection does not bind
             // twice.
@@ -72,7 +75,14 @@ namespace IXTADOR.IxneLio.Android.Views.Socials
             // Binding runs off the UI thread so page switches are not blocked.
             ThreadPool.QueueUserWorkItem(async (o) =>
             {
-                await item.BindAsync();
+                try
+                {
+                    await item.BindAsync();
+                }
+                catch (Exception)
+                {
+                    new Handler(Looper.MainLooper).Post(() => started.Remove(e));
+                }
             });
         }
     }

@@ -112,6 +112,7 @@ namespace IXTADOR.IxneLio.Android.Views.Socials
             }
 
             var item = pager.Adapter.GetRawItem(e) as FriendsListViewModelBase;
+            var started = StartedViewModels;
 
             StartedViewModels.Add(e);
             ThreadPool.QueueUserWorkItem(
@@ -120,8 +121,16 @@ namespace IXTADOR.IxneLio.Android.Views.Socials
                     await Task.Delay(50);
                     if (item != null)
                     {
-                        item.Start();
-                        await item.StartAsync();
+                        try
+                        {
+                            item.Start();
+                            await item.StartAsync();
+                        }
+                        catch (Exception)
+                        {
+                            new Handler(Looper.MainLooper).Post(() => started.Remove(e));
+                            return;
+                        }
 
                         if (item != null && Activity != null)
                         {
