@@ -43,6 +43,9 @@ namespace IXTADOR.IxneLio.Android.Views
         WinningTrophyView trophyView;
         SoundPool soundPool;
         Random random;
+        IDisposable gameWonToken;
+        IDisposable magnometerVisibilityChangedToken;
+        IDisposable rallaraBubbleChangedToken;
 
         IXTADOR.IxneLio.Shared.Model.UserSettings userSettings;
 
@@ -77,8 +80,8 @@ namespace IXTADOR.IxneLio.Android.Views
 
             // Sounds load before the game-won subscription so a win can always find the pool.
             InitializeSounds();
-            ViewModel.GameWon.WeakSubscribe(OnGameWon);
-            ViewModel.MagnometerVisibilityChanged.WeakSubscribe(OnMagnometerVisibilityChanged);
+            gameWonToken = ViewModel.GameWon.WeakSubscribe(OnGameWon);
+            magnometerVisibilityChangedToken = ViewModel.MagnometerVisibilityChanged.WeakSubscribe(OnMagnometerVisibilityChanged);
 
             var set = this.CreateBindingSet<GameView, GameViewModel>();
             set.Bind(this).For(v => v.ChessPlayer).To(vm => vm.Game.PlayerToMove).Apply();
@@ -140,7 +143,7 @@ namespace IXTADOR.IxneLio.Android.Views
                 magnometer.Init(GameViewType);
                 magnometer.ViewModel.Start();
                 gameRallaraStatus = new GameRallaraStatusContainer { ViewModel = ViewModel };
-                ViewModel.RallaraBubbleChanged.WeakSubscribe((sender, e) => RallaraBubbleChanged());
+                rallaraBubbleChangedToken = ViewModel.RallaraBubbleChanged.WeakSubscribe((sender, e) => RallaraBubbleChanged());
 
                 gameStatusContainer = new GameStatusContainer
                 {
@@ -404,6 +407,8 @@ namespace IXTADOR.IxneLio.Android.Views
             // Unsubscribing matters because BoardController is a shared instance that outlives
             // this view.
             boardController.SideToMoveChanged -= HandleSideToMoveChangedEvent;
+            gameWonToken?.Dispose();
+            magnometerVisibilityChangedToken?.Dispose();
             userStatusContainer = null;
             gameStatusContainer = null;
             gameRallaraStatus = null;
@@ -419,6 +424,7 @@ namespace IXTADOR.IxneLio.Android.Views
             RemoveNestedFragment(userStatusContainer);
             RemoveNestedFragment(gameRallaraStatus);
             RemoveNestedFragment(magnometer);
+            rallaraBubbleChangedToken?.Dispose();
             gameStatusContainer = null;
             userStatusContainer = null;
             gameRallaraStatus = null;

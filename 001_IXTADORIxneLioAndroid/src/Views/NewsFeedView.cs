@@ -29,6 +29,7 @@ namespace IXTADOR.IxneLio.Android.Views
     /// </summary>
     public class NewsFeedView : FragmentBase<NewsFeedViewModel>
     {
+        private IDisposable browserRequestedToken;
 
         #region Platform Specific Code
 
@@ -45,9 +46,16 @@ namespace IXTADOR.IxneLio.Android.Views
         {
             // Weak subscription, so the view model's event does not keep this fragment alive after
             // it is destroyed.
-            ViewModel.BrowserRequested.WeakSubscribe(OpenBrowser);
+            browserRequestedToken = ViewModel.BrowserRequested.WeakSubscribe(OpenBrowser);
 
             base.OnViewCreated(view, savedInstanceState);
+        }
+
+        public override void OnDestroyView()
+        {
+            browserRequestedToken?.Dispose();
+            browserRequestedToken = null;
+            base.OnDestroyView();
         }
 
         /// <summary>

@@ -17,6 +17,7 @@ namespace IXTADOR.IxneLio.Android.Views {
 	/// Twitter feed screen that opens links requested by its view model in an external browser.
 	/// </summary>
 	public class TwitterFeedView:FragmentBase<TwitterFeedViewModel> {
+		private System.IDisposable _browserRequestedToken;
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
 			base.OnCreateView(inflater, container, savedInstanceState);
@@ -28,9 +29,20 @@ namespace IXTADOR.IxneLio.Android.Views {
 		public override void OnViewCreated(View view, Bundle savedInstanceState)
 		{
 			// A weak subscription keeps the view model from holding this fragment alive.
-			this.ViewModel.BrowserRequested.WeakSubscribe<string>(this.OpenBrowser);
+			if (this._browserRequestedToken != null) this._browserRequestedToken.Dispose();
+			this._browserRequestedToken = this.ViewModel.BrowserRequested.WeakSubscribe<string>(this.OpenBrowser);
 
 			base.OnViewCreated(view, savedInstanceState);
+		}
+
+		public override void OnDestroyView()
+		{
+			if (this._browserRequestedToken != null) {
+				this._browserRequestedToken.Dispose();
+				this._browserRequestedToken = null;
+			}
+
+			base.OnDestroyView();
 		}
 
 		private void OpenBrowser(object sender, MvxValueEventArgs<string> mvxValueEventArgs)
