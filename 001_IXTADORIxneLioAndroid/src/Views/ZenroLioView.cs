@@ -64,7 +64,7 @@ namespace IXTADOR.IxneLio.Android.Views
             {
                 _navigationFrame.Visibility = ViewStates.Gone;
                 // Saves the 16:9 parameters so portrait can restore them; a portrait change before
-                // any landscape one would set null.
+                // any landscape one keeps the current parameters.
                 _paramsNotFullscreen = (LinearLayout.LayoutParams)_videoLayout.LayoutParameters;
                 // Copies rather than edits the saved params so the saved ones stay intact.
                 LinearLayout.LayoutParams paramsFullscreen = new LinearLayout.LayoutParams(_paramsNotFullscreen);
@@ -76,7 +76,8 @@ namespace IXTADOR.IxneLio.Android.Views
             else if (newConfig.Orientation == global::Android.Content.Res.Orientation.Portrait)
             {
                 _navigationFrame.Visibility = ViewStates.Visible;
-                _videoLayout.LayoutParameters = _paramsNotFullscreen;
+                if (_paramsNotFullscreen != null)
+                    _videoLayout.LayoutParameters = _paramsNotFullscreen;
             }
         }
     }
