@@ -92,7 +92,7 @@ namespace IXTADOR.IxneLio.Shared
             {
                 try
                 {
-                    Xamarin.Insights.Report(new Exception(message), Severity.Error);
+                    Xamarin.Insights.Report(new Exception(message), Xamarin.Insights.Severity.Error);
 
                     var sync = Cirrious.CrossCore.Mvx.Resolve<ILogSynchronizationService>();
                     sync?.AddLog(message, logType);
@@ -103,7 +103,7 @@ namespace IXTADOR.IxneLio.Shared
             }
             else if (logType == LogType.Warn)
             {
-                Xamarin.Insights.Report(new Exception(message), Severity.Warning);
+                Xamarin.Insights.Report(new Exception(message), Xamarin.Insights.Severity.Warning);
             }
         }
     }

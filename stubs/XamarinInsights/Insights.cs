@@ -10,10 +10,14 @@ namespace Xamarin
 			System.Diagnostics.Debug.WriteLine($"Insights: {exception}");
 		}
 
-		/// <summary>
-		/// The severity is the caller's own enum.
-		/// </summary>
-		public static void Report(Exception exception, Enum severity)
+		public enum Severity
+		{
+			Warning,
+			Error,
+			Critical
+		}
+
+		public static void Report(Exception exception, Severity severity)
 		{
 			System.Diagnostics.Debug.WriteLine($"Insights {severity}: {exception}");
 		}
