@@ -29,9 +29,8 @@ namespace IXTADOR.IxneLio.Shared.Services.HighScores
 				throw new ServiceOperationFailedException (new Literal (nameof(Resources.SharedStrings.NetworkError)));
 			}
 
-			// The caller's ignoreGameCenterUnavailable is not passed on; the inner service always
-			// gets false.
-			return this.innerService.Invoke (m, messageOverrides, false);
+			// The caller's ignoreGameCenterUnavailable is passed on to the inner service.
+			return this.innerService.Invoke (m, messageOverrides, ignoreGameCenterUnavailable);
 		}
 
 	    /// <summary>
