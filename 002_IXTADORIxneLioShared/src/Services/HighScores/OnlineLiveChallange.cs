@@ -153,11 +153,18 @@ namespace IXTADOR.IxneLio.Shared.Services.HighScores
 
         /// <summary>
         /// async void: an exception from Join, such as for a signed-out user, cannot be awaited by
-        /// the caller.
+        /// the caller, so it is caught and logged here.
         /// </summary>
         async public void QualifyUser()
         {
-            await Join();
+            try
+            {
+                await Join();
+            }
+            catch (Exception ex)
+            {
+                Log.Info("Joining OnlineLive Challange failed: " + ex.Message);
+            }
         }
     }
 }
