@@ -10,7 +10,9 @@ using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
 using IXTADOR.IxneLio.Shared;
 using IXTADOR.IxneLio.Shared.Business;
+using IXTADOR.IxneLio.Shared.Business.CustomApi;
 using IXTADOR.IxneLio.Shared.Business.GameCenter.Model;
+using IXTADOR.IxneLio.Shared.Business.ReturnResults;
 using IXTADOR.IxneLio.Shared.Business2;
 using IXTADOR.IxneLio.Shared.Model;
 using IXTADOR.IxneLio.Shared.Services.DeviceUserManager;
@@ -75,6 +77,35 @@ namespace Shared.Tests
         public bool IsNetworkAvailable() { return true; }
     }
 
+    public class SwitchableNetwork : INetworkConnectionStatusProvider
+    {
+        public bool Online = true;
+
+        public bool IsNetworkAvailable() { return Online; }
+    }
+
+    /// <summary>
+    /// Keeps the games it was sent and credits each at once, or, while Hold is set, when Hold is
+    /// completed.
+    /// </summary>
+    public class CountingPointTransactions : IPointTransactionService
+    {
+        public List<GameInfo> Sent = new List<GameInfo>();
+        public TaskCompletionSource<bool> Hold;
+
+        public async Task<PointTransactionResult> RegisterPointTransactionFromFinishedGame(GameInfo gameInfo)
+        {
+            Sent.Add(gameInfo);
+            var hold = Hold;
+            Hold = null;
+            if (hold != null)
+                await hold.Task;
+            return new PointTransactionResult { PointsTransactionResult = new PointsTransaction() };
+        }
+
+        public Task<PointTransactionResult> RegisterPointTransactionFromSharing(ShareGameInfo gameInfo) { throw new NotSupportedException(); }
+    }
+
     public class HighScoresRulesTests
     {
         private readonly IAuthenticationContext authentication;
@@ -130,6 +161,48 @@ namespace Shared.Tests
             Assert.Equal(string.Format(texts.GetString("RallaraLevel"), 9), levels[1].Title);
             Assert.Equal("Ben", levels[1].SubTitle);
             Assert.Equal(string.Format(texts.GetString("Champion"), 1800.ToString("N0")), levels[1].Points);
+        }
+
+        private UserGameCenter GameCenter(CountingPointTransactions points, SwitchableNetwork network)
+        {
+            authentication.SignIn(new BasicUserIdentity("u1", "basic:u1", "token", "u1@example.com", "password1", DateTime.UtcNow.AddDays(1))).Wait();
+            return new UserGameCenter(points, network, authentication, new DataStorage(new MemoryKeyValueStore()));
+        }
+
+        [Fact]
+        public async Task AnEventOnlyGameDoesNotKeepTheGamesPlayedOfflineAfterItFromBeingSent()
+        {
+            var points = new CountingPointTransactions();
+            var network = new SwitchableNetwork { Online = false };
+            var center = GameCenter(points, network);
+            var offline = new GameInfo { Level = 5 };
+
+            await center.SubmitGame("e", new GameInfo { OnlyAnEventGame = true });
+            await center.SubmitGame("g", offline);
+            network.Online = true;
+            await center.SyncAsync();
+
+            Assert.Same(offline, Assert.Single(points.Sent));
+        }
+
+        [Fact]
+        public async Task AGameTheSyncIsSendingIsNotSentAgainWhenANewGameIsSubmitted()
+        {
+            var points = new CountingPointTransactions();
+            var network = new SwitchableNetwork { Online = false };
+            var center = GameCenter(points, network);
+            var offline = new GameInfo { Level = 5 };
+            await center.SubmitGame("a", offline);
+
+            network.Online = true;
+            var hold = points.Hold = new TaskCompletionSource<bool>();
+            var sync = center.SyncAsync();
+            var played = new GameInfo { Level = 6 };
+            await center.SubmitGame("b", played);
+            hold.SetResult(true);
+            await sync;
+
+            Assert.Equal(new[] { offline, played }, points.Sent);
         }
 
         [Fact]

@@ -29,6 +29,9 @@ namespace IXTADOR.IxneLio.Shared.Services.HighScores
 
 		readonly Dictionary<string, Task<PointTransactionResult>> submitedGames = new Dictionary<string, Task<PointTransactionResult>>();
 
+		// Games currently being sent; guarded by the gamesPendingSubmission lock.
+		readonly HashSet<GameInfo> gamesInFlight = new HashSet<GameInfo>();
+
 		public UserGameCenter(IPointTransactionService pointTransactionService, INetworkConnectionStatusProvider connectionStatusProvider, IAuthenticationContext authenticationContext, IDataStorage dataStorage)
 		{
 			this.pointTransactionService = new Service<IPointTransactionService>(pointTransactionService);
@@ -62,7 +65,7 @@ namespace IXTADOR.IxneLio.Shared.Services.HighScores
 				return result;
 			}
 
-			var task = SubmitGameOnline(gameInfo);
+			var task = SubmitGameOnlineExclusive(gameInfo);
 			lock (this.submitedGames)
 			{
 				// Adding the same gameId twice throws, since Dictionary.Add rejects duplicate
@@ -113,13 +116,13 @@ namespace IXTADOR.IxneLio.Shared.Services.HighScores
 
 			GameInfo gameInfo;
 
-			// Always retries the head of the queue, so a game that keeps failing blocks those
-			// behind it until the loop stops.
+			// Always retries the first queued game not already being sent, so a game that keeps
+			// failing blocks those behind it until the loop stops.
 			while (this.connectionStatusProvider.IsNetworkAvailable() && (gameInfo = this.PeekNextGamePendingSynchronization()) != null)
 			{
 				try
 				{
-					await this.SubmitGameOnline(gameInfo);
+					await this.SubmitGameOnlineExclusive(gameInfo);
 				}
 				catch
 				{
@@ -132,7 +135,28 @@ namespace IXTADOR.IxneLio.Shared.Services.HighScores
 		{
 			lock (this.gamesPendingSubmission)
 			{
-				return this.gamesPendingSubmission.FirstOrDefault();
+				return this.gamesPendingSubmission.FirstOrDefault(g => !this.gamesInFlight.Contains(g));
+			}
+		}
+
+		async Task<PointTransactionResult> SubmitGameOnlineExclusive(GameInfo gameInfo)
+		{
+			lock (this.gamesPendingSubmission)
+			{
+				if (!this.gamesInFlight.Add(gameInfo))
+					throw new ServiceOperationFailedException(new Literal("InternalError"));
+			}
+
+			try
+			{
+				return await this.SubmitGameOnline(gameInfo);
+			}
+			finally
+			{
+				lock (this.gamesPendingSubmission)
+				{
+					this.gamesInFlight.Remove(gameInfo);
+				}
 			}
 		}
 
@@ -155,9 +179,9 @@ namespace IXTADOR.IxneLio.Shared.Services.HighScores
 					throw;
 			}
 
-			// Event-only games never call the service, so they also reach this throw and remain
-			// queued.
-			if (result == null || result.PointsTransactionResult == null)
+			// Event-only games never call the service, so they skip this check and leave the
+			// queue.
+			if (!gameInfo.OnlyAnEventGame && (result == null || result.PointsTransactionResult == null))
 			{
 				throw new ServiceOperationFailedException(new Literal("InternalError"));
 			}
