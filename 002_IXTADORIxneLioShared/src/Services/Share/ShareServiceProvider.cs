@@ -29,8 +29,8 @@ namespace IXTADOR.IxneLio.Shared.Services.Share
         }
 
         /// <summary>
-        /// The request is built from the arguments: Level takes the age's Years, and both match id
-        /// fields take transactionId. It is then sent as a single point-transaction call.
+        /// The request is built from the arguments: Level takes the age's Years, the existing match id
+        /// takes singlePlayerMatchId and the match id takes transactionId. It is then sent as a single point-transaction call.
         /// </summary>
         public async Task<PointTransactionResult> PointTransactionFromSharing(string transactionId, string singlePlayerMatchId, string replayUrl, string userId, RallaraAge age)
         {
@@ -39,7 +39,7 @@ namespace IXTADOR.IxneLio.Shared.Services.Share
                                     UserId = userId,
                                     Level = age.Years,
                                     TransactionType = 3,
-                                    ExistingSinglePlayerMatchId = transactionId,
+                                    ExistingSinglePlayerMatchId = singlePlayerMatchId,
                                     SinglePlayerMatchId = transactionId,
                                     ReplayUrl = replayUrl,
                                 };
