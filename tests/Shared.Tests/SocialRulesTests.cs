@@ -31,6 +31,27 @@ namespace Shared.Tests
         public void ShareImage(byte[] imageData, string fileName) { }
     }
 
+    /// <summary>
+    /// The server answering a block of a player who followed the signed-in one.
+    /// </summary>
+    public class BlockingFollowerSocials : ISocialsService
+    {
+        public Task<UserConnectionsResult> Search(string searchText) { return null; }
+        public Task<DictionaryUserConnectionsResult> GetFollowers(string userId, string onBehalfOfUserId = null) { return null; }
+        public Task<DictionaryUserConnectionsResult> GetFollowing(string userId, string onBehalfOfUserId = null) { return null; }
+        public Task<DictionaryUserConnectionsResult> GetSuggestions() { return null; }
+        public Task<ConnectionStatusRequestResult> RequestFollow(string requestedUserId, UserConnectionResult userConnection) { return null; }
+        public Task<ConnectionStatusRequestResult> Unfollow(string requestedUserId) { return null; }
+        public Task<ConnectionStatusRequestResult> AcceptFollow(string requestedUserId) { return null; }
+        public Task<ConnectionStatusRequestResult> DeclineFollow(string requestedUserId) { return null; }
+        public Task<ConnectionStatusRequestResult> UnBlock(string requestedUserId) { return null; }
+
+        public Task<ConnectionStatusRequestResult> Block(string requestedUserId)
+        {
+            return Task.FromResult(new ConnectionStatusRequestResult { previousStatus = UserConnectionStatus.Follower, currentStatus = UserConnectionStatus.Blocked });
+        }
+    }
+
     public class SocialRulesTests
     {
         private static readonly IUserIdentity Player = new BasicUserIdentity("u1", "basic:u1", "token", "kid@example.com", "password1", DateTime.UtcNow.AddDays(1));
@@ -115,6 +136,22 @@ namespace Shared.Tests
             var row = Assert.IsType<FriendsListItemViewModel>(Assert.Single(search.ItemsSource));
             Assert.False(row.Follow.CanExecute(null));
             Assert.True(row.UnFollow.CanExecute(null));
+        }
+
+        [Fact]
+        public async Task BlockingAFollowerLowersTheFollowersShownAndLeavesTheFollowing()
+        {
+            SharedApp.Start();
+            var player = new PlayerContext { User = Player };
+            Mvx.RegisterSingleton<IAuthenticationContext>(player);
+            Mvx.Resolve<GameStatsService>().client = new HttpClient(new AnsweringHandler(p => "{\"userGameStats\":{\"following\":5,\"followers\":3}}"));
+            var stats = Mvx.Resolve<IGameStatsService>();
+            await stats.GetUserGameStats("u1");
+
+            await new SocialsMemoryCachedService(new BlockingFollowerSocials(), player, stats, TimeSpan.FromMinutes(5)).Block("u2");
+
+            Assert.Equal(2, stats.GetCachedUserGameStats("u1").Followers);
+            Assert.Equal(5, stats.GetCachedUserGameStats("u1").Following);
         }
     }
 }

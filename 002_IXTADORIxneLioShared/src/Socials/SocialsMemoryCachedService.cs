@@ -209,7 +209,7 @@ namespace IXTADOR.IxneLio.Shared.Socials
                     var stats = gameStatsService.GetCachedUserGameStats(authenticationContext.User.Id);
                     if (stats != null)
                     {
-                        stats.Following = stats.Following + 1;
+                        stats.Followers = stats.Followers - 1;
                         gameStatsService.UpdateCachedUserGameStats(authenticationContext.User.Id, stats);
                     }
                 }
