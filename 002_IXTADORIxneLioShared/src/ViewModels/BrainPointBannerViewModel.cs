@@ -81,7 +81,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         /// </summary>
         public async Task UpdateManaBalance(int balance, int prevBalance, Action<int> onChanged)
         {
-            await UpdateManaBalanceTask.ContinueWith(arg => UpdateManaBalanceQueueItem(balance, prevBalance, onChanged));
+            await UpdateManaBalanceTask.ContinueWith(arg => UpdateManaBalanceQueueItem(balance, prevBalance, onChanged)).Unwrap();
         }
 
         /// <summary>
