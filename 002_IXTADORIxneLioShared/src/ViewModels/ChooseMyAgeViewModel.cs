@@ -376,10 +376,13 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             if (rallaraAge.Years != this.SelectedDifficulty.BaseAge.Years)
             {
                 this.RallaraAgeSelected(rallaraAge);
+                m = this.selectedDifficulty as UpgradeableGameDifficultyViewModel;
+                if (m == null)
+                    return;
             }
 
-            // m still refers to the entry selected before any year change, so after a switch the
-            // months go to the old entry, not the new selection.
+            // m refers to the current selection, so after a switch the months go to the new
+            // selection.
             m.Months = rallaraAge.Months;
             this.RaisePropertyChanged(() => this.PremiumMonthsNumber);
         }
