@@ -37,7 +37,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         /// </summary>
         protected override void InitFromBundle(IMvxBundle parameters)
         {
-            username.Value = parameters.Data["username"] ?? "";
+            string usernameValue;
+            username.Value = parameters.Data.TryGetValue("username", out usernameValue) ? usernameValue ?? "" : "";
             base.InitFromBundle(parameters);
         }
 
