@@ -679,10 +679,13 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
                 return;
             }
 
-            // For an unfinished game the captured pieces are taken from the live game again,
+            // For an unfinished game with a live game the captured pieces are taken from it again,
             // replacing the collections restored from state.
-            ComputerCapturedPieces = Game.ComputerPlayer.CapturedPieces as SmartObservableCollection<CapturedPiece>;
-            HumanCapturedPieces = Game.HumanPlayer.CapturedPieces as SmartObservableCollection<CapturedPiece>;
+            if (Game != null)
+            {
+                ComputerCapturedPieces = Game.ComputerPlayer.CapturedPieces as SmartObservableCollection<CapturedPiece>;
+                HumanCapturedPieces = Game.HumanPlayer.CapturedPieces as SmartObservableCollection<CapturedPiece>;
+            }
         }
 
         /// <summary>
