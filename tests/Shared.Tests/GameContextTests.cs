@@ -120,5 +120,16 @@ namespace Shared.Tests
             Assert.Equal("52-60=5", board.Promotion);
             Assert.Equal(new[] { 2, 9 }, captured);
         }
+
+        [Fact]
+        public void TheResultScreensSavedStateKeepsThePointsText()
+        {
+            var outcome = GameOutcome.FromResultWithPointsPending(RallaraAge.FromYears(8), ChessGameResult.Lose);
+            var converter = new GameViewModelParametersViewStateConverter();
+
+            var restored = (GameResultViewModelParameters)converter.ConvertFromString(converter.ConvertToString(new GameResultViewModelParameters(ChessGameResult.Lose, outcome)));
+
+            Assert.Equal(outcome.PointsContent.ToString(), restored.GameOutcome.PointsContent.ToString());
+        }
     }
 }

@@ -21,6 +21,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 					DifficultyInMonths = x.GameOutcome.Difficulty.TotalMonths,
 					Title = x.GameOutcome.Title.ToString(),
 					Content = x.GameOutcome.Content.ToString(),
+					PointsContent = x.GameOutcome.PointsContent?.ToString(),
 					Result = x.GameOutcome.Result,
 					Performance = x.GameOutcome.Performance,
 					Points = x.GameOutcome.Points,
@@ -45,8 +46,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 			try
 			{
 				SerializableGameResultViewModelParameters serializablevalues = JsonConvert.DeserializeObject<SerializableGameResultViewModelParameters>(value);
-				// PointsContent is read here but is not filled in by ConvertToString, so a round
-				// trip leaves it at its default.
+				// PointsContent is read here as written by ConvertToString.
 				GameOutcome gameOutcome = serializablevalues.GameOutcome == null ? null : new GameOutcome(new RallaraAge(serializablevalues.GameOutcome.DifficultyInMonths), serializablevalues.GameOutcome.Result, new Literal("_Identity", serializablevalues.GameOutcome.Title), new Literal("_Identity", serializablevalues.GameOutcome.Content), new Literal("_Identity", serializablevalues.GameOutcome.PointsContent), serializablevalues.GameOutcome.Performance, serializablevalues.GameOutcome.Points, serializablevalues.GameOutcome.Achievements);
 				GameResultViewModelParameters vmparameters = new GameResultViewModelParameters
 				{
