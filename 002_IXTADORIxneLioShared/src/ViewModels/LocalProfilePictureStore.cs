@@ -54,7 +54,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         {
             // All public operations share one static semaphore, so even separate instances never
             // read, write or delete a picture file at the same time.
-            await SemaphoreSlim.WaitAsync();
+            await SemaphoreSlim.WaitAsync().ConfigureAwait(false);
 
             try
             {
@@ -62,7 +62,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
                 stream.Position = 0;
                 using (var localFile = fileStore.OpenWrite(filePath))
                 {
-                    await stream.CopyToAsync(localFile);
+                    await stream.CopyToAsync(localFile).ConfigureAwait(false);
                 }
                 // Returns the device path of the written file, or null on any failure, so callers
                 // must check for null.
@@ -81,7 +81,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 
         public async Task Clear()
         {
-            await SemaphoreSlim.WaitAsync();
+            await SemaphoreSlim.WaitAsync().ConfigureAwait(false);
 
             try
             {
