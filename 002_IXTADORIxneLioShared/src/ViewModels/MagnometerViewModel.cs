@@ -583,11 +583,13 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         private void UpdateHintsAndUndo()
         {
             RaisePropertyChanged(() => HintPrice);
+            RaisePropertyChanged(() => HintsCount);
             RaisePropertyChanged(() => HintBuyEnabled);
             RaisePropertyChanged(() => HintUseEnabled);
             RaisePropertyChanged(() => HintBadgeEnabled);
 
             RaisePropertyChanged(() => UndoPrice);
+            RaisePropertyChanged(() => UndoCount);
             RaisePropertyChanged(() => UndoBuyEnabled);
             RaisePropertyChanged(() => UndoUseEnabled);
             RaisePropertyChanged(() => UndoBadgeEnabled);
