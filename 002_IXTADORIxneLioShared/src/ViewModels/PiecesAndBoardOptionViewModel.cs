@@ -90,7 +90,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         {
             base.Start();
             // This is null when no stored product matches CurrencyProductId. UpgradeTitle
-            // tolerates that, but CanBuy reads it for every non-currency product.
+            // tolerates that, and CanBuy then gives false for every non-currency product.
             _currencyInfo = _productStore.Get().FirstOrDefault(p => p.Id == Product.CurrencyProductId);
             UpdateState();
         }
@@ -174,6 +174,10 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
                 {
                     // The wallet entry is picked by the currency type of _currencyInfo. For
                     // example, a balance of 120 against a price of 100 gives true.
+                    if (_currencyInfo == null)
+                    {
+                        return false;
+                    }
                     return _userWalletStore.Get().Currencies[Currency.GetCurrencyType(_currencyInfo.ProductType)].Amount >= Product.Price;
                 }
             }
