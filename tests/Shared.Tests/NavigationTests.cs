@@ -40,6 +40,13 @@ namespace Shared.Tests
         public IOnlineChallenge CurrentChallenge { get { return null; } }
     }
 
+    public class NoProfilePicture : IProfilePictureService
+    {
+        public Task<string> Upload(System.IO.Stream stream) { return Task.FromResult<string>(null); }
+        public Task Clear() { return Task.CompletedTask; }
+        public string GetImageUrl() { return null; }
+    }
+
     public class NavigationTests
     {
         [Fact]
@@ -63,6 +70,21 @@ namespace Shared.Tests
             Assert.Equal("Round 7", players.Title);
             Assert.Equal(7, scores.PlayersLevel);
             Assert.Same(scores.Players, players.Items);
+        }
+
+        [Fact]
+        public void ALostGameSharedOnTwitterStartsWithAnEmptyPost()
+        {
+            SharedApp.Start();
+            PMGlobals.CreateInstance(PMConstants.PlatformId.ANDROID);
+            var dispatcher = new CapturingViewDispatcher();
+            Mvx.RegisterSingleton<IMvxViewDispatcher>(dispatcher);
+            var share = new ShareGameViewModel(new DialogCallbackService(), new AuthenticationContext(new MemoryKeyValueStore()), null, null, new NoProfilePicture(), null);
+            share.Init(new GameResultViewModelParameters(ChessGameResult.Lose) { RallaraAgeInMonths = 96 });
+
+            share.ShareOnTwitter();
+
+            Assert.Equal("", Assert.Single(dispatcher.Requests).ParameterValues["PostMessage"]);
         }
     }
 }

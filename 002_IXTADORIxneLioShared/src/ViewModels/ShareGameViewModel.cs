@@ -164,8 +164,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
                 url = result.Url();
             }
             string postMessage = "";
-            // Only Twitter gets a preset message; Facebook starts with an empty post.
-            if (serviceType == ShareViewModel.ShareServiceType.Twitter)
+            // Only a won game shared on Twitter gets a preset message; otherwise the post starts empty.
+            if (serviceType == ShareViewModel.ShareServiceType.Twitter && GameResult == ChessGameResult.Win)
             {
                 postMessage = Resources.GetString("SharingWinTwitter");
             }
