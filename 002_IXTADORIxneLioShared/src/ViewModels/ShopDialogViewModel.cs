@@ -36,12 +36,12 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 		IList<LocalizedProduct> _localizedProducts;
 
 		/// <summary>
-		/// Returns a copy, so callers cannot alter the tab list; this throws until Start has built
+		/// Returns a copy, so callers cannot alter the tab list; this is empty until Start has built
 		/// the tabs.
 		/// </summary>
 		public IList<ShopFragmentViewModel> SubViewModels {
 			get {
-				return _subViewModels.ToList ();
+				return _subViewModels == null ? new List<ShopFragmentViewModel> () : _subViewModels.ToList ();
 			}
 		}
 
