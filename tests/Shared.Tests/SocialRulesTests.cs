@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Cirrious.CrossCore;
+using Cirrious.MvvmCross.Views;
 using IXTADOR.IxneLio.Shared;
 using IXTADOR.IxneLio.Shared.Business;
 using IXTADOR.IxneLio.Shared.Business2;
@@ -152,6 +153,19 @@ namespace Shared.Tests
 
             Assert.Equal(2, stats.GetCachedUserGameStats("u1").Followers);
             Assert.Equal(5, stats.GetCachedUserGameStats("u1").Following);
+        }
+
+        [Fact]
+        public void CompletedAchievementsTappedBeforeTheListLoadsOpenNothing()
+        {
+            SharedApp.Start();
+            var dispatcher = new CapturingViewDispatcher();
+            Mvx.RegisterSingleton<IMvxViewDispatcher>(dispatcher);
+            var achievements = new AchievementsListViewModel(new DialogCallbackService(), new PlayerContext { User = Player }, null, null, new PlainDeviceUserManager());
+
+            achievements.ShowCompletedCommand.Execute(null);
+
+            Assert.Empty(dispatcher.Requests);
         }
     }
 }

@@ -34,6 +34,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
 
             showCompletedCommand = new Command(()=>
             {
+                if (ItemsSource == null)
+                    return;
                 // Only rows that carry an achievement count; the header row has none and is
                 // skipped.
                 var itemsToShow = ItemsSource.Where(i => i.Achievement != null && i.Achievement.IsCompleted()).Select(i => i.Achievement).ToList();
@@ -42,8 +44,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels.Social
                 if (RecentCompleted != null)
                     itemsToShow.Insert(0, RecentCompleted.Achievement);
 
-                // ItemsSource is used without a null check, so this needs loading to have finished
-                // with a signed-in user.
+                // Nothing is shown until loading has finished with a signed-in user.
                 ShowViewModel<CompletedAchievementsListViewModel>(new
                 {
                     userId = UserId,
