@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using IXTADOR.IxneLio.Shared;
 using IXTADOR.IxneLio.Shared.Business;
@@ -10,6 +12,7 @@ using IXTADOR.IxneLio.Shared.Services.Network;
 using IXTADOR.IxneLio.Shared.Services.Trainings;
 using IXTADOR.IxneLio.Shared.Storage;
 using IXTADOR.IxneLio.Shared.ViewModels;
+using IXTADOR.IxneLio.Shared.ViewModels.Base;
 using Xunit;
 
 namespace Shared.Tests
@@ -20,6 +23,19 @@ namespace Shared.Tests
     public class Offline : INetworkConnectionStatusProvider
     {
         public bool IsNetworkAvailable() { return false; }
+    }
+
+    /// <summary>
+    /// Runs what is posted at once and keeps what an async void method throws.
+    /// </summary>
+    public class CapturingSynchronizationContext : SynchronizationContext
+    {
+        public Exception Error;
+
+        public override void Post(SendOrPostCallback d, object state)
+        {
+            try { d(state); } catch (Exception e) { Error = e; }
+        }
     }
 
     /// <summary>
@@ -93,6 +109,21 @@ namespace Shared.Tests
             Assert.Equal("http://127.0.0.1:5080/videos/intermediate_02.mp4", training.Url);
             Assert.Equal("intermediate_02.mp4", training.VideoFilename);
             Assert.Null(await trainings.GetTraining("ad-free"));
+        }
+
+        [Fact]
+        public void ATrainingThatCannotBeLoadedLeavesTheScreenEmpty()
+        {
+            var errors = new CapturingSynchronizationContext();
+            SynchronizationContext.SetSynchronizationContext(errors);
+            var training = new TrainingViewModel(trainings, new DialogCallbackService(), inventory, null, null, new Offline(), null, productStore, new AuthenticationContext(new MemoryKeyValueStore()));
+            training.Init("ad-free");
+
+            training.Start();
+            SynchronizationContext.SetSynchronizationContext(null);
+
+            Assert.Null(training.CurrentTraining);
+            Assert.Null(errors.Error);
         }
     }
 }

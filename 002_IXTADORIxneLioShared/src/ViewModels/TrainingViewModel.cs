@@ -77,7 +77,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         {
             base.Start();
 
-            await GetTraining();
+            if (!await GetTraining())
+                return;
 
 
             // The product lookup needs the training loaded first, and it runs only when the
