@@ -153,5 +153,16 @@ namespace Business.Tests
             Assert.Equal(1210, result.Rating.Rating);
             Assert.Empty(result.Achievements);
         }
+
+        [Fact]
+        public async Task EventWithoutCountriesIsAvailableNowhere()
+        {
+            server.Respond = url => (200, "{\"userEvents\":[{\"id\":\"cup\",\"participating\":false}]}");
+
+            var result = await new EventService().UserEvents();
+
+            Assert.Empty(result.AvailableEvents("NOR"));
+            Assert.True(result.EventRules("NOR").allowAds);
+        }
     }
 }

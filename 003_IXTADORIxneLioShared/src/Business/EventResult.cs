@@ -105,6 +105,10 @@ namespace IXTADOR.IxneLio.Shared.Business
         /// </summary>
         string[] GetCountryCodes()
         {
+            if (CountryCodes == null)
+            {
+                return new string[0];
+            }
             return CountryCodes.Split(',');
         }
 
