@@ -89,9 +89,8 @@ namespace IXTADOR.IxneLio.Shared.Business.GameCenter.Base
             }
             catch (Exception)
             {
-                // The same item comes back whether or not the insert worked, so a failed insert is
-                // not visible to the caller.
-                return item;
+                // A failed insert yields default(T), like the other reads in this class.
+                return default(T);
             }
         }
 
