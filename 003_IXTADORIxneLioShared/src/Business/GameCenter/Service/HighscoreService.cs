@@ -86,13 +86,17 @@ namespace IXTADOR.IxneLio.Shared.Business.GameCenter.Service
             }
             catch (MobileServiceInvalidOperationException ex)
             {
-                // Unlike the unpaged overload, only BadRequest and InternalServerError set a code
-                // here.
+                // Same mapping as the unpaged overload; any other HTTP status becomes
+                // ConnectionError.
                 if (ex.Response.StatusCode == System.Net.HttpStatusCode.BadRequest)
                 {
                     statusCode = (int)ApiStatusCode.BadRequestError;
                 }
-                else if (ex.Response.StatusCode == System.Net.HttpStatusCode.InternalServerError)
+                else if (ex.Response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                {
+                    statusCode = (int)ApiStatusCode.UnAuthorizedError;
+                }
+                else
                 {
                     statusCode = (int)ApiStatusCode.ConnectionError;
                 }
