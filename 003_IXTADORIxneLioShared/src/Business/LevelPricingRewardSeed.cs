@@ -61,7 +61,7 @@ namespace IXTADOR.IxneLio.Shared.Business
           _currentLevel.hintPrice = Convert.ToInt32(Math.Ceiling(_previousLevel.WinMana / _helpAmountRequiredPerLevel[_currentLevelId - _firstLevelId] / _ceilingSignificance) * _ceilingSignificance);
           _currentLevel.magnometerPrice = _currentLevel.hintPrice * _magnometerFactor;
           _currentLevel.undoPrice       = Convert.ToInt32(Math.Ceiling(_currentLevel.hintPrice * _hintPriceFactor / _ceilingSignificance) * _ceilingSignificance);
-          _currentLevel.WinMana         = Convert.ToInt32(Math.Ceiling(_currentLevel.hintPrice * _helpAmountRequiredPerLevel[_currentLevelId - _firstLevelId + 1] * _coefficient / _ceilingSignificance) * _ceilingSignificance);
+          _currentLevel.WinMana         = Convert.ToInt32(Math.Ceiling(_currentLevel.hintPrice * _helpAmountRequiredPerLevel[Math.Min(_currentLevelId - _firstLevelId + 1, _helpAmountRequiredPerLevel.Length - 1)] * _coefficient / _ceilingSignificance) * _ceilingSignificance);
         }
 
         _currentLevel.DrawMana = Convert.ToInt32(Math.Ceiling(_currentLevel.WinMana * _drawFactor / _ceilingSignificance) * _ceilingSignificance);
@@ -71,7 +71,7 @@ namespace IXTADOR.IxneLio.Shared.Business
         await MSConnectionManager
           .MSClient
           .GetTable<Level>()
-          .UpdateAsync(new Level());
+          .UpdateAsync(_currentLevel);
 
         // The next level's hint price depends on this level's WinMana.
         _previousLevel = _currentLevel;
