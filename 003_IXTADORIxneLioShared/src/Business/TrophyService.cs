@@ -69,6 +69,11 @@ namespace IXTADOR.IxneLio.Shared.Business
 								{
 									localTrophy.Result = trophy.Result;
 									await UpdateTrophy(client.MobileServiceClient, localTrophy);
+									var listedTrophy = allUserTrophies.FirstOrDefault(t => t.Months == trophy.Months);
+									if (listedTrophy == null)
+										allUserTrophies.Add(localTrophy);
+									else
+										listedTrophy.Result = localTrophy.Result;
 								}
 							}
 						}
