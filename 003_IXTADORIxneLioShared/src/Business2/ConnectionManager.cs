@@ -112,6 +112,11 @@ namespace IXTADOR.IxneLio.Shared.Business2
 					this.xZumoKey = ConnectionManager.xZumoAuth;
 					this.client.DefaultRequestHeaders.Add(this.xZumoKey, token);
 					break;
+				// Master level likewise sends the raw token in its own header.
+				case AuthAccessLevel.Master:
+					this.xZumoKey = ConnectionManager.xZumoMaster;
+					this.client.DefaultRequestHeaders.Add(this.xZumoKey, token);
+					break;
 			}
 		}
 
