@@ -162,7 +162,7 @@ namespace Chess
         {
             if (!clocksAreRunning)
                 return 0;
-            return timeConsumed[color] + TimeConsumedOnCurrentMove();
+            return timeConsumed[color] + (color == Board.SideToMove ? TimeConsumedOnCurrentMove() : 0);
         }
 
         public string TimeAsString(int color)
