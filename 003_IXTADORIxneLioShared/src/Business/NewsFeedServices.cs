@@ -22,7 +22,7 @@ namespace IXTADOR.IxneLio.Shared.Business
         /// </summary>
         public async Task<TwitterResult<NewsFeed>> GetNewsFeedAsync()
         {
-            TwitterResult<NewsFeed> usingVar = new TwitterResult<NewsFeed>();
+            TwitterResult<NewsFeed> newsFeedResult = new TwitterResult<NewsFeed>();
 
             try
             {
@@ -31,22 +31,22 @@ namespace IXTADOR.IxneLio.Shared.Business
                 {
                     // Sorted descending by TwitterStrId on the server, so the 50 rows returned are
                     // those with the highest ids. Fewer rows yield a shorter list, not an error.
-                    usingVar.TwitterFeed = await newsFeedSession.MobileServiceClient.GetTable<NewsFeed>().OrderByDescending(t => t.TwitterStrId).Take(50).ToListAsync();
-                    usingVar.StatusCode = 0;
+                    newsFeedResult.TwitterFeed = await newsFeedSession.MobileServiceClient.GetTable<NewsFeed>().OrderByDescending(t => t.TwitterStrId).Take(50).ToListAsync();
+                    newsFeedResult.StatusCode = 0;
                 }
             }
             catch (MobileServiceInvalidOperationException ioEx)
             {
                 new LogService().Log("Could not get news feed. Mobile service error.", ioEx, LogService.LogType.Error);
-                usingVar.StatusCode = 6;
+                newsFeedResult.StatusCode = 6;
             }
             catch (Exception ex)
             {
                 new LogService().Log("Could not get news feed. General error.", ex, LogService.LogType.Error);
-                usingVar.StatusCode = 5;
+                newsFeedResult.StatusCode = 5;
             }
 
-            return usingVar;
+            return newsFeedResult;
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace IXTADOR.IxneLio.Shared.Business
         /// </summary>
         public async Task<TwitterProfileResult> GetNewsFeedProfileAsync()
         {
-            TwitterProfileResult usingVar = new TwitterProfileResult();
+            TwitterProfileResult newsFeedProfileResult = new TwitterProfileResult();
 
             try
             {
@@ -66,25 +66,25 @@ namespace IXTADOR.IxneLio.Shared.Business
                     // once.
                     var newsProfile = await mobileServiceTable.Where(v => v.Key == "newsProfileImageUrl").Take(1).ToListAsync();
 
-                    usingVar.StatusCode = 0;
+                    newsFeedProfileResult.StatusCode = 0;
                     // If no row has this key, First throws on the empty list and the general catch
                     // below replaces the 0 set above with 5, so callers never see success without
                     // a URL.
-                    usingVar.TwitterProfileUrl = newsProfile.First().Value;
+                    newsFeedProfileResult.TwitterProfileUrl = newsProfile.First().Value;
                 }
             }
             catch (MobileServiceInvalidOperationException ioEx)
             {
                  new LogService().Log("Could not get twitter profile. Mobile services error.", ioEx, LogService.LogType.Error);
-                usingVar.StatusCode = 6;
+                newsFeedProfileResult.StatusCode = 6;
             }
             catch (Exception ex)
             {
                 new LogService().Log("Could not get twitter profile. General error.", ex, LogService.LogType.Error);
-                usingVar.StatusCode = 5;
+                newsFeedProfileResult.StatusCode = 5;
             }
 
-            return usingVar;
+            return newsFeedProfileResult;
         }
 
        
