@@ -13,10 +13,10 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 		/// <summary>
 		/// The banner is supplied here; the base class leaves Banner null.
 		/// </summary>
-		public ShopPromoFragmentViewModel(IDialogCallbackService dialogService, Literal title, IList<IShopItemViewModel> shopItems, IAuthenticationContext authenticationContext, string promoProductName, BrainPointBannerViewModel branBrainPointBannerViewModel) : base(dialogService, title, shopItems, authenticationContext)
+		public ShopPromoFragmentViewModel(IDialogCallbackService dialogService, Literal title, IList<IShopItemViewModel> shopItems, IAuthenticationContext authenticationContext, string promoProductName, BrainPointBannerViewModel brainPointBannerViewModel) : base(dialogService, title, shopItems, authenticationContext)
 		{
 			this.promoProductName = promoProductName;
-			this.Banner = branBrainPointBannerViewModel;
+			this.Banner = brainPointBannerViewModel;
 		}
 
 		public async override void Start()
