@@ -25,9 +25,9 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         /// The key passed in is a Gender Value taken from GetItems, so it maps straight back
         /// through FromValue.
         /// </summary>
-        protected override Gender GetSelectedItem(string monthNumber)
+        protected override Gender GetSelectedItem(string selectedValue)
         {
-            return Gender.FromValue(monthNumber);
+            return Gender.FromValue(selectedValue);
         }
     }
 }
