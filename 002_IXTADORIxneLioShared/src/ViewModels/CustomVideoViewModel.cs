@@ -311,14 +311,14 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 			{
 				// IsAvailable returns the local path of an existing file, or null/empty when it is
 				// not downloaded.
-				string isAvailable = this.videoDownloadManager.IsAvailable(this.VideoFilename);
-				this.IsAvailable = !string.IsNullOrEmpty(isAvailable);
-				if (!string.IsNullOrEmpty(isAvailable))
+				string localPath = this.videoDownloadManager.IsAvailable(this.VideoFilename);
+				this.IsAvailable = !string.IsNullOrEmpty(localPath);
+				if (!string.IsNullOrEmpty(localPath))
 				{
 					// VideoUrl is overwritten with the local path, so the progress subscription
 					// below is keyed on that path, not the remote URL.
-					this.VideoUrl = isAvailable;
-					this.PlayVideoUrl = isAvailable;
+					this.VideoUrl = localPath;
+					this.PlayVideoUrl = localPath;
 				}
 				// Start runs again after every re-download, and each run subscribes anew without
 				// releasing earlier tokens.
