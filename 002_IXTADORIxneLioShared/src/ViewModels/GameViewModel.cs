@@ -312,7 +312,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             {
                 var parameters = new Dictionary<string, string>();
                 // Without a live game the PGN restored from saved state is passed instead.
-                parameters.Add("PGN", Game != null ? ((Chess.Game)Game.InnerGame).ToPGN() : GamePGN);
+                parameters.Add("PGN", Game != null ? Game.InnerGame.ToPGN() : GamePGN);
                 ShowDialog<GameOptionsDialogViewModel, GameOptionsDialogResult>(r => HandleGameOptionsDialogResult(r), new MvxBundle(parameters));
             });
             // Results can be shown only after an outcome exists; the GameOutcome setter re-queries
@@ -453,9 +453,9 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             {
                 // An empty evaluation list yields null rather than throwing from Last(), so the
                 // magnometer gets no evaluation before the engine has scored a move.
-                magnometer.Evaluation = !(((Chess.Game)Game.InnerGame).EvaluationList.Any())
+                magnometer.Evaluation = !(Game.InnerGame.EvaluationList.Any())
                     ? (int?) null
-                    : ((Chess.Game) game.InnerGame).EvaluationList.Last();
+                    : game.InnerGame.EvaluationList.Last();
 
                 magnometer.MoveMade();
                 UpdatePrompt();
@@ -483,8 +483,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             var args = v.Value;
             // Game is read without a null check, so this handler needs a live game when the
             // context raises GameEnded.
-            analyticsService.TrackEvent("Hints used", string.Format("Level {0}", Game.Difficulty.TotalMonths), ((Chess.Game)Game.InnerGame).HintCount.ToString());
-            analyticsService.TrackEvent("Undos used", string.Format("Level {0}", Game.Difficulty.TotalMonths), ((Chess.Game)Game.InnerGame).UndoCount.ToString());
+            analyticsService.TrackEvent("Hints used", string.Format("Level {0}", Game.Difficulty.TotalMonths), Game.InnerGame.HintCount.ToString());
+            analyticsService.TrackEvent("Undos used", string.Format("Level {0}", Game.Difficulty.TotalMonths), Game.InnerGame.UndoCount.ToString());
 
             Prompt = new Literal("GameOver");
 
@@ -492,7 +492,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             // ply 30 or earlier; any other ending, or a resignation after ply 30, still reaches
             // the service and may earn mana.
             if (args.Reason != GameTerminationReason.Resign ||
-                ((Chess.Game) game.InnerGame).CurrentPly > 30)
+                game.InnerGame.CurrentPly > 30)
             {
                 inGameActionService.GameEnd(args.Result, Game.Difficulty.Years, args.UndoMoveWasUsed);
 
@@ -696,7 +696,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         {
             if (Game != null)
             {
-                GamePGN = ((Chess.Game)Game.InnerGame).ToPGN();
+                GamePGN = Game.InnerGame.ToPGN();
                 GameCrowns = Game.GetCrowns();
             }
 
