@@ -229,13 +229,13 @@ namespace IXTADOR.IxneLio.Android.Views.Fragments
                 var bubbleImageMargin = needleMargin + _needleWidth / 2 - _bubbleWidth / 2;
 
                 // Move the needle
-                _needleImage.SetPadding((int)(needleMargin) - imageMargin, 0, 0, 0);
+                _needleImage.SetPadding(needleMargin - imageMargin, 0, 0, 0);
 
                 // Move the text box
                 var textBoxParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.WrapContent,
                     ViewGroup.LayoutParams.WrapContent)
                 {
-                    LeftMargin = (int)bubblemargin - imageMargin
+                    LeftMargin = bubblemargin - imageMargin
                 };
                 _quoteTextView.LayoutParameters = textBoxParams;
 
