@@ -106,11 +106,11 @@ namespace IXTADOR.IxneLio.Shared.Services.InAppBilling
 
                 // Decimal division keeps the fraction: 2,345,678 becomes "2.3 M". Formatting
                 // follows the current culture.
-                return string.Format("{0} {1}", ((decimal)(amount / 1000000m)).ToString("0.0"), MillionAbbreviationSuffix);
+                return string.Format("{0} {1}", (amount / 1000000m).ToString("0.0"), MillionAbbreviationSuffix);
             } else if(amount > 1000)
             {
 
-                return string.Format("{0} {1}", ((decimal)(amount / 1000m)).ToString("0.0"), ThousandAbbreaviationSuffix);
+                return string.Format("{0} {1}", (amount / 1000m).ToString("0.0"), ThousandAbbreaviationSuffix);
 
             }
 
