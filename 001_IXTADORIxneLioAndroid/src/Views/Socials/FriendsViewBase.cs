@@ -90,15 +90,15 @@ namespace IXTADOR.IxneLio.Android.Views.Socials
         {
             if (followersList != null)
             {
-                ((ViewModel as FriendsViewModelBase).FriendsFollowersList as FriendsListViewModelBase).LastScrolledPosition = followersList.FirstVisiblePosition;
+                (ViewModel as FriendsViewModelBase).FriendsFollowersList.LastScrolledPosition = followersList.FirstVisiblePosition;
             }
             if (followingList != null)
             {
-                ((ViewModel as FriendsViewModelBase).FriendsFollowingList as FriendsListViewModelBase).LastScrolledPosition = followingList.FirstVisiblePosition;
+                (ViewModel as FriendsViewModelBase).FriendsFollowingList.LastScrolledPosition = followingList.FirstVisiblePosition;
             }
             if (inviteList != null)
             {
-                ((ViewModel as FriendsViewModelBase).FriendsInviteList as FriendsListViewModelBase).LastScrolledPosition = inviteList.FirstVisiblePosition;
+                (ViewModel as FriendsViewModelBase).FriendsInviteList.LastScrolledPosition = inviteList.FirstVisiblePosition;
             }
 
             base.OnDestroyView();
