@@ -82,7 +82,7 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             // The color is converted to the integer form TimedGame uses: black gives 1, anything
             // else gives 0.
             this.InnerGame = new TimedGame {
-                ComputerColor = computerColor == ChessPieceColor.Black ? 1 : 0,
+                ComputerColor = computerColor == ChessPieceColor.Black ? PieceColor.Black : PieceColor.White,
                 White = WhitePlayer.Profile.Name.ToString(),
                 Black = BlackPlayer.Profile.Name.ToString()
             };

@@ -561,14 +561,14 @@ namespace IXTADOR.IxneLio.Android.Views.Chessboard
 		{
 			// When ComputerColor is 1, the labels run the other way, matching a board shown from
 			// the other side.
-			var rankIndex = Controller?.game?.ComputerColor == 1 ? 8 - index : index+1;
+			var rankIndex = Controller?.game?.ComputerColor == PieceColor.Black ? 8 - index : index+1;
 
 			return rankIndex.ToString();
 		}
 
 		private string GetCoordinateFile(int index)
 		{
-			var fileIndex = Controller?.game?.ComputerColor == 1 ? index : 7 - index;
+			var fileIndex = Controller?.game?.ComputerColor == PieceColor.Black ? index : 7 - index;
 
 			return intToFile[fileIndex].ToString();
 		}
