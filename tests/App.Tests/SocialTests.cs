@@ -98,18 +98,7 @@ namespace App.Tests
         public void APlayerSharesALostGameOnFacebookSignedInWithALocalAccount()
         {
             var nickname = "Sharer" + Guid.NewGuid().ToString("N").Substring(0, 6);
-            AppFixture.Register(Email(nickname), nickname, "NOR");
-            LogIn(nickname);
-            app.Host.Tap("btn_homeView_playMe");
-            app.Host.Tap("btn_playMe_chooseMyAge");
-            if (app.Host.Screen().Contains("AlertView"))
-                app.Host.Tap("btn_alertView_ok");
-            app.Host.Tap("btn_chooseMyAge_play");
-            app.WaitFor("\"Your turn\"");
-            app.Host.Tap("btn_game_options");
-            app.Host.Tap("btn_gameOptionsDialog_resign");
-            app.Host.Tap("ok_button");
-            app.Host.Tap("btn_loose_shareWin");
+            LoseAGameAndShareIt(nickname);
             app.Host.Tap("btnFacebook");
             Assert.Contains("There are no configured Facebook accounts", app.WaitFor("configured"));
 
@@ -128,18 +117,7 @@ namespace App.Tests
         public async Task AnAccountPickedForTwitterIsKeptAsATwitterAccount()
         {
             var nickname = "Tweeter" + Guid.NewGuid().ToString("N").Substring(0, 6);
-            AppFixture.Register(Email(nickname), nickname, "NOR");
-            LogIn(nickname);
-            app.Host.Tap("btn_homeView_playMe");
-            app.Host.Tap("btn_playMe_chooseMyAge");
-            if (app.Host.Screen().Contains("AlertView"))
-                app.Host.Tap("btn_alertView_ok");
-            app.Host.Tap("btn_chooseMyAge_play");
-            app.WaitFor("\"Your turn\"");
-            app.Host.Tap("btn_game_options");
-            app.Host.Tap("btn_gameOptionsDialog_resign");
-            app.Host.Tap("ok_button");
-            app.Host.Tap("btn_loose_shareWin");
+            LoseAGameAndShareIt(nickname);
             app.Host.Tap("btnTwitter");
             if (app.WaitFor("btn_alertView_ok").Contains("btn_alertView_ok"))
                 app.Host.Tap("btn_alertView_ok");
@@ -154,6 +132,23 @@ namespace App.Tests
         }
 
         static string Email(string nickname) => nickname.ToLowerInvariant() + "@example.com";
+
+        /// <summary>A new player resigns a game and opens the sharing of the lost game.</summary>
+        private void LoseAGameAndShareIt(string nickname)
+        {
+            AppFixture.Register(Email(nickname), nickname, "NOR");
+            LogIn(nickname);
+            app.Host.Tap("btn_homeView_playMe");
+            app.Host.Tap("btn_playMe_chooseMyAge");
+            if (app.Host.Screen().Contains("AlertView"))
+                app.Host.Tap("btn_alertView_ok");
+            app.Host.Tap("btn_chooseMyAge_play");
+            app.WaitFor("\"Your turn\"");
+            app.Host.Tap("btn_game_options");
+            app.Host.Tap("btn_gameOptionsDialog_resign");
+            app.Host.Tap("ok_button");
+            app.Host.Tap("btn_loose_shareWin");
+        }
 
         private void LogIn(string nickname)
         {
