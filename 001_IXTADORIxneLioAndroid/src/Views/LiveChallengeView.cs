@@ -82,13 +82,10 @@ namespace IXTADOR.IxneLio.Android.Views {
 			}
 			else if (newConfig.Orientation == Orientation.Portrait) {
 				this._navigationFrame.Visibility = ViewStates.Visible;
-				// Uses the parameters saved by the landscape branch, or builds them when no landscape
-				// change came first.
-				if (this._paramsNotFullscreen == null) {
-					var width = Activity.Resources.DisplayMetrics.WidthPixels;
-					this._paramsNotFullscreen = new LinearLayout.LayoutParams(width, (int)(width / 1.7777778f));
-				}
-				this._videoLayout.LayoutParameters = this._paramsNotFullscreen;
+				// Uses the parameters saved by the landscape branch, or keeps the current ones when no
+				// landscape change came first.
+				if (this._paramsNotFullscreen != null)
+					this._videoLayout.LayoutParameters = this._paramsNotFullscreen;
 			}
 		}
 	}

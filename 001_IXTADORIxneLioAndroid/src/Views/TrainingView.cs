@@ -61,7 +61,7 @@ namespace IXTADOR.IxneLio.Android.Views
             {
                 _navigationFrame.Visibility = ViewStates.Gone;
                 // The portrait params are saved here so the portrait branch can restore them;
-                // entering portrait without a landscape first builds them from the screen width.
+                // entering portrait without a landscape first keeps the current parameters.
                 _paramsNotFullscreen = (LinearLayout.LayoutParams)_videoLayout.LayoutParameters;
                 var newParams = new LinearLayout.LayoutParams(_paramsNotFullscreen);
                 newParams.SetMargins(0, 0, 0, 0);
@@ -73,12 +73,8 @@ namespace IXTADOR.IxneLio.Android.Views
             else if (newConfig.Orientation == global::Android.Content.Res.Orientation.Portrait)
             {
                 _navigationFrame.Visibility = ViewStates.Visible;
-                if (_paramsNotFullscreen == null)
-                {
-                    var width = Activity.Resources.DisplayMetrics.WidthPixels;
-                    _paramsNotFullscreen = new LinearLayout.LayoutParams(width, (int)(width / 1.7777778f));
-                }
-                _videoLayout.LayoutParameters = _paramsNotFullscreen;
+                if (_paramsNotFullscreen != null)
+                    _videoLayout.LayoutParameters = _paramsNotFullscreen;
             }
         }
     }
