@@ -29,7 +29,6 @@ namespace IXTADOR.IxneLio.Android.Views {
 		public override void OnViewCreated(View view, Bundle savedInstanceState)
 		{
 			// A weak subscription keeps the view model from holding this fragment alive.
-			if (this._browserRequestedToken != null) this._browserRequestedToken.Dispose();
 			this._browserRequestedToken = this.ViewModel.BrowserRequested.WeakSubscribe<string>(this.OpenBrowser);
 
 			base.OnViewCreated(view, savedInstanceState);
