@@ -40,6 +40,28 @@ namespace Shared.Tests
             Assert.Equal("About", texts.GetString("About"));
         }
 
+        [Theory]
+        [InlineData("fr", "GUY", "Guyana")]
+        [InlineData("it", "GUY", "Guyana")]
+        [InlineData("ru", "GUY", "Гайана")]
+        [InlineData("ru", "HAI", "Гаити")]
+        [InlineData("es", "HON", "Honduras")]
+        [InlineData("ru", "MKD", "Македония")]
+        [InlineData("ru", "MLI", "Мали")]
+        [InlineData("ru", "MLT", "Мальта")]
+        [InlineData("ru", "PLW", "Палау")]
+        [InlineData("ru", "PNG", "Папуа — Новая Гвинея")]
+        public void ACountryIsNamedAsItselfInTheLanguageStoredInTheSettings(string language, string code, string name)
+        {
+            SharedApp.Start();
+            var settingsService = Mvx.Resolve<IUserSettingsService>();
+            var settings = settingsService.GetSettings();
+            settings.Currentlanguage = language;
+            settingsService.SaveSettings(settings);
+
+            Assert.Equal(name, Mvx.Resolve<ICountryHandler>().GetCountryName(code));
+        }
+
         [Fact]
         public void DeclinedNewsletterIsKeptAndNotAskedAgainAfterSignInWhileThePrivacyTermsAre()
         {

@@ -906,9 +906,9 @@ namespace IXTADOR.IxneLio.Shared.Services.Localization
                         {"nb", "Guyana"},
                         {"de", "Guyana"},
                         {"es", "Guyana"},
-                        {"fr", "Guam"},
-                        {"it", "Guam"},
-                        {"ru", "Гуам"}
+                        {"fr", "Guyana"},
+                        {"it", "Guyana"},
+                        {"ru", "Гайана"}
                     }
                 },
                 {"HAI", new Dictionary<string, string>
@@ -920,7 +920,7 @@ namespace IXTADOR.IxneLio.Shared.Services.Localization
                         {"es", "Haití"},
                         {"fr", "Haïti"},
                         {"it", "Haiti"},
-                        {"ru", "Гайана"}
+                        {"ru", "Гаити"}
                     }
                 },
                 {"HON", new Dictionary<string, string>
@@ -929,7 +929,7 @@ namespace IXTADOR.IxneLio.Shared.Services.Localization
                         {"en", "Honduras"},
                         {"nb", "Honduras"},
                         {"de", "Honduras"},
-                        {"es", "Honduras Británica"},
+                        {"es", "Honduras"},
                         {"fr", "Honduras"},
                         {"it", "Honduras"},
                         {"ru", "Гондурас"}
@@ -1378,7 +1378,7 @@ namespace IXTADOR.IxneLio.Shared.Services.Localization
                         {"es", "Macedonia"},
                         {"fr", "Macédoine, Ex-république yougoslave de"},
                         {"it", "Macedonia"},
-                        {"ru", "Маршалловы Острова"}
+                        {"ru", "Македония"}
                     }
                 },
                 {"MLI", new Dictionary<string, string>
@@ -1390,7 +1390,7 @@ namespace IXTADOR.IxneLio.Shared.Services.Localization
                         {"es", "Malí"},
                         {"fr", "Mali"},
                         {"it", "Mali"},
-                        {"ru", "Македония"}
+                        {"ru", "Мали"}
                     }
                 },
                 {"MLT", new Dictionary<string, string>
@@ -1402,7 +1402,7 @@ namespace IXTADOR.IxneLio.Shared.Services.Localization
                         {"es", "Malta"},
                         {"fr", "Malte"},
                         {"it", "Malta"},
-                        {"ru", "Мали"}
+                        {"ru", "Мальта"}
                     }
                 },
                 {"MON", new Dictionary<string, string>
@@ -1654,7 +1654,7 @@ namespace IXTADOR.IxneLio.Shared.Services.Localization
                         {"es", "Palaos"},
                         {"fr", "Palaos"},
                         {"it", "Palau"},
-                        {"ru", "Государство Палестина"}
+                        {"ru", "Палау"}
                     }
                 },
                 {"PNG", new Dictionary<string, string>
@@ -1666,7 +1666,7 @@ namespace IXTADOR.IxneLio.Shared.Services.Localization
                         {"es", "Papúa Nueva Guinea"},
                         {"fr", "Papouasie-Nouvelle-Guinée"},
                         {"it", "Papua New Guinea"},
-                        {"ru", "Палау"}
+                        {"ru", "Папуа — Новая Гвинея"}
                     }
                 },
 
