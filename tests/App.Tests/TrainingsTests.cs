@@ -1,7 +1,10 @@
+using System.Linq;
 using Android.Media;
 using Android.Net;
+using Android.Support.V4.App;
 using Cirrious.CrossCore;
 using IXTADOR.IxneLio.Android.Services;
+using IXTADOR.IxneLio.Android.Views;
 using IXTADOR.IxneLio.Shared.Services.FileDownloadManager;
 using Xunit;
 
@@ -35,6 +38,17 @@ namespace App.Tests
             app.Host.Tap("btn_video_download");
             ConnectivityManager.CurrentNetwork.IsConnected = true;
             Assert.Contains("#message TextView \"You need an internet connection to download.\"", app.Host.Screen());
+            app.Host.Tap("btn_alertView_ok");
+            app.Host.Tap("btn_video_download");
+            app.Host.Tap("btn_video_play");
+            Assert.Matches("#MyCustomVideo CustomVideoPlayer video \"[^\"]*/Videos/beginner_03.mp4\" playing", app.Host.Screen());
+
+            // A downloaded copy that cannot be played is downloaded again from the server when the
+            // child agrees.
+            app.Host.Back();
+            app.Host.Pick("trainingListView", 1);
+            app.Host.UiThread.Invoke(() => ((FragmentActivity)app.Host.Top).SupportFragmentManager.Fragments.OfType<TrainingView>().Single().ViewModel.CustomVideoViewModel.PlayError());
+            app.Host.Pump();
             app.Host.Tap("btn_alertView_ok");
             app.Host.Tap("btn_video_download");
             app.Host.Tap("btn_video_play");

@@ -315,9 +315,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
 				this.IsAvailable = !string.IsNullOrEmpty(localPath);
 				if (!string.IsNullOrEmpty(localPath))
 				{
-					// VideoUrl is overwritten with the local path, so the progress subscription
-					// below is keyed on that path, not the remote URL.
-					this.VideoUrl = localPath;
+					// Only playback takes the local path; VideoUrl keeps the remote URL, so a
+					// re-download after a failed playback still has it.
 					this.PlayVideoUrl = localPath;
 				}
 				// Start runs again after every re-download, and each run subscribes anew without
