@@ -8,12 +8,8 @@ namespace IXTADOR.IxneLio.Shared.Business
     /// </summary>
     public class SocialBellNotification
     {
-        /// <summary>
-        /// The status converter is applied to a NotificationType property, so reads and writes go
-        /// through UserConnectionStatus's enum type.
-        /// </summary>
         [JsonProperty(PropertyName = "notificationType")]
-        [JsonConverter(typeof(UserConnectionStatusEnumConverter))]
+        [JsonConverter(typeof(NotificationTypeEnumConverter))]
         public NotificationType NotificationType { get; set; }
 
         [JsonProperty(PropertyName = "userId")]
