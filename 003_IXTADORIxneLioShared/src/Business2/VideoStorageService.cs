@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using IXTADOR.IxneLio.Shared.Business.ReturnResults;
 using IXTADOR.IxneLio.Shared.Business.GameCenter.Model;
@@ -9,11 +10,11 @@ namespace IXTADOR.IxneLio.Shared.Business2
     {
 
 		/// <summary>
-		/// fileName is not sent, so every call asks for the same storage details.
+		/// fileName is sent as a URL parameter, so each call asks for that file's storage details.
 		/// </summary>
 		public async Task<VideoStorageResult> GetVideoStorageAsync(string fileName)
         {
-			return await Get<VideoStorageResult>(CreateUrl("videostorage"));
+			return await Get<VideoStorageResult>(CreateUrl("videostorage", new Dictionary<string, object> { { "fileName", fileName } }));
         }
 
 
