@@ -115,8 +115,8 @@ namespace IXTADOR.IxneLio.Shared.Business
 
 
 		/// <summary>
-		/// Failures are logged and swallowed, so the caller carries on and the returned list may
-		/// hold an award that was never saved.
+		/// Failures are logged and thrown again, so UpdateTrophies returns null rather than a list
+		/// that holds an award that was never saved.
 		/// </summary>
 		private async Task InsertTrophy(IMobileServiceClient client, Trophy trophy)
 		{
@@ -128,15 +128,17 @@ namespace IXTADOR.IxneLio.Shared.Business
 			{
 
 				new LogService().Log("Could not insert a trophy, internal error.", moeException, LogService.LogType.Error);
+				throw;
 			}
 			catch (Exception e)
 			{
 				new LogService().Log("Could not insert a trophy, general error.", e, LogService.LogType.Error);
+				throw;
 			}
 		}
 
 		/// <summary>
-		/// Failures are logged and swallowed in the same way as inserts.
+		/// Failures are logged and thrown again in the same way as inserts.
 		/// </summary>
 		private async Task UpdateTrophy(IMobileServiceClient client, Trophy trophy)
 		{
@@ -147,10 +149,12 @@ namespace IXTADOR.IxneLio.Shared.Business
 			{
 
 				new LogService().Log("Could not update a trophy, internal error.", moeException, LogService.LogType.Error);
+				throw;
 			}
 			catch (Exception e)
 			{
 				new LogService().Log("Could not update a trophy, general error.", e, LogService.LogType.Error);
+				throw;
 			}
 
 		}

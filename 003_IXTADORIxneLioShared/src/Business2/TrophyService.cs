@@ -47,8 +47,8 @@ namespace IXTADOR.IxneLio.Shared.Business2
 					if(trophy.UserId != userId)
 					{
 						// For another user, only that user's entry for the same month is looked
-						// up. Any failure aborts the whole batch, and trophies already posted stay
-						// posted.
+						// up. Any failure, of a lookup or of a write, aborts the whole batch, and
+						// trophies already posted stay posted.
 						var trophyRes = await GetUserTrophies(trophy.UserId,trophy.Months);
 						status = trophyRes.StatusCode;
 						if(trophyRes.StatusCode != 0 || trophyRes.Trophies == null)
@@ -64,7 +64,9 @@ namespace IXTADOR.IxneLio.Shared.Business2
 						{
 							userTrophies.Add(trophy);
 						}
-						await InsertOrUpdateTrophy(trophy);
+						status = await InsertOrUpdateTrophy(trophy);
+						if (status != 0)
+							return new TrophyResult { StatusCode = status };
 						continue;
 					}
 
@@ -73,7 +75,9 @@ namespace IXTADOR.IxneLio.Shared.Business2
 					if (trophy.Result > data.Result && trophy.Result != data.Result) 
 					{
 						data.Result = trophy.Result;
-						await InsertOrUpdateTrophy (data);
+						status = await InsertOrUpdateTrophy (data);
+						if (status != 0)
+							return new TrophyResult { StatusCode = status };
 					}
 
 				}
@@ -91,9 +95,13 @@ namespace IXTADOR.IxneLio.Shared.Business2
 			};
 		}
 
-		async Task InsertOrUpdateTrophy(Trophy trophy)
+		/// <summary>
+		/// Returns the status of the write, so a trophy the server refused is not reported as
+		/// stored.
+		/// </summary>
+		async Task<int> InsertOrUpdateTrophy(Trophy trophy)
 		{
-			await Post<ServiceResult>(CreateFullUrl("table/trophies"),PrepareContent(trophy));
+			return (await Post<ServiceResult>(CreateFullUrl("table/trophies"),PrepareContent(trophy))).StatusCode;
 		}
 
 		async Task<TrophyResult> GetUserTrophies (string userId, int months = 0)
