@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using IXTADOR.IxneLio.Shared.Business;
+using IXTADOR.IxneLio.Shared.Business.GameCenter.Model;
 using IXTADOR.IxneLio.Shared.Business.CustomApi;
 using IXTADOR.IxneLio.Shared.Business2;
 using IProductService = IXTADOR.IxneLio.Shared.Business.IProductService;
@@ -163,6 +165,36 @@ namespace Business.Tests
 
             Assert.Empty(result.AvailableEvents("NOR"));
             Assert.True(result.EventRules("NOR").allowAds);
+        }
+
+        [Fact]
+        public async Task AFollowRequestInTheBellKeepsItsNotificationType()
+        {
+            server.Respond = url => (200, "{\"notifications\":[{\"notificationType\":2,\"userId\":\"u2\",\"status\":0,\"reciprocatedStatus\":1}]}");
+
+            var result = await new SocialBellService().Notifications();
+
+            Assert.Equal(NotificationType.PendingRequest, result.Notifications[0].NotificationType);
+            Assert.Equal(UserConnectionStatus.PendingApproval, result.Notifications[0].ReciprocatedStatus);
+        }
+
+        [Fact]
+        public async Task VideoStorageIsAskedForTheNamedFile()
+        {
+            await new VideoStorageService().GetVideoStorageAsync("beginner_03.mp4");
+
+            Assert.Equal("/api/videostorage?fileName=beginner_03.mp4", server.RawUrl);
+        }
+
+        [Fact]
+        public async Task ATrophyTheServerRefusesToStoreIsNotReportedAsStored()
+        {
+            server.Respond = url => url.Contains("usertrophies") ? (200, "{\"trophies\":[]}") : (500, "");
+
+            var result = await new TrophyService().UpdateTrophies("u1", new List<Trophy> { new Trophy { UserId = "u1", Months = 60, Result = 3 } });
+
+            Assert.Equal(6, result.StatusCode);
+            Assert.Empty(result.Trophies);
         }
     }
 }
