@@ -32,9 +32,10 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
             if (authenticationContext.User == null)
                 return;
 
-            // Clears the cache before writing so the next Get rereads even if the version is
-            // unchanged.
+            // Clears the caches before writing so the next Get and GetYearStats reread even if the
+            // version is unchanged.
             trophies = null;
+            stats = null;
             innerStore.AddOrUpdate(authenticationContext.User.Id, level, result);
         }
 
