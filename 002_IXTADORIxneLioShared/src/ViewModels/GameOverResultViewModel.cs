@@ -232,8 +232,8 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
         }
 
         /// <summary>
-        /// GameOverResult is rebuilt after RaiseAllPropertiesChanged, so bindings that read Header
-        /// or Summary during that notification still see the value from before.
+        /// GameOverResult is rebuilt before RaiseAllPropertiesChanged, so bindings that read Header
+        /// or Summary during that notification see the new result.
         /// </summary>
         public async void Init(GameResultViewModelParameters parameters)
         {
@@ -244,9 +244,9 @@ namespace IXTADOR.IxneLio.Shared.ViewModels
                 BannerContent = parameters.GameOutcome.PointsContent.ToString();
             }
 
-            RaiseAllPropertiesChanged();
-
             _gameOverResult = new GameOverResult { GamePerformance = parameters.GamePerformance, GameResult = parameters.GameResult };
+
+            RaiseAllPropertiesChanged();
         }
 
         private void ShowLoseViewModel()
