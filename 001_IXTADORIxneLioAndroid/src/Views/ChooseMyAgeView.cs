@@ -48,10 +48,6 @@ namespace IXTADOR.IxneLio.Android.Views
 
             base.OnViewCreated(view, savedInstanceState);
 
-            // The binding is applied after the base call, so the view model exists by then; the
-            // arrow fields are set later in this method.
-            this.CreateBindingSet<ChooseMyAgeView, ChooseMyAgeViewModel>().Bind (this).For (v => v.UserHasStartedInteraction).To (vm => vm.UserHasStartedInteraction).Apply ();
-
 			_leftArrow = this.View.FindViewById<ImageView>(Resource.Id.LeftArrow);
 			_rightArrow = this.View.FindViewById<ImageView>(Resource.Id.RightArrow);
 
@@ -69,6 +65,10 @@ namespace IXTADOR.IxneLio.Android.Views
 
 			_leftArrow.StartAnimation (_leftToRightAnimation);
 			_rightArrow.StartAnimation (_rightToLeftAnimation);
+
+            // The binding is applied last, once the animations exist, so a view model that already
+            // reports interaction stops them at once.
+            this.CreateBindingSet<ChooseMyAgeView, ChooseMyAgeViewModel>().Bind (this).For (v => v.UserHasStartedInteraction).To (vm => vm.UserHasStartedInteraction).Apply ();
 		}
 
 		public bool UserHasStartedInteraction { 
