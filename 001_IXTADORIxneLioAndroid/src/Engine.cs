@@ -32,8 +32,8 @@ namespace IXTADOR.IxneLio.Android
         public static extern void Wakeup();
 
         /// <summary>
-        /// Plain Queue with no locking; the native side reads it through the callbacks while
-        /// managed code enqueues.
+        /// Locked on every use: the native side reads it through the callbacks on its own thread
+        /// while managed code enqueues.
         /// </summary>
         private static Queue<string> commandQueue = new Queue<string>();
 
@@ -63,12 +63,14 @@ namespace IXTADOR.IxneLio.Android
         public static void SendCommand(string command)
         {
             System.Console.WriteLine("sending command: " + command);
-            commandQueue.Enqueue(command);
+            lock (commandQueue)
+                commandQueue.Enqueue(command);
         }
 
         public static bool CommandIsWaiting()
         {
-            return commandQueue.Count > 0;
+            lock (commandQueue)
+                return commandQueue.Count > 0;
         }
 
         /// <summary>
@@ -76,7 +78,8 @@ namespace IXTADOR.IxneLio.Android
         /// </summary>
         public static string GetCommand()
         {
-            return commandQueue.Dequeue();
+            lock (commandQueue)
+                return commandQueue.Dequeue();
         }
 
         public static void DoMove(int move, int score, int key)
