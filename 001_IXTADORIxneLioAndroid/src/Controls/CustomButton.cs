@@ -48,11 +48,11 @@ namespace IXTADOR.IxneLio.Android.Controls
                 _visible = value;
                 if(value)
                 {
-                    this.Visibility = ViewStates.Gone;
+                    this.Visibility = ViewStates.Visible;
                 }
                 else
                 {
-                    this.Visibility = ViewStates.Visible;
+                    this.Visibility = ViewStates.Gone;
                 }
                 
             }
