@@ -80,18 +80,15 @@ namespace IXTADOR.IxneLio.Android.Controls
 
         public override bool OnTouchEvent(MotionEvent ev)
         {
-            // Down records where the touch started. Later events are shifted by center minus that
-            // start, so the pager sees the gesture as if it began at its center. A start of (100,
-            // 50) with center (540, 300) shifts later events by (440, 250).
+            // Down records where the touch started. Every event, Down included, is shifted by
+            // center minus that start, so the pager sees the gesture as if it began at its center.
+            // A start of (100, 50) with center (540, 300) shifts the events by (440, 250).
             if (ev.Action == MotionEventActions.Down)
             {
                 mInitialTouch.X = (int)ev.GetX();
                 mInitialTouch.Y = (int)ev.GetY();
             }
-            else
-            {
-                ev.OffsetLocation(mCenter.X - mInitialTouch.X, mCenter.Y - mInitialTouch.Y);
-            }
+            ev.OffsetLocation(mCenter.X - mInitialTouch.X, mCenter.Y - mInitialTouch.Y);
 
             // Every touch in the container goes to the pager, so swipes beside it also turn pages.
             return mPager.DispatchTouchEvent(ev);
