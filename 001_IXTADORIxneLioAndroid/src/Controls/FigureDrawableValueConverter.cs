@@ -14,57 +14,58 @@ namespace IXTADOR.IxneLio.Android.Controls {
     public class FigureDrawableValueConverter : MvxValueConverter<ChessPiece, int> {
         /// <summary>
         /// Keyed by piece and set name prefix; an empty prefix is the default set, "1" and "2" the
-        /// alternative sets. Adding a set means adding one entry per piece here.
+        /// alternative sets. Adding a set means adding one entry per piece here. The ids are
+        /// read from Resource, so they follow the drawables when the resources change.
         /// </summary>
         private readonly IDictionary<Tuple<ChessPiece, string>, int> images = new Dictionary<Tuple<ChessPiece, string>, int>
         {
-            {Tuple.Create(ChessPiece.White.Pawn, ""), 2130838290},
-            {Tuple.Create(ChessPiece.White.Pawn, "1"), 2130838285},
-            {Tuple.Create(ChessPiece.White.Pawn, "2"), 2130838288},
+            {Tuple.Create(ChessPiece.White.Pawn, ""), Resource.Drawable.white_pawn_grey},
+            {Tuple.Create(ChessPiece.White.Pawn, "1"), Resource.Drawable.white_pawn2_grey},
+            {Tuple.Create(ChessPiece.White.Pawn, "2"), Resource.Drawable.white_pawn3_grey},
 
-            {Tuple.Create(ChessPiece.White.Queen, ""), 2130838299},
-            {Tuple.Create(ChessPiece.White.Queen, "1"), 2130838294},
-            {Tuple.Create(ChessPiece.White.Queen, "2"), 2130838297},
+            {Tuple.Create(ChessPiece.White.Queen, ""), Resource.Drawable.white_queen_grey},
+            {Tuple.Create(ChessPiece.White.Queen, "1"), Resource.Drawable.white_queen2_grey},
+            {Tuple.Create(ChessPiece.White.Queen, "2"), Resource.Drawable.white_queen3_grey},
 
-            {Tuple.Create(ChessPiece.White.King, ""), 2130838272},
-            {Tuple.Create(ChessPiece.White.King, "1"), 2130838267},
-            {Tuple.Create(ChessPiece.White.King, "2"), 2130838270},
+            {Tuple.Create(ChessPiece.White.King, ""), Resource.Drawable.white_king_grey},
+            {Tuple.Create(ChessPiece.White.King, "1"), Resource.Drawable.white_king2_grey},
+            {Tuple.Create(ChessPiece.White.King, "2"), Resource.Drawable.white_king3_grey},
 
-            {Tuple.Create(ChessPiece.White.Knight, ""), 2130838281},
-            {Tuple.Create(ChessPiece.White.Knight, "1"), 2130838276},
-            {Tuple.Create(ChessPiece.White.Knight, "2"), 2130838279},
+            {Tuple.Create(ChessPiece.White.Knight, ""), Resource.Drawable.white_knight_grey},
+            {Tuple.Create(ChessPiece.White.Knight, "1"), Resource.Drawable.white_knight2_grey},
+            {Tuple.Create(ChessPiece.White.Knight, "2"), Resource.Drawable.white_knight3_grey},
 
-            {Tuple.Create(ChessPiece.White.Rook, ""), 2130838308},
-            {Tuple.Create(ChessPiece.White.Rook, "1"), 2130838303},
-            {Tuple.Create(ChessPiece.White.Rook, "2"), 2130838306},
+            {Tuple.Create(ChessPiece.White.Rook, ""), Resource.Drawable.white_rook_grey},
+            {Tuple.Create(ChessPiece.White.Rook, "1"), Resource.Drawable.white_rook2_grey},
+            {Tuple.Create(ChessPiece.White.Rook, "2"), Resource.Drawable.white_rook3_grey},
 
-            {Tuple.Create(ChessPiece.White.Bishop, ""), 2130838262},
-            {Tuple.Create(ChessPiece.White.Bishop, "1"), 2130838257},
-            {Tuple.Create(ChessPiece.White.Bishop, "2"), 2130838260},
+            {Tuple.Create(ChessPiece.White.Bishop, ""), Resource.Drawable.white_bishop_grey},
+            {Tuple.Create(ChessPiece.White.Bishop, "1"), Resource.Drawable.white_bishop2_grey},
+            {Tuple.Create(ChessPiece.White.Bishop, "2"), Resource.Drawable.white_bishop3_grey},
 
-            {Tuple.Create(ChessPiece.Black.Pawn, ""), 2130837640},
-            {Tuple.Create(ChessPiece.Black.Pawn, "1"), 2130837635},
-            {Tuple.Create(ChessPiece.Black.Pawn, "2"), 2130837638},
+            {Tuple.Create(ChessPiece.Black.Pawn, ""), Resource.Drawable.black_pawn_grey},
+            {Tuple.Create(ChessPiece.Black.Pawn, "1"), Resource.Drawable.black_pawn2_grey},
+            {Tuple.Create(ChessPiece.Black.Pawn, "2"), Resource.Drawable.black_pawn3_grey},
 
-            {Tuple.Create(ChessPiece.Black.Queen, ""), 2130837649},
-            {Tuple.Create(ChessPiece.Black.Queen, "1"), 2130837644},
-            {Tuple.Create(ChessPiece.Black.Queen, "2"), 2130837647},
+            {Tuple.Create(ChessPiece.Black.Queen, ""), Resource.Drawable.black_queen_grey},
+            {Tuple.Create(ChessPiece.Black.Queen, "1"), Resource.Drawable.black_queen2_grey},
+            {Tuple.Create(ChessPiece.Black.Queen, "2"), Resource.Drawable.black_queen3_grey},
 
-            {Tuple.Create(ChessPiece.Black.King, ""), 2130837622},
-            {Tuple.Create(ChessPiece.Black.King, "1"), 2130837617},
-            {Tuple.Create(ChessPiece.Black.King, "2"), 2130837620},
+            {Tuple.Create(ChessPiece.Black.King, ""), Resource.Drawable.black_king_grey},
+            {Tuple.Create(ChessPiece.Black.King, "1"), Resource.Drawable.black_king2_grey},
+            {Tuple.Create(ChessPiece.Black.King, "2"), Resource.Drawable.black_king3_grey},
 
-            {Tuple.Create(ChessPiece.Black.Knight, ""), 2130837631},
-            {Tuple.Create(ChessPiece.Black.Knight, "1"), 2130837626},
-            {Tuple.Create(ChessPiece.Black.Knight, "2"), 2130837629},
+            {Tuple.Create(ChessPiece.Black.Knight, ""), Resource.Drawable.black_knight_grey},
+            {Tuple.Create(ChessPiece.Black.Knight, "1"), Resource.Drawable.black_knight2_grey},
+            {Tuple.Create(ChessPiece.Black.Knight, "2"), Resource.Drawable.black_knight3_grey},
 
-            {Tuple.Create(ChessPiece.Black.Rook, ""), 2130837658},
-            {Tuple.Create(ChessPiece.Black.Rook, "1"), 2130837653},
-            {Tuple.Create(ChessPiece.Black.Rook, "2"), 2130837656},
+            {Tuple.Create(ChessPiece.Black.Rook, ""), Resource.Drawable.black_rook_grey},
+            {Tuple.Create(ChessPiece.Black.Rook, "1"), Resource.Drawable.black_rook2_grey},
+            {Tuple.Create(ChessPiece.Black.Rook, "2"), Resource.Drawable.black_rook3_grey},
 
-            {Tuple.Create(ChessPiece.Black.Bishop, ""), 2130837613},
-            {Tuple.Create(ChessPiece.Black.Bishop, "1"), 2130837608},
-            {Tuple.Create(ChessPiece.Black.Bishop, "2"), 2130837611},
+            {Tuple.Create(ChessPiece.Black.Bishop, ""), Resource.Drawable.black_bishop_grey},
+            {Tuple.Create(ChessPiece.Black.Bishop, "1"), Resource.Drawable.black_bishop2_grey},
+            {Tuple.Create(ChessPiece.Black.Bishop, "2"), Resource.Drawable.black_bishop3_grey},
         };
 
 

@@ -62,10 +62,8 @@ namespace IXTADOR.IxneLio.Android.Controls
 			if (images.TryGetValue(value, out res))
 				return res;
 
-			// Fallback resource id for an age with no entry. It is a fixed number rather than a
-			// Resource.Drawable field, so it stays valid only while the generated resource ids
-			// keep this value.
-			return 2130838309;
+			// Fallback resource id for an age with no entry.
+			return Resource.Drawable.win_loss_rallara_05;
 		}
 	}
 
@@ -116,7 +114,7 @@ namespace IXTADOR.IxneLio.Android.Controls
 			if (images.TryGetValue(value, out res))
 				return res;
 
-			return 2130838309;
+			return Resource.Drawable.win_loss_rallara_05;
 		}
 	}
 
@@ -167,7 +165,7 @@ namespace IXTADOR.IxneLio.Android.Controls
 			if (images.TryGetValue(value, out res))
 				return res;
 
-			return 2130838309;
+			return Resource.Drawable.win_loss_rallara_05;
 		}
 	}
 }
