@@ -120,10 +120,11 @@ namespace IXTADOR.IxneLio.Android.Controls
         {
             get 
             {
-                // Each read also copies the player state into CustomVideoViewModel.IsPlaying, so
-                // that property must be set before this is read.
+                // Each read also copies the player state into CustomVideoViewModel.IsPlaying, once
+                // a view model is attached.
                 var isPlaying = base.IsPlaying;
-                CustomVideoViewModel.IsPlaying = isPlaying;
+                if (CustomVideoViewModel != null)
+                    CustomVideoViewModel.IsPlaying = isPlaying;
                 return isPlaying;
             }
         }
